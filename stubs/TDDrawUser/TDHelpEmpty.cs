@@ -1,0 +1,28 @@
+// Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using IOSystem;
+using TDDraw;
+using TDDrawUser;
+using TDMedia;
+using TDMediaPlayer;
+using TDPicturePaint;
+using TDTextWriter;
+
+namespace TDDrawUser
+{
+    public class TDHelpEmpty : ITDHelpPageItem
+    {
+        public TDHelpEmpty(Size FieldSize) { }
+        int ITDHelpPageItem.ItemHeight => 0;
+        int ITDHelpPageItem.ItemWidth => 0;
+        void ITDHelpPageItem.Remove() { }
+        TDHelpPageType ITDHelpPageItem.Type => TDHelpPageType.Empty;
+        bool ITDHelpPageItem.UseFullscreen => false;
+        bool ITDHelpPageItem.UseLanguage => false;
+    }
+}

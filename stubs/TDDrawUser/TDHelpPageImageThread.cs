@@ -1,0 +1,23 @@
+// Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using IOSystem;
+using TDDraw;
+using TDDrawUser;
+using TDMedia;
+using TDMediaPlayer;
+using TDPicturePaint;
+using TDTextWriter;
+
+namespace TDDrawUser
+{
+    public class TDHelpPageImageThread : TDThread
+    {
+        public void AddItem(bool P1, double P2, TDHelpImageMemory ImageMemory) { }
+        public void AddItemList(bool UseUpdate, double P2, List<TDHelpPageItem> PageList) { }
+    }
+}

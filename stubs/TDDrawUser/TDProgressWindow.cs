@@ -1,0 +1,27 @@
+// Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using IOSystem;
+using TDDraw;
+using TDDrawUser;
+using TDMedia;
+using TDMediaPlayer;
+using TDPicturePaint;
+using TDTextWriter;
+
+namespace TDDrawUser
+{
+    public static class TDProgressWindow
+    {
+        public static long Count { get; set; }
+        public static long Position { get; set; }
+        public static bool Visible { get; }
+        public static void Close() { }
+        public static void Hide() { }
+        public static void Show(TDWindowUser Owner, ITDProgress Progress, string Text) { }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the TDMedia library, which can't be had: written from the calls of MiveTix.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using IOSystem;
+using TDDraw;
+using TDDrawUser;
+using TDMedia;
+using TDMediaPlayer;
+using TDPicturePaint;
+using TDTextWriter;
+
+namespace TDMedia
+{
+    public class TDInternetThread : TDPlayerThread
+    {
+        public void SendAgent(string P1) { }
+        public void SendClose() { }
+        public void SendOpenHttp(string ImageInternetUrl) { }
+        public void SendReadSize(int P1) { }
+    }
+}
