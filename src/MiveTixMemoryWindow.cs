@@ -431,9 +431,8 @@ namespace MiveTix
         }
 
         /// <summary>
-        /// The switch names background and foreground players of the same media kind alike. A type
-        /// not listed adds no name cell, which moves every later cell left by one and puts the byte
-        /// size out of column 4.
+        /// The switch names both players of the same media kind alike. Every player type has a
+        /// case, GIF included, so each row gets its name cell and the byte size stays in column 4.
         /// </summary>
         private TDRowItem MakeRowWriterPlayer(List<TDHelpPlayerItem> ItemList)
         {
@@ -443,22 +442,22 @@ namespace MiveTix
             Row.AddRowSelectableEmpty();
             switch (Player.PlayerMemory.Type)
             {
-            case TDHelpPlayerType.BackgroundSound:
+            case TDHelpPlayerType.AudioImage:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.Sound:
+            case TDHelpPlayerType.Audio:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.BackgroundVideo:
+            case TDHelpPlayerType.VideoAudio:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
             case TDHelpPlayerType.Video:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
-            case TDHelpPlayerType.BackgroundAnimation:
+            case TDHelpPlayerType.Gif:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
-            case TDHelpPlayerType.Animation:
+            case TDHelpPlayerType.PictureAnimation:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
             }
@@ -628,22 +627,22 @@ namespace MiveTix
             Row.AddRowSelectableEmpty();
             switch (Player.PlayerMemory.Type)
             {
-            case TDHelpPlayerType.BackgroundSound:
+            case TDHelpPlayerType.AudioImage:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.Sound:
+            case TDHelpPlayerType.Audio:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.BackgroundVideo:
+            case TDHelpPlayerType.VideoAudio:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
             case TDHelpPlayerType.Video:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
-            case TDHelpPlayerType.BackgroundAnimation:
+            case TDHelpPlayerType.Gif:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
-            case TDHelpPlayerType.Animation:
+            case TDHelpPlayerType.PictureAnimation:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
             }
@@ -765,22 +764,22 @@ namespace MiveTix
             Row.AddRowSelectableText(Letter);
             switch (Player.PlayerMemory.Type)
             {
-            case TDHelpPlayerType.BackgroundSound:
+            case TDHelpPlayerType.AudioImage:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.Sound:
+            case TDHelpPlayerType.Audio:
                 Row.AddRowSelectableText(MyRowTextPlayerSound);
                 break;
-            case TDHelpPlayerType.BackgroundVideo:
+            case TDHelpPlayerType.VideoAudio:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
             case TDHelpPlayerType.Video:
                 Row.AddRowSelectableText(MyRowTextPlayerVideo);
                 break;
-            case TDHelpPlayerType.BackgroundAnimation:
+            case TDHelpPlayerType.Gif:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
-            case TDHelpPlayerType.Animation:
+            case TDHelpPlayerType.PictureAnimation:
                 Row.AddRowSelectableText(MyRowTextPlayerAnimation);
                 break;
             }
@@ -1600,7 +1599,7 @@ namespace MiveTix
                 break;
 
             case Group_FieldID:
-                TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "InfoReader");
+                TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "InfoField");
                 break;
             }
         }

@@ -100,9 +100,9 @@ namespace MiveTix
 			}
 			if (MyMainItem.LanguageDictionary.Count == 0)
 			{
-				if (QueryInstallLanguageItemMethod != null)
+				if (LanguageDisplayEvent != null)
 				{
-					QueryInstallLanguageItemMethod(null);
+					LanguageDisplayEvent(null);
 				}
 			}
 			else
@@ -135,9 +135,9 @@ namespace MiveTix
 						if (localMiveTixLanguageItem2.Letter == MyMainItem.LanguageLetter)
 						{
 							MyLanguageSelectItem = localMiveTixLanguageItem2;
-							if (QueryInstallLanguageItemMethod != null)
+							if (LanguageDisplayEvent != null)
 							{
-								QueryInstallLanguageItemMethod(localMiveTixLanguageItem2);
+								LanguageDisplayEvent(localMiveTixLanguageItem2);
 							}
 						}
 						if (localMiveTixLanguageItem2.Letter == MyMainItem.LanguageDefaultLetter)
@@ -600,11 +600,11 @@ namespace MiveTix
 			}
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					StartSoundThread();
 					PlayerStart();
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					StartSoundThread();
 					PlayerStart();
 					break;
@@ -612,7 +612,7 @@ namespace MiveTix
 					StartVideoThread();
 					PlayerStart();
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					StartVideoThread();
 					PlayerStart();
 					break;
@@ -639,16 +639,16 @@ namespace MiveTix
 				CloseWaitPlayerInternet();
 				switch (MyPlayerItem.PlayerMemory.Type)
 				{
-					case TDHelpPlayerType.Sound:
+					case TDHelpPlayerType.Audio:
 						CloseWaitSoundThread();
 						break;
-					case TDHelpPlayerType.AlbumSound:
+					case TDHelpPlayerType.AudioImage:
 						CloseWaitSoundThread();
 						break;
 					case TDHelpPlayerType.Video:
 						CloseWaitVideoThread();
 						break;
-					case TDHelpPlayerType.AlbumVideo:
+					case TDHelpPlayerType.VideoAudio:
 						CloseWaitVideoThread();
 						break;
 					case TDHelpPlayerType.Gif:
@@ -690,7 +690,7 @@ namespace MiveTix
 			int localNum2 = MyHoverRect.Y + MyScroll.PosY + (int)(MyPlayerPageItem.ItemTop * MyReadOnlyZoomFactor);
 			int localNum3 = (int)(MyPlayerPageItem.Item.ItemWidth * MyReadOnlyZoomFactor);
 			int localNum4 = (int)(MyPlayerPageItem.Item.ItemHeight * MyReadOnlyZoomFactor);
-			MyPlayerMode = TDDrawMode.Normal;
+			MyPlayerMode = TDDrawMode.Copy;
 			MyPlayerFieldRect = new Rectangle(localNum1, localNum2, localNum3, localNum4);
 			int localNum5 = MyPlayerItem.PlayerMemory.Size.Width;
 			int localNum6 = MyPlayerItem.PlayerMemory.Size.Height;
@@ -764,16 +764,16 @@ namespace MiveTix
 			PlayerChangedSymbol(5, 7);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendPlay();
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendPlay();
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendPlay();
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendPlay();
 					break;
 				case TDHelpPlayerType.Gif:
@@ -791,16 +791,16 @@ namespace MiveTix
 			PlayerChangedSymbol(5, 6);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendPause();
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendPause();
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendPause();
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendPause();
 					break;
 				case TDHelpPlayerType.Gif:
@@ -817,16 +817,16 @@ namespace MiveTix
 			MyPlayerState = TDPlayerState.Stop;
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					PlayerEnd();
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					PlayerEnd();
 					break;
 				case TDHelpPlayerType.Video:
 					PlayerEnd();
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					PlayerEnd();
 					break;
 				case TDHelpPlayerType.Gif:
@@ -867,7 +867,7 @@ namespace MiveTix
 		{
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					// Plain sound shows its cover image stretched onto a new player image. It
 					// prefers the decoded image and falls back to the stored bytes.
 					if (((TDHelpPlayer)MyPlayerPageItem.Item).Image != null)
@@ -888,7 +888,7 @@ namespace MiveTix
 						}
 					}
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					if (MySoundThread.HasSend(Item_InsertLeft))
 					{
 						return;
@@ -906,7 +906,7 @@ namespace MiveTix
 					}
 					MyVideoThread.SendPaint(PlayerCreateImage(), MyPlayerSourceRect);
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					if (MyPlayerState == TDPlayerState.Play)
 					{
 						return;
@@ -1003,16 +1003,16 @@ namespace MiveTix
 			PlayerChangedSymbol(8, 10);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendVolume(MyPlayerVolume);
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendVolume(MyPlayerVolume);
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendVolume(MyPlayerVolume);
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendVolume(MyPlayerVolume);
 					break;
 				case TDHelpPlayerType.PictureAnimation:
@@ -1029,16 +1029,16 @@ namespace MiveTix
 			PlayerChangedSymbol(8, 10);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendVolume(MyPlayerVolume);
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendVolume(MyPlayerVolume);
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendVolume(MyPlayerVolume);
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendVolume(MyPlayerVolume);
 					break;
 				case TDHelpPlayerType.PictureAnimation:
@@ -1058,16 +1058,16 @@ namespace MiveTix
 			PlayerChangedSymbol(8, 9);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendVolume(0.0d);
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendVolume(0.0d);
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendVolume(0.0d);
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendVolume(0.0d);
 					break;
 				case TDHelpPlayerType.PictureAnimation:
@@ -1083,16 +1083,16 @@ namespace MiveTix
 			var localNum1 = GetPlayerPosition();
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
-				case TDHelpPlayerType.Sound:
+				case TDHelpPlayerType.Audio:
 					MySoundThread.SendPosition(localNum1);
 					break;
-				case TDHelpPlayerType.AlbumSound:
+				case TDHelpPlayerType.AudioImage:
 					MySoundThread.SendPosition(localNum1);
 					break;
 				case TDHelpPlayerType.Video:
 					MyVideoThread.SendPosition(localNum1);
 					break;
-				case TDHelpPlayerType.AlbumVideo:
+				case TDHelpPlayerType.VideoAudio:
 					MyVideoThread.SendPosition(localNum1);
 					break;
 				case TDHelpPlayerType.Gif:

@@ -18,22 +18,22 @@ namespace MiveTix {
 		private void PlayerPositionPause() {
 			long lPosition = GetPlayerPosition();
 			switch (MyPlayerItem.PlayerMemory.Type) {
-				case TDHelpPlayerType.Mp3: {
+				case TDHelpPlayerType.Audio: {
 					MySoundThread.SendPause();
 					MySoundThread.SendPosition(lPosition);
                     break;
 				}
-				case TDHelpPlayerType.Wav: {
+				case TDHelpPlayerType.AudioImage: {
 					MySoundThread.SendPause();
 					MySoundThread.SendPosition(lPosition);
                     break;
 				}
-				case TDHelpPlayerType.Wmv: {
+				case TDHelpPlayerType.Video: {
 					MyVideoThread.SendPause();
 					MyVideoThread.SendPosition(lPosition);
                     break;
 				}
-				case TDHelpPlayerType.Mp4: {
+				case TDHelpPlayerType.VideoAudio: {
 					MyVideoThread.SendPause();
 					MyVideoThread.SendPosition(lPosition);
                     break;
@@ -43,7 +43,7 @@ namespace MiveTix {
 					MyGifThread.SendPosition(lPosition);
                     break;
 				}
-				case TDHelpPlayerType.Anm: {
+				case TDHelpPlayerType.PictureAnimation: {
 					MyPictureAnimationThread.SendPause();
 					MyPictureAnimationThread.SendPosition(lPosition);
                     break;
@@ -58,22 +58,22 @@ namespace MiveTix {
 		private void PlayerPositionPlay() {
 			long lPosition = GetPlayerPosition();
 			switch (MyPlayerItem.PlayerMemory.Type) {
-				case TDHelpPlayerType.Mp3: {
+				case TDHelpPlayerType.Audio: {
 					MySoundThread.SendPosition(lPosition);
 					MySoundThread.SendPlay();
                     break;
 				}
-				case TDHelpPlayerType.Wav: {
+				case TDHelpPlayerType.AudioImage: {
 					MySoundThread.SendPosition(lPosition);
 					MySoundThread.SendPlay();
                     break;
 				}
-				case TDHelpPlayerType.Wmv: {
+				case TDHelpPlayerType.Video: {
 					MyVideoThread.SendPosition(lPosition);
 					MyVideoThread.SendPlay();
                     break;
 				}
-				case TDHelpPlayerType.Mp4: {
+				case TDHelpPlayerType.VideoAudio: {
 					MyVideoThread.SendPosition(lPosition);
 					MyVideoThread.SendPlay();
                     break;
@@ -83,7 +83,7 @@ namespace MiveTix {
 					MyGifThread.SendPlay();
                     break;
 				}
-				case TDHelpPlayerType.Anm: {
+				case TDHelpPlayerType.PictureAnimation: {
 					MyPictureAnimationThread.SendPosition(lPosition);
 					MyPictureAnimationThread.SendPlay();
                     break;
@@ -256,8 +256,8 @@ namespace MiveTix {
 
 		private void SoundMessageRun() {
 			MySoundThread.SendRepeat(MyPlayerRepeat);
-			// Only WAV files ask for info before opening.
-			if (MyPlayerItem.PlayerMemory.Type == TDHelpPlayerType.Wav) MySoundThread.SendInfo(true);
+			// Only sound with a cover image asks for info before opening.
+			if (MyPlayerItem.PlayerMemory.Type == TDHelpPlayerType.AudioImage) MySoundThread.SendInfo(true);
 
             // Source priority: downloaded memory first, then a local file path, then the in-memory
             // data of the item. The same order is used for every player type.
@@ -856,19 +856,19 @@ namespace MiveTix {
 					MyPlayerDownload = (TDDownloadMemory)Message.Extra;
 					MyPlayerInternetTime = IOTime.MilliTicks;
 					switch (MyPlayerItem.PlayerMemory.Type) {
-						case TDHelpPlayerType.Mp3: {
+						case TDHelpPlayerType.Audio: {
 							MyPlayerInternet.SendTriggerRun(500);
 							break;
 						}
-						case TDHelpPlayerType.Wav: {
+						case TDHelpPlayerType.AudioImage: {
 							MyPlayerInternet.SendTriggerRun(500);
 							break;
 						}
-						case TDHelpPlayerType.Wmv: {
+						case TDHelpPlayerType.Video: {
 							MyPlayerInternet.SendTriggerRun(500);
 							break;
 						}
-						case TDHelpPlayerType.Mp4: {
+						case TDHelpPlayerType.VideoAudio: {
 							MyPlayerInternet.SendTriggerRun(500);
 							break;
 						}
@@ -891,7 +891,7 @@ namespace MiveTix {
 		private void PlayerInternetMessageEnded() {
 			CloseWaitPlayerInternet();
 			switch (MyPlayerItem.PlayerMemory.Type) {
-				case TDHelpPlayerType.Mp3: {
+				case TDHelpPlayerType.Audio: {
 					MyPlayerDownloadPosition = MyPlayerDuration;
 					// For sound and video, MyPlayerThreadRun keeps the player thread from being
 					// started twice if it was already started during the download. In that case
@@ -905,7 +905,7 @@ namespace MiveTix {
 					}
 					break;
 				}
-				case TDHelpPlayerType.Wav: {
+				case TDHelpPlayerType.AudioImage: {
 					MyPlayerDownloadPosition = MyPlayerDuration;
 					if (!MyPlayerThreadRun) {
 						MyPlayerThreadRun = true;
@@ -916,7 +916,7 @@ namespace MiveTix {
 					}
 					break;
 				}
-				case TDHelpPlayerType.Wmv: {
+				case TDHelpPlayerType.Video: {
 					MyPlayerDownloadPosition = MyPlayerDuration;
 					if (!MyPlayerThreadRun) {
 						MyPlayerThreadRun = true;
@@ -927,7 +927,7 @@ namespace MiveTix {
 					}
 					break;
 				}
-				case TDHelpPlayerType.Mp4: {
+				case TDHelpPlayerType.VideoAudio: {
 					MyPlayerDownloadPosition = MyPlayerDuration;
 					if (!MyPlayerThreadRun) {
 						MyPlayerThreadRun = true;
@@ -946,7 +946,7 @@ namespace MiveTix {
 					StartGifThread();
 					break;
 				}
-				case TDHelpPlayerType.Anm: {
+				case TDHelpPlayerType.PictureAnimation: {
 					MyPlayerDownloadPosition = MyPlayerDuration;
 					MyPlayerInternetWait = false; //Download is complete
 					StartPictureAnimationThread();

@@ -44,7 +44,7 @@ if (Image.Width != Width || Image.Height != Height)
 {
 switch (Item.ImageMode)
 {
-case TDDrawMode.Opaque:
+case TDDrawMode.Copy:
 // The shadow is drawn here only when there is no background. With a background, DrawPageItem
 // already put the shadow under the box.
 if (PageItem.UseShadow && !PageItem.UseBackground)
@@ -78,7 +78,7 @@ else
 {
 switch (Item.ImageMode)
 {
-case TDDrawMode.Opaque:
+case TDDrawMode.Copy:
 if (PageItem.UseShadow && !PageItem.UseBackground)
 {
 FillRectangle(PosX + ShadowLocX, PosY + ShadowLocY, Image.Width, Image.Height, PageItem.ShadowColor);
@@ -137,8 +137,8 @@ FillRectangle(PosX, PosY, Width, Height, PlayItem.Color);
 }
 if (PlayItem.Error)
 {
-PosX += (PlayItem.Width - MyPlayerErrorImage.Width) / 2;
-PosY += (PlayItem.Height - MyPlayerErrorImage.Height) / 2;
+PosX += (Width - MyPlayerErrorImage.Width) / 2;
+PosY += (Height - MyPlayerErrorImage.Height) / 2;
 DrawImageShadowAlphaColorAlpha(MyPlayerErrorImage, PosX + MyPlayerErrorShadowLocation.X, PosY + MyPlayerErrorShadowLocation.Y, 1082163328);
 DrawImageAlpha(MyPlayerErrorImage, PosX, PosY);
 }
@@ -193,7 +193,7 @@ Height -= LocY;
 }
 switch (Memory.DisplayImageMode)
 {
-case TDDrawMode.Opaque:
+case TDDrawMode.Copy:
 if (Item.UseImageShadow)
 {
 // A color whose top byte is 0xFF is fully opaque and uses the plain fill. Any lower alpha needs
@@ -265,26 +265,26 @@ if (ItemWidth < 1) { ItemWidth = 1; }
 if (ItemHeight < 1) { ItemHeight = 1; }
 int TotalWidth = ItemWidth + ItemLeft + ItemRight;
 int TotalHeight = ItemHeight + ItemTop + ItemBottom;
-// Alignment 1 centers and 2 right-aligns; any other value keeps the box at the left pad.
+// Center and Right move the box; any other value keeps it at the left pad.
 switch (Item.AlignmentHorizontal)
 {
-case 1:
+case TDHelpPagePosition.Center:
 // Centers the box inside the padded cell. For example, Width 300, pads 10 and 10, TotalWidth 100
 // gives LocX = PosX + 10 + 90.
 LocX = PosX + BorderPadLeft + (Width - BorderPadLeft - BorderPadRight - TotalWidth) / 2;
 break;
-case 2:
+case TDHelpPagePosition.Right:
 LocX = PosX + Width - BorderPadRight - TotalWidth;
 break;
 default: break;
 }
-// Alignment 16 centers and 32 bottom-aligns; any other value keeps the box at the top pad.
+// Center and Bottom move the box; any other value keeps it at the top pad.
 switch (Item.AlignmentVertical)
 {
-case 16:
+case TDHelpPagePosition.Center:
 LocY = PosY + BorderPadTop + (Height - BorderPadTop - BorderPadBottom - TotalHeight) / 2;
 break;
-case 32:
+case TDHelpPagePosition.Bottom:
 LocY = PosY + Height - BorderPadBottom - TotalHeight;
 break;
 default: break;
@@ -492,20 +492,20 @@ TotalWidth = ItemWidth + ItemLeft + ItemRight;
 TotalHeight = ItemHeight + ItemTop + ItemBottom;
 switch (Item.AlignmentHorizontal)
 {
-case 1:
+case TDHelpPagePosition.Center:
 LocX = PosX + BorderPadLeft + (Width - BorderPadLeft - BorderPadRight - TotalWidth) / 2;
 break;
-case 2:
+case TDHelpPagePosition.Right:
 LocX = PosX + Width - BorderPadRight - TotalWidth;
 break;
 default: break;
 }
 switch (Item.AlignmentVertical)
 {
-case 16:
+case TDHelpPagePosition.Center:
 LocY = PosY + BorderPadTop + (Height - BorderPadTop - BorderPadBottom - TotalHeight) / 2;
 break;
-case 32:
+case TDHelpPagePosition.Bottom:
 LocY = PosY + Height - BorderPadBottom - TotalHeight;
 break;
 default: break;

@@ -179,8 +179,8 @@ namespace MiveTix
                         PosY + ShadowY,
                         PosW,
                         PosH,
-                        MyButtonRundLocation.X,
-                        MyButtonRundLocation.Y,
+                        MyReadOnlyButtonRundLocation.X,
+                        MyReadOnlyButtonRundLocation.Y,
                         0x20808080);
 
                     FillRectangleRoundXColorArray(
@@ -1524,7 +1524,7 @@ namespace MiveTix
 
             TDHelpDownloadImage Image = (TDHelpDownloadImage)Object;
 
-            if (Image.Image != null)
+            if (Image.Image != null || Image.Error)
             {
                 Image.Item.ImageMemory.Error = Image.Error;
 

@@ -44,10 +44,10 @@ namespace MiveTix
                 MakeItemFields();
                 RunFieldImageThread( false, Item );
 
-                // l is a select callback, raised with true after the selection changes; the branch
+                // The select event is raised with true after the selection changes; the branch
                 // with a selected item does not raise it.
-                if ( l != null ) {        
-                    l( true );
+                if ( SelectEvent != null ) {        
+                    SelectEvent( true );
                 }       
                 return true;    
             }
@@ -67,8 +67,8 @@ namespace MiveTix
             MakeItemFields();
             RunFieldImageThread( false, Item );
 
-            if ( l != null ) {        
-                l( true );
+            if ( SelectEvent != null ) {        
+                SelectEvent( true );
             }       
             return true;
         }
@@ -96,8 +96,8 @@ namespace MiveTix
                 MakeLineFields();
                 RunFieldImageThread( false, Item );
 
-                if ( l != null ) {        
-                    l( true );
+                if ( SelectEvent != null ) {        
+                    SelectEvent( true );
                 }       
                 return true;
             }
@@ -112,8 +112,8 @@ namespace MiveTix
             MakeLineFields();
             RunFieldImageThread( false, Item );
 
-            if ( l != null ) {        
-                l( true );
+            if ( SelectEvent != null ) {        
+                SelectEvent( true );
             }       
             return true;
         }
@@ -142,8 +142,8 @@ namespace MiveTix
                     RunFieldImageThread( false, n );
                 }
                 
-                if ( l != null ) {        
-                    l( true );
+                if ( SelectEvent != null ) {        
+                    SelectEvent( true );
                 }       
                 return true;
             }
@@ -451,10 +451,8 @@ namespace MiveTix
             if ( l == null ) {
                 return;
             }
-            // The names look swapped against the padding sides: posy gets the top padding and top
-            // gets the left padding.
-            posy += MyPagePadding.Top;
-            top += MyPagePadding.Left;
+            posy += MyPagePadding.Left;
+            top += MyPagePadding.Top;
 
             if ( Select ) {
                 MySelectLine = l;        
@@ -467,10 +465,8 @@ namespace MiveTix
             }
 
             if ( !MyUseLanguage ) {
-                // Item.Width and l.Height are not zoomed here, unlike the read-only overload
-                // below.
-                MyScroll.PosX = posy - ( MyWidth - Item.Width ) / 2;
-                MyScroll.PosY = top - ( MyHeight - l.Height ) / 2;
+                MyScroll.PosX = posy - ( MyWidth - (int) ( Item.Width * MyWriteableZoomFactor ) ) / 2;
+                MyScroll.PosY = top - ( MyHeight - (int) ( l.Height * MyWriteableZoomFactor ) ) / 2;
             }
 
             if ( Select ) {
@@ -508,8 +504,8 @@ namespace MiveTix
             if ( l == null ) {
                 return;
             }
-            posy += MyReadOnlyPagePadding.Top;
-            top += MyReadOnlyPagePadding.Left;
+            posy += MyReadOnlyPagePadding.Left;
+            top += MyReadOnlyPagePadding.Top;
             RemoveSelect( false );
 
             if ( MyUseLanguage ) {

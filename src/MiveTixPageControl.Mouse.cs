@@ -14,12 +14,12 @@ namespace MiveTix {
         /// Starts playback once the download is expected to finish before the media would run out,
         /// and while playing it tracks how far the download has reached. Position is the number of
         /// bytes received so far and must be greater than zero before the division below. Each case
-        /// returns early until a minimum number of bytes has arrived: 500000 for AudioMp1, 1000000
-        /// for AudioMp2 and 2000000 for both video types.
+        /// returns early until a minimum number of bytes has arrived: 500000 for Audio, 1000000
+        /// for AudioImage and 2000000 for both video types.
         /// </summary>
         private void PlayerInternetMessageTrigger(long Position) {
             switch (MyPlayerItem.PlayerMemory.Type) {
-                case TDHelpPlayerType.AudioMp1:
+                case TDHelpPlayerType.Audio:
                     if (Position < 500000)
                         return;
 
@@ -49,7 +49,7 @@ namespace MiveTix {
                     }
                     break;
 
-                case TDHelpPlayerType.AudioMp2:
+                case TDHelpPlayerType.AudioImage:
                     if (Position < 1000000)
                         return;
 
@@ -66,7 +66,7 @@ namespace MiveTix {
                     }
                     break;
 
-                case TDHelpPlayerType.VideoMp3:
+                case TDHelpPlayerType.Video:
                     if (Position < 2000000)
                         return;
 
@@ -83,7 +83,7 @@ namespace MiveTix {
                     }
                     break;
 
-                case TDHelpPlayerType.VideoMp4:
+                case TDHelpPlayerType.VideoAudio:
                     if (Position < 2000000)
                         return;
 
@@ -498,8 +498,8 @@ namespace MiveTix {
                 MySelectRemove = false;
                 MyFieldArray = null;
 
-                if(SelectItemKindEvent != null)
-                    SelectItemKindEvent(false);
+                if(SelectEvent != null)
+                    SelectEvent(false);
             }
 
             MyMoveHoverLine = GetHoverMoveLine();
@@ -573,8 +573,8 @@ namespace MiveTix {
                 MySelectRemove = false;
                 MyFieldArray = null;
 
-                if(SelectItemKindEvent != null)
-                    SelectItemKindEvent(false);
+                if(SelectEvent != null)
+                    SelectEvent(false);
             }
 
             MyMoveHoverLine = GetHoverMoveLine();
@@ -832,8 +832,8 @@ namespace MiveTix {
             MySelectPosY = MyHoverPosY + MyScroll.PosY;
             MakeLineFields();
 
-            if(SelectItemKindEvent != null)
-                SelectItemKindEvent(true);
+            if(SelectEvent != null)
+                SelectEvent(true);
         }
 
         /// <summary>
@@ -872,8 +872,8 @@ namespace MiveTix {
             MySelectPosY = MyHoverPosY + MyScroll.PosY;
             MakeItemFields();
 
-            if(SelectItemKindEvent != null)
-                SelectItemKindEvent(true);
+            if(SelectEvent != null)
+                SelectEvent(true);
         }
 
         private void MouseDownItemSizeLeft() {
@@ -1005,8 +1005,8 @@ namespace MiveTix {
                 MySelectLine = null;
                 MyFieldArray = null;
 
-                if(SelectItemKindEvent != null)
-                    SelectItemKindEvent(false);
+                if(SelectEvent != null)
+                    SelectEvent(false);
 
                 return;
             }
@@ -1060,8 +1060,8 @@ namespace MiveTix {
             MakeLineFields();
             MyHoverLine = null;
 
-            if(SelectItemKindEvent != null)
-                SelectItemKindEvent(true);
+            if(SelectEvent != null)
+                SelectEvent(true);
         }
 
         private void MouseUpLineSizeTop() {
@@ -1089,10 +1089,10 @@ namespace MiveTix {
             MyPage.ItemList.Insert(VIndex, VLine);
             UpdateList();
 
-            MySelectPosY += VLine.Height;
+            MySelectPosY += (int)(VLine.Height * MyWriteableZoomFactor);
             MakeLineFields();
 
-            MyScroll.PosY += VLine.Height;
+            MyScroll.PosY += (int)(VLine.Height * MyWriteableZoomFactor);
         }
 
         private void MouseUpLineInsertBottom() {
@@ -1159,8 +1159,8 @@ namespace MiveTix {
                 MySelectItem = null;
                 MyFieldArray = null;
 
-                if(SelectItemKindEvent != null)
-                    SelectItemKindEvent(false);
+                if(SelectEvent != null)
+                    SelectEvent(false);
 
                 return;
             }

@@ -65,6 +65,59 @@ namespace MiveTix
         // 수정가능 모드
         private void InstallWriteable()
         {
+            // 테두리
+            MyBorderSize = TDGlobalSetting.ZoomInt32Min(TDGlobalSetting.ZoomFactor, 1);
+
+            // 버튼
+            MyButtonSize = TDGlobalSetting.ZoomSize(24, 24);
+            MyButtonDistance = TDGlobalSetting.ZoomInt32(4);
+            MyButtonRundLocation = TDGlobalSetting.ZoomPoint(5, 5);
+            MyButtonShadowLocation = TDGlobalSetting.ZoomPoint(3, 3);
+            MyButtonSymbolLocation = TDGlobalSetting.ZoomPoint(2, 2);
+
+            // 심볼
+            MyImageStrip = TDGlobalSetting.ZoomImage(Properties.Resources.ImagePageControlSmall, Properties.Resources.ImagePageControlMiddle, Properties.Resources.ImagePageControlLarge, 20, 20);
+            MyImageItemSize = TDGlobalSetting.ZoomSize(20, 20);
+
+            // 선택 선
+            MySelectLinePos = TDGlobalSetting.ZoomInt32(3);
+            MySelectLineSize = TDGlobalSetting.ZoomInt32(7);
+
+            // 크기설정 박스
+            MySizeLineWidth = TDGlobalSetting.ZoomInt32(80);
+            MySizeLineHeight = TDGlobalSetting.ZoomInt32(24);
+            MySizePadding = TDGlobalSetting.ZoomPadding(5, 4, 5, 4);
+
+            // 여백
+            MyPagePadding = TDGlobalSetting.ZoomPadding(40, 40, 185, 40);
+            MyFullScreenPadding = TDGlobalSetting.ZoomPadding(20, 20, 20, 20);
+
+            // 언어 목록
+            MyLanguageListPadding = TDGlobalSetting.ZoomPadding(40, 80, 40, 40);
+            MyLanguageRowHeight = TDGlobalSetting.ZoomInt32(26);
+            MyLanguageTextPadding = TDGlobalSetting.ZoomPadding(28, 5, 5, 5);
+            MyLanguageShadowLocation = TDGlobalSetting.ZoomPoint(5, 5);
+
+            // 언어 제목과 버튼
+            MyLanguageColumnHeight = TDGlobalSetting.ZoomInt32(30);
+            MyLanguageColumnPadding = TDGlobalSetting.ZoomPadding(8, 7, 8, 7);
+            MyLanguageColumnText = MyLanguage[MiveTixLanguage.HelpWriterPageControlLanguageTitle];
+            MyLanguageColumnWidth = GetTextWidth(MyFont, MyLanguageColumnText) + MyLanguageColumnPadding.Horizontal;
+            MyLanguageButtonHeight = TDGlobalSetting.ZoomInt32(26);
+            MyLanguageButtonPadding = TDGlobalSetting.ZoomPadding(28, 5, 8, 5);
+            MyLanguageButtonRound = TDGlobalSetting.ZoomSize(5, 5);
+            MyLanguageButtonDistance = TDGlobalSetting.ZoomInt32(5);
+            MyLanguageButtonSymbolLocation = TDGlobalSetting.ZoomPoint(4, 3);
+            MyLanguageButtonSymbolArray = new Int32[] { 1, 2, 8, 4 };
+            MyLanguageButtonTextArray = new String[4];
+            MyLanguageButtonWidthArray = new Int32[4];
+            MyLanguageListWidth = MyLanguageColumnWidth;
+            for (Int32 Index = 0; Index < 4; Index++)
+            {
+                MyLanguageButtonTextArray[Index] = MyLanguage[Index];
+                MyLanguageButtonWidthArray[Index] = GetTextWidth(MyFont, MyLanguage[Index]) + MyLanguageButtonPadding.Horizontal;
+                MyLanguageListWidth += MyLanguageButtonWidthArray[Index] + MyLanguageButtonDistance;
+            }
         }
 
         // 읽기전용 모드
@@ -863,7 +916,7 @@ namespace MiveTix
             Item.Image = null;
 
             // 이미지 설정
-            Item.ImageMode = TDDrawMode.Normal;
+            Item.ImageMode = TDDrawMode.Copy;
 
             // 이미지 포멧에 따른 압축형태
             switch (PictureArgs.ImageFormat)
@@ -954,19 +1007,19 @@ namespace MiveTix
             // 이미지를 초기화하고 다시 만든다
             switch (MultiItem.PlayerMemory.Type)
             {
-                case TDHelpPlayerType.VideoNoSound:
-                    PictureArgs.InstallMemory(1, MultiItem.Url, null, null,
-                        PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
-                    break;
                 case TDHelpPlayerType.Video:
                     PictureArgs.InstallMemory(1, MultiItem.Url, null, null,
                         PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
                     break;
-                case TDHelpPlayerType.ImageBackground:
+                case TDHelpPlayerType.VideoAudio:
+                    PictureArgs.InstallMemory(1, MultiItem.Url, null, null,
+                        PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
+                    break;
+                case TDHelpPlayerType.Audio:
                     PictureArgs.InstallMemory(2, MultiItem.Url, null, null,
                         PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
                     break;
-                case TDHelpPlayerType.Music:
+                case TDHelpPlayerType.AudioImage:
                     PictureArgs.InstallMemory(2, MultiItem.Url, null, null,
                         PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
                     break;
@@ -974,7 +1027,7 @@ namespace MiveTix
                     PictureArgs.InstallMemory(3, MultiItem.Url, null, null,
                         PlayerMemory, MultiItem.PlayerMemory.Duration, MultiItem.PlayerMemory.Size);
                     break;
-                case TDHelpPlayerType.Animation:
+                case TDHelpPlayerType.PictureAnimation:
                     PictureArgs.InstallAnimation(MultiItem.Url, null, null, PlayerMemory, MultiItem.PlayerMemory.Duration, 
                         MultiItem.PlayerMemory.Size);
                     break;
@@ -1003,7 +1056,7 @@ namespace MiveTix
             }
 
             // 새로운 파일을 오픈한다면
-            TDHelpPlayerType Type = TDHelpPlayerType.Video;
+            TDHelpPlayerType Type = TDHelpPlayerType.VideoAudio;
             switch (PictureArgs.FileType)
             {
                 case 1:
@@ -1014,28 +1067,28 @@ namespace MiveTix
                         // 소리가 없다(영상전용)
                         if (VideoPlayer.HasAudio == false)
                         {
-                            Type = TDHelpPlayerType.VideoNoSound;
+                            Type = TDHelpPlayerType.Video;
                         }
                         VideoPlayer.Release();
                     }
                     break;
                 case 2:
-                    // Sound with no picture becomes an image background, and sound with a picture
-                    // becomes music.
+                    // Sound with no picture becomes Audio, and sound with a picture becomes
+                    // AudioImage.
                     if (PictureArgs.Image == null && PictureArgs.ImageByteArray == null)
                     {
-                        Type = TDHelpPlayerType.ImageBackground;
+                        Type = TDHelpPlayerType.Audio;
                     }
                     else
                     {
-                        Type = TDHelpPlayerType.Music;
+                        Type = TDHelpPlayerType.AudioImage;
                     }
                     break;
                 case 3:
                     Type = TDHelpPlayerType.Gif;
                     break;
                 case 4:
-                    Type = TDHelpPlayerType.Animation;
+                    Type = TDHelpPlayerType.PictureAnimation;
                     break;
             }
 

@@ -80,7 +80,7 @@ namespace MiveTix
 				// resize Image
 
 				TDDrawMode Mode = Item.ImageMode;
-				if (Mode == TDDrawMode.Default)
+				if (Mode == TDDrawMode.Copy)
 				{
 					if (UseShadow)
 					{
@@ -119,7 +119,7 @@ namespace MiveTix
 
 				switch (Item.ImageMode)
 				{
-					case TDDrawMode.Default:
+					case TDDrawMode.Copy:
 						if (UseShadow)
 						{
 							FillRectangle(PosX + PosShadowX, PosY + PosShadowY, Image.Width, Image.Height, PageItem.ShadowColor);
@@ -268,7 +268,7 @@ namespace MiveTix
 
 			switch (Item.ImageMemory.DisplayImageMode)
 			{
-				case TDDrawMode.Default:
+				case TDDrawMode.Copy:
 					if (Item.UseImageShadow)
 					{
 						// A fully opaque shadow colour (alpha 0xFF) uses the plain fill path; any

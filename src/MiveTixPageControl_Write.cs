@@ -21,7 +21,7 @@ namespace MiveTix
             this.DrawControl();
             switch (MySelectItem.Item.Type)
             {
-                case TDHelpPageType.TextLetter:
+                case TDHelpPageType.Text:
                     TDHelpText item = (TDHelpText)MySelectItem.Item;
                     if (!item.DrawImageLetter.HasMultiLine)
                     {
@@ -34,15 +34,15 @@ namespace MiveTix
                         Boolean inone = true;
                         foreach (TDHelpPageItem element in MySelectLine.ItemList)
                         {
-                            if (element.Item.Type != TDHelpPageType.TextLetter) { inone = false; break; }
+                            if (element.Item.Type != TDHelpPageType.Text) { inone = false; break; }
                         }
 
                         if (inone) MySelectLine.Height = 0;
                     }
                     break;
-                case TDHelpPageType.TextSymbol:
+                case TDHelpPageType.Image:
                     break;
-                case TDHelpPageType.Object:
+                case TDHelpPageType.Player:
                     break;
             }
             this.MySelectLine.UpdateSize(MyMainItem.ZoomFactor);
@@ -102,8 +102,8 @@ namespace MiveTix
             this.MySelectLine.UpdateSize(MyMainItem.ZoomFactor);
 
             this.UpdateList();
-            this.MySelectPosX += Item.Width;
-            this.MyScroll.PosX += Item.Width;
+            this.MySelectPosX += (int)(Item.Width * MyWriteableZoomFactor);
+            this.MyScroll.PosX += (int)(Item.Width * MyWriteableZoomFactor);
             this.MakeItemFields();
         }
 
@@ -221,10 +221,10 @@ namespace MiveTix
 
             switch (Item.Item.Type)
             {
-                case TDHelpPageType.Table: if (Item.UseAction) return HOVERREADLINK; break;
-                case TDHelpPageType.TextSymbol: if (Item.UseAction) return HOVERREADLINK; break;
-                case TDHelpPageType.Object: if (MyPlayerPageItem == Item) return HOVERREADKEEP; return HOVERREADLINK;
-                case TDHelpPageType.TextLetter: if (Item.UseAction) return HOVERREADLINK; break;
+                case TDHelpPageType.Empty: if (Item.UseAction) return HOVERREADLINK; break;
+                case TDHelpPageType.Image: if (Item.UseAction) return HOVERREADLINK; break;
+                case TDHelpPageType.Player: if (MyPlayerPageItem == Item) return HOVERREADKEEP; return HOVERREADLINK;
+                case TDHelpPageType.Text: if (Item.UseAction) return HOVERREADLINK; break;
             }
             return HOVERNONE;
         }
@@ -309,7 +309,7 @@ namespace MiveTix
             {
                 case HOVERNONE: return;
                 case 9:
-                    if (MyPlayerState != TDPlayerState.Playing)
+                    if (MyPlayerState == TDPlayerState.Play)
                     {
                         PlayerPositionPause();
                     }
@@ -346,7 +346,7 @@ namespace MiveTix
                 MyHoverPageItem = p;
                 MyHoverVarious = v;
 
-                if (MyHoverPageItem.Item.Type == TDHelpPageType.Object)
+                if (MyHoverPageItem.Item.Type == TDHelpPageType.Player)
                 {
                     PlayerBegin();
                     return;
@@ -356,9 +356,9 @@ namespace MiveTix
                     FullScreenBegin(MyHoverPageItem);
                     return;
                 }
-                if (MyHoverVarious.ShowField && MyShowFieldEvent != null)
+                if (MyHoverVarious.ShowField && ShowFieldEvent != null)
                 {
-                    MyShowFieldEvent(MyHoverVarious.ShowFieldHorizontal, MyHoverVarious.ShowFieldVertical, MyHoverVarious.FieldID);
+                    ShowFieldEvent(MyHoverVarious.ShowFieldHorizontal, MyHoverVarious.ShowFieldVertical, MyHoverVarious.FieldID);
                     return;
                 }
                 if (MyHoverVarious.UseTipText) this.ShowTipReadOnly(MyHoverVarious.TipText, 0);
@@ -366,7 +366,7 @@ namespace MiveTix
                 return;
             }
             
-            if (MyHoverPageItem.Item.Type == TDHelpPageType.Object)
+            if (MyHoverPageItem.Item.Type == TDHelpPageType.Player)
             {
                 PlayerBegin();
                 return;
@@ -389,7 +389,7 @@ namespace MiveTix
                 case 5: if (GetPlayerSymbol(5) == 6) { PlayerPlay(); } else { PlayerPause(); } break;
                 case 6: PlayerStop(); break;
                 case 7: MyPlayerFieldArray[7].Symbol = 11; FullScreenBegin(MyPlayerPageItem); break;
-                case 9: if (MyPlayerState == TDPlayerState.Pause) { PlayerPositionPlay(); } break;
+                case 9: if (MyPlayerState == TDPlayerState.Play) { PlayerPositionPlay(); } break;
                 case 8: if (GetPlayerSymbol(8) == 9) { PlayerSound(); } else { PlayerSoundless(); } break;
                 case 10: PlayerVolume(); break;
             }
@@ -529,7 +529,7 @@ namespace MiveTix
             }
             MyLanguageSelectItem = MyLanguageHoverItem;
 
-            if (MyInstallLanguageEvent != null) MyInstallLanguageEvent(MyLanguageHoverItem);
+            if (LanguageDisplayEvent != null) LanguageDisplayEvent(MyLanguageHoverItem);
 
             MyLanguageMainList.Add(MyLanguageHoverItem);
             MyLanguageInstallList.Remove(MyLanguageHoverItem);
@@ -544,7 +544,7 @@ namespace MiveTix
                 MyMainItem.RemoveMemory();
             }
             MyMainItem.UpdateLanguage(MyLanguageSelectItem.Letter);
-            if (MyChooseLanguageEvent != null) MyChooseLanguageEvent(MyLanguageSelectItem);
+            if (LanguageChooseEvent != null) LanguageChooseEvent(MyLanguageSelectItem);
 
             MyLanguageHoverItem = null;
             MyLanguageHoverIndex = HOVERLANGUAGENONE;
@@ -569,13 +569,13 @@ namespace MiveTix
                 {
                     MyLanguageSelectItem = null;
                     MyMainItem.LanguageLetter = null;
-                    if (MyRemoveLanguageEvent != null) MyRemoveLanguageEvent(null);
+                    if (LanguageRemoveEvent != null) LanguageRemoveEvent(null);
                 }
                 else
                 {
                     MyLanguageSelectItem = MyLanguageMainList[0];
                     MyMainItem.UpdateLanguage(MyLanguageSelectItem.Letter);
-                    if (MyRemoveLanguageEvent != null) MyRemoveLanguageEvent(MyLanguageSelectItem);
+                    if (LanguageRemoveEvent != null) LanguageRemoveEvent(MyLanguageSelectItem);
 
                     if (MyPage != null)
                         if (MyLanguageMainList.Count > 0)
@@ -629,7 +629,7 @@ namespace MiveTix
         {
             switch (MyFullScreenPageItem.Type)
             {
-                case TDHelpPageType.TextSymbol: 
+                case TDHelpPageType.Image: 
                     int MouseX = this.MyMouseLocation.X;
                     int MouseY = this.MyMouseLocation.Y;
                     TDField Field = MyPlayerFieldArray[4];
@@ -637,7 +637,7 @@ namespace MiveTix
                         if (MouseX >= Field.PosX && MouseX < Field.Right)
                             if (MouseY >= Field.PosY && MouseY < Field.Bottom) return Field.ID;
                     return 3;
-                case TDHelpPageType.Object: return GetHoverPlayerField();
+                case TDHelpPageType.Player: return GetHoverPlayerField();
             }
             return HOVERNONE;
         }
@@ -698,7 +698,7 @@ namespace MiveTix
                 case HOVERNONE:
                 case 2: return;
                 case 9:
-                    if (MyPlayerState != TDPlayerState.Playing)
+                    if (MyPlayerState == TDPlayerState.Play)
                     {
                         PlayerPositionPause();
                     }
@@ -740,7 +740,7 @@ namespace MiveTix
                     if (GetPlayerSymbol(5) == 6) { PlayerPlay(); } else { PlayerPause(); } break;
                 case 6: FullScreenEnd(); PlayerStop(); break;
                 case 7: FullScreenEnd(); break;
-                case 9: if (MyPlayerState == TDPlayerState.Pause) { PlayerPositionPlay(); } break;
+                case 9: if (MyPlayerState == TDPlayerState.Play) { PlayerPositionPlay(); } break;
                 case 8: if (GetPlayerSymbol(8) == 9) { PlayerSound(); } else { PlayerSoundless(); } break;
                 case 10: PlayerVolume(); break;
                 case 3: MouseUpFullScreenZoom(); break;

@@ -378,7 +378,7 @@ namespace MiveTix
             EnabledLabel(Label_ImageCompress, Enabled);
             EnabledChecked(Checked_ImagePng, Enabled && ((MyImageOriginalFormat != TDDrawImageFormat.Png) || !MyUseImagePng));
 
-            if (MyImageMode != TDDrawMode.Null)
+            if (MyImageMode != TDDrawMode.Copy)
             {
                 Enabled = false;
             }
@@ -1395,7 +1395,7 @@ namespace MiveTix
 
             // 1
             MyLineX += SetButtonImage(Button_PlayerOpen, Image_Open, 9).Width;
-            MyLineX += SetButtonImage(Button_PlayerEdit, Image_Setting, 9).Width;
+            MyLineX += SetButtonImage(Button_PlayerEdit, Image_Setting, 5).Width;
             MyLineX += SetButtonImage(Button_PlayerRun, Image_Play, 10).Width;
             MyLineX += SetButtonColor(Button_PlayerColor, 19).Width + HeightMargin;
             MyLineX += SetButtonImage(Button_PlayerLanguage, Image_Language, 11).Width;
@@ -2236,8 +2236,8 @@ namespace MiveTix
 
             MyWindow.Device.Cursor = Cursors.WaitCursor;
             Cursor.Current = Cursors.WaitCursor;
-            // Only http paths are downloaded. Everything else goes to the local-file loader.
-            if (MyOpenPath.ToLower().StartsWith("http://"))
+            // Only http and https paths are downloaded. Everything else goes to the local-file loader.
+            if (MyOpenPath.ToLower().StartsWith("http://") || MyOpenPath.ToLower().StartsWith("https://"))
             {
                 MyWindow.Device.UseModal = true;
                 MyImageInternetUrl = FileArray[0];
@@ -2366,7 +2366,7 @@ namespace MiveTix
         private void ButtonImageRefresh()
         {
             MyWindow.Device.Cursor = Cursors.WaitCursor;
-            if (MyImageUrl.ToLower().StartsWith("http://"))
+            if (MyImageUrl.ToLower().StartsWith("http://") || MyImageUrl.ToLower().StartsWith("https://"))
             {
                 MyWindow.Device.UseModal = true;
 
@@ -3264,8 +3264,8 @@ namespace MiveTix
 
             switch ((int)Type)
             {
-                case Button_VariousLinkPathLanguage: ButtonApply(false); break;
-                case Button_VariousTipTextLanguage: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldEdit"); break;
+                case (int)TDWindowFieldType.Option: ButtonApply(false); break;
+                case (int)TDWindowFieldType.Help: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldEdit"); break;
             }
         }
 

@@ -5,7 +5,7 @@ using TDDrawUser;
 
 namespace MiveTix
 {
-    public class MiveTixSettingWindow
+    public partial class MiveTixSettingWindow
     {
         private const int Image_Setting = 0;
         private const int Image_Remove = 1;

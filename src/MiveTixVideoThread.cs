@@ -37,16 +37,15 @@ namespace MiveTix
                     // check.
                     Video.Release();
                     TDAudioThumbnail Audio = new TDAudioThumbnail();
-                    // Audio without a cover image is recorded as Text, not Audio.
                     if(Audio.OpenSource(Type.Memory) && Audio.Image != null)
                     {
-                        Type.Type = TDHelpPlayerType.Audio;
+                        Type.Type = TDHelpPlayerType.AudioImage;
                         Type.Size = Audio.Image.Size;
                         Audio.Release();
                     }
                     else
                     {
-                        Type.Type = TDHelpPlayerType.Text;
+                        Type.Type = TDHelpPlayerType.Audio;
                         Type.Size = new System.Drawing.Size();
                         Audio.Release();
                     }

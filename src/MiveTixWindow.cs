@@ -579,6 +579,7 @@ namespace MiveTix
             MyDirectory.InstallNew(MyMainItem);
             MyPage.OpenPath = null;
             MyPage.InstallNew(MyMainItem);
+            EnabledWriter(true);
             RemoveJumpBack();
 
             MyMainControl.DrawControl();
@@ -906,6 +907,10 @@ namespace MiveTix
             if (MyMainItem.WindowColor == 0)
             {
                 Color = 4294506744u;
+            }
+            else
+            {
+                Color = MyMainItem.WindowColor;
             }
 
             MyMainControl.MainColor = Color;

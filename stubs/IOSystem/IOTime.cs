@@ -1,23 +1,13 @@
 // Stand-in for the IOSystem library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
+using System.Diagnostics;
 
 namespace IOSystem
 {
+    /// <summary>Monotonic tick counters.</summary>
     public static class IOTime
     {
-        public static long MilliTicks { get; }
-        public static long NanoTicks { get; }
+        public static long MilliTicks => (long)(Stopwatch.GetTimestamp() * (1000.0 / Stopwatch.Frequency));
+        public static long NanoTicks => (long)(Stopwatch.GetTimestamp() * (1e9 / Stopwatch.Frequency));
     }
 }

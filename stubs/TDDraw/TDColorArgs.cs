@@ -15,10 +15,25 @@ using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>State of the colour dialog: the colour (ARGB) and the recently used colours, newest first.</summary>
+    [Serializable]
     public class TDColorArgs
     {
+        private const int MaxCount = 16;
+
         public uint Color { get; set; }
-        public void AddColor() { }
-        public void AddColor(uint Color) { }
+        internal List<uint> ColorList = new List<uint>();
+
+        public void AddColor()
+        {
+            AddColor(Color);
+        }
+
+        public void AddColor(uint Color)
+        {
+            ColorList.Remove(Color);
+            ColorList.Insert(0, Color);
+            if (ColorList.Count > MaxCount) ColorList.RemoveAt(MaxCount);
+        }
     }
 }

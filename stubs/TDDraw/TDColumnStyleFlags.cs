@@ -15,12 +15,14 @@ using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>Column width style: Small, Medium and Long give a minimum width, Fixed keeps it whatever the content.</summary>
+    [Flags]
     public enum TDColumnStyleFlags
     {
-        Fixed,
-        Long,
-        Medium,
-        None,
-        Small,
+        None = 0,
+        Small = 1,
+        Medium = 2,
+        Long = 4,
+        Fixed = 8,
     }
 }

@@ -17,8 +17,8 @@ namespace TDDraw
 {
     public enum TDControlStyle
     {
-        CenterLeft,
-        None,
         Normal,
+        None,
+        CenterLeft,
     }
 }

@@ -1,35 +1,88 @@
 // Stand-in for the TDDraw library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>
+    /// The window side of a control or form: cursor, size limits, region, dialog result, screen
+    /// points. Bound to a Control; the hosting Form is looked up when needed, so a control works
+    /// before and without a window.
+    /// </summary>
     public class TDDrawDevice
     {
-        public Cursor Cursor { get; set; }
-        public TDDrawControl MainControl { get; set; }
-        public Size MaximumSize { get; set; }
-        public Size MinimumSize { get; set; }
-        public TDDrawControl MouseControl { get; }
-        public Region Region { get; set; }
+        private TDDrawControl MyMainControl;
+        /// <summary>The TDDrawControl the mouse is over (in any window).</summary>
+        internal static TDDrawControl MyMouseControl;
+
+        public TDDrawDevice(Control Control)
+        {
+            this.Control = Control;
+        }
+        /// <summary>The control (or form) this device belongs to; child controls are placed in it.</summary>
+        internal Control Control { get; }
+        private Form Form => Control as Form ?? Control.FindForm();
+
+        public Cursor Cursor { get => Control.Cursor; set => Control.Cursor = value; }
+        /// <summary>The control that fills the device.</summary>
+        public TDDrawControl MainControl
+        {
+            get => MyMainControl;
+            set
+            {
+                if (MyMainControl != null) Control.Controls.Remove(MyMainControl);
+                MyMainControl = value;
+                if (value == null) return;
+                value.Dock = DockStyle.Fill;
+                Control.Controls.Add(value);
+            }
+        }
+        public Size MaximumSize { get => Control.MaximumSize; set => Control.MaximumSize = value; }
+        public Size MinimumSize { get => Control.MinimumSize; set => Control.MinimumSize = value; }
+        /// <summary>The control of this device the mouse is over, or null.</summary>
+        public TDDrawControl MouseControl
+        {
+            get
+            {
+                for (Control Item = MyMouseControl; Item != null; Item = Item.Parent)
+                {
+                    if (Item == Control) return MyMouseControl;
+                }
+                return null;
+            }
+        }
+        public Region Region { get => Control.Region; set => Control.Region = value; }
+        /// <summary>The window wants to hear of clipboard changes.</summary>
         public bool UseClipboardViewer { get; set; }
+        /// <summary>The window is about to run a modal task (a dialog, a download with a progress window).</summary>
         public bool UseModal { get; set; }
-        public FormWindowState WindowState { get; }
-        public void CloseWindow() { }
-        public Point PointToScreen(int X, int Y) { throw new NotImplementedException(); }
-        public void ResizeWindow(int P1, int P2, int Width, int Height) { }
-        public void SetDialogResult(DialogResult P1) { }
-        public void UpdateMouseMove() { }
+        public FormWindowState WindowState => Form?.WindowState ?? FormWindowState.Normal;
+
+        public void CloseWindow()
+        {
+            Form?.Close();
+        }
+        public Point PointToScreen(int X, int Y)
+        {
+            if (!Control.IsHandleCreated) return new Point(X, Y);
+            return Control.PointToScreen(new Point(X, Y));
+        }
+        /// <summary>Sets the window's size, and its place when P1/P2 are not 0.</summary>
+        public void ResizeWindow(int P1, int P2, int Width, int Height)
+        {
+            Control Window = Form ?? Control;
+            Window.Size = new Size(Width, Height);
+            if (P1 != 0 || P2 != 0) Window.Location = new Point(P1, P2);
+        }
+        public void SetDialogResult(DialogResult P1)
+        {
+            if (Form != null) Form.DialogResult = P1;
+        }
+        /// <summary>Sends the control under the mouse a fresh mouse move, so its hover state follows changes.</summary>
+        public void UpdateMouseMove()
+        {
+            MouseControl?.MouseMoveUpdate();
+        }
     }
 }

@@ -17,15 +17,11 @@ namespace TDDraw
 {
     public enum TDDrawMode
     {
-        Alpha,
-        Centering,
         Copy,
-        Default,
-        MaskCopy,
-        Normal,
-        Null,
-        Opaque,
-        Stretch,
         Transparent,
+        Alpha,
+        Stretch,
+        Centering,
+        MaskCopy,
     }
 }

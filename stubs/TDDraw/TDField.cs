@@ -1,33 +1,34 @@
 // Stand-in for the TDDraw library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDraw
 {
-    public class TDField
+    /// <summary>A clickable rectangle of an owner-drawn control (a value type: arrays of fields are filled in place).</summary>
+    public struct TDField
     {
-        public TDField(bool UseAddLine, bool P2, bool P3, int Index, int TotalX, int TotalTop, int TotalWidth, int TotalHeight, int HyperlinkID) { }
-        public int Bottom { get; }
-        public int Height { get; set; }
+        /// <summary>Visible, (enabled), Select (tested against the control position, not the scrolled page), ID, place and size, symbol.</summary>
+        public TDField(bool UseAddLine, bool P2, bool P3, int Index, int TotalX, int TotalTop, int TotalWidth, int TotalHeight, int HyperlinkID)
+        {
+            Visible = UseAddLine;
+            Select = P3;
+            ID = Index;
+            PosX = TotalX;
+            PosY = TotalTop;
+            Width = TotalWidth;
+            Height = TotalHeight;
+            Symbol = HyperlinkID;
+        }
+        public bool Visible { get; set; }
+        public bool Select { get; }
         public int ID { get; set; }
         public int PosX { get; set; }
         public int PosY { get; set; }
-        public int Right { get; }
-        public bool Select { get; }
-        public Size Size { get; }
-        public int Symbol { get; set; }
-        public bool Visible { get; set; }
         public int Width { get; set; }
+        public int Height { get; set; }
+        public int Symbol { get; set; }
+        public int Right => PosX + Width;
+        public int Bottom => PosY + Height;
+        public Size Size => new Size(Width, Height);
     }
 }

@@ -17,8 +17,8 @@ namespace TDDraw
 {
     public enum TDHorizontalAlignment
     {
-        Center,
         Left,
+        Center,
         Right,
     }
 }

@@ -15,14 +15,22 @@ using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>A row of a TDColumnControl: one cell per column and a Tag.</summary>
     public class TDRowItem
     {
-        public TDRowItem(object Tag) { }
-        public List<TDRowSubItem> ItemList { get; }
+        public TDRowItem(object Tag)
+        {
+            this.Tag = Tag;
+        }
+
+        public List<TDRowSubItem> ItemList { get; } = new List<TDRowSubItem>();
         public object Tag { get; }
-        public void AddEmpty() { }
-        public void AddRowSelectableEmpty() { }
-        public void AddRowSelectableImage(object P1, int P2) { }
-        public void AddRowSelectableText(string RowTextImage) { }
+
+        /// <summary>A cell that does not select the row.</summary>
+        public void AddEmpty() { ItemList.Add(new TDRowSubItem("", -1, false)); }
+        public void AddRowSelectableEmpty() { ItemList.Add(new TDRowSubItem("", -1, true)); }
+        /// <summary>An image of the column control's ImageStrip, by index (P1 is not used).</summary>
+        public void AddRowSelectableImage(object P1, int P2) { ItemList.Add(new TDRowSubItem("", P2, true)); }
+        public void AddRowSelectableText(string RowTextImage) { ItemList.Add(new TDRowSubItem(RowTextImage ?? "", -1, true)); }
     }
 }

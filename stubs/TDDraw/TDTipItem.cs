@@ -1,20 +1,10 @@
 // Stand-in for the TDDraw library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>A tooltip: its text and the screen rectangle it belongs to (the tip shows below it).</summary>
     public class TDTipItem
     {
         public Point ScreenPoint { get; set; }

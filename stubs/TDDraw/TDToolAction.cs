@@ -18,7 +18,7 @@ namespace TDDraw
     public enum TDToolAction
     {
         None,
-        TextChanged,
         ToggleSelect,
+        TextChanged,
     }
 }

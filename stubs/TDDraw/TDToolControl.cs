@@ -15,20 +15,148 @@ using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>
+    /// Toolbar of symbol fields (cells of SymbolImage, drawn pressed while Selected), spaces and
+    /// text fields. A click on a symbol field raises ItemGroupSelect on press and release; a value
+    /// taken in a text field raises ItemValueChanged.
+    /// </summary>
     public class TDToolControl : TDDrawControl
     {
         public delegate void ItemGroupSelectHandler(bool Down, int Index, TDToolItem Item);
         public delegate void ItemValueChangedHandler(TDToolItem Item, object Value);
-        public TDToolControl(bool P1, int P2) { }
+
+        private List<TDToolItem> MyItemList = new List<TDToolItem>();
+        private int MyRight;
+        private int MyHoverIndex = -1;
+        private int MyDownIndex = -1;
+
+        /// <summary>A toolbar P2 pixels high.</summary>
+        public TDToolControl(bool P1, int P2)
+        {
+            Height = P2;
+        }
+
         public event TDToolControl.ItemGroupSelectHandler ItemGroupSelect;
         public event TDToolControl.ItemValueChangedHandler ItemValueChanged;
         public TDDrawImage SymbolImage { get; set; }
         public Size SymbolSize { get; set; }
-        public void AddEmptyField(bool P1, int P2) { }
-        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, int P9, string P10, object P11) { throw new NotImplementedException(); }
-        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, string P9, object P10) { throw new NotImplementedException(); }
-        public TDToolItem AddValueTextField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, TDToolValue P6, sbyte P7, sbyte P8, string P9, object P10) { throw new NotImplementedException(); }
-        public void UpdateValue(TDToolItem Item, object Value) { }
-        public void UpdateValue(TDToolItem P1, int Width) { }
+
+        public void AddEmptyField(bool P1, int P2)
+        {
+            MyRight += P2;
+        }
+
+        /// <summary>A symbol field P8 wide after a gap of P7.</summary>
+        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, int P9, string P10, object P11)
+        {
+            return AddImageField(P1, P2, P3, P4, P5, ImageIndex, P7, P8, P10, P11);
+        }
+
+        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, string P9, object P10)
+        {
+            TDToolItem Item = new TDToolItem { Action = P5, ImageIndex = ImageIndex, TipText = P9, Tag = P10, Left = MyRight + P7, Width = P8 };
+            MyRight = Item.Left + Item.Width;
+            MyItemList.Add(Item);
+            return Item;
+        }
+
+        /// <summary>A text field for P6's type and range, after a gap of P7 and before one of P8.</summary>
+        public TDToolItem AddValueTextField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, TDToolValue P6, sbyte P7, sbyte P8, string P9, object P10)
+        {
+            TDValueControl Control = new TDValueControl(true, false, false, false, P6.Type, P6.Value, P6.MinValue, P6.MaxValue, null, null);
+            TDToolItem Item = new TDToolItem { Action = P5, TipText = P9, Tag = P10, Left = MyRight + P7, Width = Control.Width, ValueControl = Control };
+            Control.TipText = P9;
+            Control.ValueEvent += (Sender, Value) => { if (ItemValueChanged != null) ItemValueChanged(Item, Value); };
+            Controls.Add(Control);
+            MyRight = Item.Left + Item.Width + P8;
+            MyItemList.Add(Item);
+            return Item;
+        }
+
+        public void UpdateValue(TDToolItem Item, object Value)
+        {
+            if (Item.ValueControl != null) Item.ValueControl.Value = Value;
+        }
+
+        public void UpdateValue(TDToolItem P1, int Width)
+        {
+            UpdateValue(P1, (object)Width);
+        }
+
+        /// <summary>Places the text fields and widens the toolbar to its fields.</summary>
+        public override void UpdateList()
+        {
+            foreach (TDToolItem Item in MyItemList)
+                if (Item.ValueControl != null) Item.ValueControl.SetBounds(Item.Left, (Height - Item.ValueControl.Height) / 2, Item.Width, Item.ValueControl.Height);
+            if (Width < MyRight) Width = MyRight;
+            DrawControl();
+        }
+
+        protected override void OnPaint()
+        {
+            FillBackground(0xFFECF0F4);
+            for (int i = 0; i < MyItemList.Count; i++)
+            {
+                TDToolItem Item = MyItemList[i];
+                if (Item.ValueControl != null)
+                {
+                    Item.ValueControl.Enabled = Item.Enabled;
+                    Item.ValueControl.DrawControl();
+                    continue;
+                }
+                bool Button = Item.Action != TDToolAction.None && Item.Enabled;
+                if (Item.Selected || (Button && i == MyHoverIndex))
+                {
+                    FillRectangleRound(Item.Left, 1, Item.Width, Height - 2, 4, 4, Item.Selected || i == MyDownIndex ? 0xFFC4D8F0 : 0xFFE2ECF8);
+                    DrawRectangleRound(Item.Left, 1, Item.Width, Height - 2, 4, 4, 0xFF7090C0);
+                }
+                if (SymbolImage == null) continue;
+                int X = Item.Left + (Item.Width - SymbolSize.Width) / 2, Y = (Height - SymbolSize.Height) / 2;
+                DrawImageAlpha(X, Y, SymbolSize.Width, SymbolSize.Height, SymbolImage, Item.ImageIndex * SymbolSize.Width, 0);
+                if (!Item.Enabled) FillRectangleAlpha(X, Y, SymbolSize.Width, SymbolSize.Height, 0xA0ECF0F4);
+            }
+        }
+
+        protected override void OnMouseMove(bool Activated)
+        {
+            int Index = GetItemAt();
+            if (Index == MyHoverIndex) return;
+            MyHoverIndex = Index;
+            TipText = Index < 0 ? null : MyItemList[Index].TipText;
+            DrawControl();
+        }
+
+        protected override void OnMouseLeave()
+        {
+            MyHoverIndex = MyDownIndex = -1;
+            DrawControl();
+        }
+
+        protected override void OnMouseDown(MouseButtons Button)
+        {
+            MyDownIndex = Button == MouseButtons.Left ? GetItemAt() : -1;
+            if (MyDownIndex < 0) return;
+            DrawControl();
+            if (ItemGroupSelect != null) ItemGroupSelect(true, MyDownIndex, MyItemList[MyDownIndex]);
+        }
+
+        protected override void OnMouseUp(MouseButtons Button)
+        {
+            int Index = MyDownIndex;
+            MyDownIndex = -1;
+            if (Index < 0) return;
+            DrawControl();
+            if (Index == GetItemAt() && ItemGroupSelect != null) ItemGroupSelect(false, Index, MyItemList[Index]);
+        }
+
+        private int GetItemAt()
+        {
+            for (int i = 0; i < MyItemList.Count; i++)
+            {
+                TDToolItem Item = MyItemList[i];
+                if (Item.ValueControl == null && Item.Action != TDToolAction.None && Item.Enabled && MyMouseLocation.X >= Item.Left && MyMouseLocation.X < Item.Left + Item.Width && MyMouseLocation.Y >= 0 && MyMouseLocation.Y < Height) return i;
+            }
+            return -1;
+        }
     }
 }

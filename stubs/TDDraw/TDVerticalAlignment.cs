@@ -15,11 +15,12 @@ using TDTextWriter;
 
 namespace TDDraw
 {
+    /// <summary>None leaves the position as given, like Top.</summary>
     public enum TDVerticalAlignment
     {
-        Bottom,
-        Middle,
-        None,
         Top,
+        Middle,
+        Bottom,
+        None,
     }
 }

@@ -1,24 +1,48 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
+using System.Linq;
 
 namespace TDDrawUser
 {
+    /// <summary>
+    /// The program's arguments: Name=Value options, bare switches (Help, -Help) and one document path.
+    /// </summary>
     public class TDCommandLine
     {
-        public string FilePath { get; }
-        public bool ContainsValue(string P1) { throw new NotImplementedException(); }
-        public string GetValueString(string Name, string Default) { throw new NotImplementedException(); }
+        private Dictionary<string, string> MyValues = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        public TDCommandLine() : this(Environment.GetCommandLineArgs().Skip(1).ToArray()) { }
+
+        private TDCommandLine(string[] Arguments)
+        {
+            foreach (string Argument in Arguments)
+            {
+                int Index = Argument.IndexOf('=');
+                if (Index > 0)
+                {
+                    MyValues[Argument.Substring(0, Index).TrimStart('-', '/')] = Argument.Substring(Index + 1);
+                }
+                else if (FilePath == null && !Argument.StartsWith("-") && (File.Exists(Argument) || Path.HasExtension(Argument) || Argument.IndexOfAny(new char[] { '/', '\\' }) >= 0))
+                {
+                    FilePath = Path.GetFullPath(Argument);
+                }
+                else
+                {
+                    MyValues[Argument.TrimStart('-')] = null;
+                }
+            }
+        }
+
+        public string FilePath { get; private set; }
+
+        public bool ContainsValue(string Name) { return MyValues.ContainsKey(Name); }
+
+        public string GetValueString(string Name, string Default)
+        {
+            string Value;
+            return MyValues.TryGetValue(Name, out Value) && Value != null ? Value : Default;
+        }
     }
 }

@@ -1,22 +1,29 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The open-file dialog: documents (.tdhw, .tdhr) or any file; returns the chosen paths or null.</summary>
     public static class TDFileThumbnailWindow
     {
-        public static string[] ShowDialog(TDFileThumbnailAction P1, string LoadPath) { throw new NotImplementedException(); }
+        public static string[] ShowDialog(TDFileThumbnailAction Action, string LoadPath)
+        {
+            bool German = TDFileThumbnailLanguage.TwoLetterISOLanguageName == "de";
+            using (OpenFileDialog Dialog = new OpenFileDialog())
+            {
+                Dialog.Title = German ? "Datei öffnen" : "Open file";
+                Dialog.Filter = Action == TDFileThumbnailAction.LoadDocument
+                    ? (German ? "Hilfedokumente" : "Help documents") + " (*.tdhw;*.tdhr)|*.tdhw;*.tdhr|" + (German ? "Alle Dateien" : "All files") + " (*.*)|*.*"
+                    : (German ? "Alle Dateien" : "All files") + " (*.*)|*.*";
+                Dialog.Multiselect = Action == TDFileThumbnailAction.Open;
+                if (!string.IsNullOrEmpty(LoadPath))
+                {
+                    Dialog.InitialDirectory = Directory.Exists(LoadPath) ? LoadPath : Path.GetDirectoryName(LoadPath);
+                    if (File.Exists(LoadPath)) Dialog.FileName = Path.GetFileName(LoadPath);
+                }
+                return Dialog.ShowDialog() == DialogResult.OK ? Dialog.FileNames : null;
+            }
+        }
     }
 }

@@ -1,28 +1,30 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Empty field: takes the room of its field.</summary>
+    [Serializable]
     public class TDHelpEmpty : ITDHelpPageItem
     {
-        public TDHelpEmpty(Size FieldSize) { }
-        int ITDHelpPageItem.ItemHeight => 0;
-        int ITDHelpPageItem.ItemWidth => 0;
-        void ITDHelpPageItem.Remove() { }
-        TDHelpPageType ITDHelpPageItem.Type => TDHelpPageType.Empty;
-        bool ITDHelpPageItem.UseFullscreen => false;
-        bool ITDHelpPageItem.UseLanguage => false;
+        public TDHelpEmpty(Size FieldSize)
+        {
+            ItemWidth = Math.Max(FieldSize.Width, 0);
+            ItemHeight = Math.Max(FieldSize.Height, 0);
+        }
+
+        public int ItemHeight { get; private set; }
+        public int ItemWidth { get; private set; }
+        public TDHelpPageType Type { get { return TDHelpPageType.Empty; } }
+        public bool UseFullscreen { get { return false; } }
+        public bool UseLanguage { get { return false; } }
+        public void Remove() { }
+
+        internal void UpdateSize(int Width, int Height)
+        {
+            ItemWidth = Math.Max(Width, 0);
+            ItemHeight = Math.Max(Height, 0);
+        }
     }
 }

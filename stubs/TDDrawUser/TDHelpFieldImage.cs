@@ -1,26 +1,25 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Job of the field image thread: the image of Item made from ByteArray at a zoom.</summary>
     public class TDHelpFieldImage
     {
+        internal TDHelpFieldImage(TDHelpImage Item, double ZoomFactor)
+        {
+            this.Item = Item;
+            this.ZoomFactor = ZoomFactor;
+            ByteArray = Item.ImageMemory.ImageByteArray;
+            Mode = Item.ImageMemory.ImageMode;
+        }
+
+        internal double ZoomFactor { get; }
         public byte[] ByteArray { get; }
-        public TDDrawImage Image { get; }
+        public TDDrawImage Image { get; internal set; }
         public TDHelpImage Item { get; }
         public TDDrawMode Mode { get; }
-        public bool Remove { get; }
+        /// <summary>The job was cleared while it was worked on: its result is not wanted.</summary>
+        public bool Remove { get; internal set; }
     }
 }

@@ -2,24 +2,53 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Makes the images of fields at the display size, one after the other in the background.</summary>
     public class TDHelpFieldImageThread : TDThread
     {
-        public TDHelpFieldImage RunItem { get; }
+        /// <summary>The job being worked on (null when idle).</summary>
+        public TDHelpFieldImage RunItem { get; private set; }
+        /// <summary>Time (IOTime.MilliTicks) of the next step of the wait animation.</summary>
         public long WaitTime { get; set; }
-        public void AddItem(bool UseUpdate, double P2, TDHelpImage ImageItem) { }
-        public void AddItemList(bool UseUpdate, double P2, List<TDHelpImage> ImageList) { }
+
+        /// <summary>Queues the image (UseUpdate: also when one of the right size is there already).</summary>
+        public void AddItem(bool UseUpdate, double P2, TDHelpImage ImageItem)
+        {
+            if (ImageItem == null || ImageItem.ImageMemory == null || ImageItem.ImageMemory.ImageByteArray == null) return;
+            ImageItem.MyZoomFactor = P2;
+            TDDrawImage Image = ImageItem.Image;
+            if (!UseUpdate && Image != null && Image.Width == Pixels(ImageItem.ItemWidth, P2) && Image.Height == Pixels(ImageItem.ItemHeight, P2)) return;
+            ImageItem.WaitIndex = 0;
+            AddQueue(new TDHelpFieldImage(ImageItem, P2));
+        }
+
+        public void AddItemList(bool UseUpdate, double P2, List<TDHelpImage> ImageList)
+        {
+            foreach (TDHelpImage Image in ImageList) AddItem(UseUpdate, P2, Image);
+        }
+
+        public override void Clear()
+        {
+            base.Clear();
+            if (RunItem != null) RunItem.Remove = true;
+        }
+
+        public override void RunNext()
+        {
+            base.RunNext();
+            RunItem = IsRunning ? (TDHelpFieldImage)ThreadObject : null;
+        }
+
+        protected override void OnThreadWork()
+        {
+            TDHelpFieldImage Job = (TDHelpFieldImage)ThreadObject;
+            using (Bitmap Bitmap = TDHelpMain.ScaleBitmap(Job.ByteArray, new Size(Pixels(Job.Item.ItemWidth, Job.ZoomFactor), Pixels(Job.Item.ItemHeight, Job.ZoomFactor))))
+                Job.Image = new TDDrawImage(Bitmap);
+        }
+
+        internal static int Pixels(int Size, double ZoomFactor) { return Math.Max((int)(Size * ZoomFactor), 1); }
     }
 }

@@ -15,12 +15,30 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The command-line help: how to start the program with a file and the switches it knows.</summary>
     public class TDHelpMessageWindow
     {
+        private string MyText;
+
         public string FileExtension { get; set; }
         public string FileName { get; set; }
         public bool UseFilePath { get; set; }
-        public void Install() { }
-        public void Show() { }
+
+        public void Install()
+        {
+            string Program = Path.GetFileName(Application.ExecutablePath);
+            MyText = Program + (UseFilePath ? " [" + FileName + "]" : "") + " [Help] [MultiLanguage=Save|xx]" + Environment.NewLine + Environment.NewLine
+                + (UseFilePath ? FileName + ": " + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.FileExtension] + " " + FileExtension + Environment.NewLine : "")
+                + "Help: " + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Help] + Environment.NewLine
+                + "MultiLanguage=Save: de,en XML" + Environment.NewLine
+                + "MultiLanguage=xx: xx.xml";
+        }
+
+        /// <summary>Shows the text until the user closes it.</summary>
+        public void Show()
+        {
+            if (MyText == null) Install();
+            TDHelpReaderWindow.ShowText(Application.ProductName, MyText);
+        }
     }
 }

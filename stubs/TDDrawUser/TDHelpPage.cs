@@ -2,32 +2,73 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Page of an outline entry: its lines from top to bottom.</summary>
+    [Serializable]
     public class TDHelpPage
     {
-        public List<TDHelpPageLine> ItemList { get; }
-        public List<TDHelpImage> GetImageList() { throw new NotImplementedException(); }
-        public List<TDHelpPageItem> GetPageImageList() { throw new NotImplementedException(); }
-        public TDHelpPageItem GetPageItem(ITDHelpPageItem P1) { throw new NotImplementedException(); }
-        public TDHelpPageItem GetPageItem(TDHelpPageItem P1) { throw new NotImplementedException(); }
-        public TDHelpPageItem GetPageItem(string ID) { throw new NotImplementedException(); }
-        public void MakeLanguage(string Letter, Dictionary<string, bool> LanguageDictionary) { }
-        public void Remove(TDHelpPageLine SelectLine) { }
-        public void RemoveLanguage(string Key) { }
-        public void UpdateLanguage(string LanguageLetter) { }
-        public void UpdateMain(TDHelpMain MainItem) { }
-        public Size UpdateSize(double ReadOnlyZoomFactor) { throw new NotImplementedException(); }
+        public TDHelpPage() { ItemList = new List<TDHelpPageLine>(); }
+
+        public List<TDHelpPageLine> ItemList { get; private set; }
+
+        /// <summary>The images of all fields (image fields and players' still images).</summary>
+        public List<TDHelpImage> GetImageList()
+        {
+            List<TDHelpImage> List = new List<TDHelpImage>();
+            foreach (TDHelpPageLine Line in ItemList) Line.AddImageItem(List);
+            return List;
+        }
+
+        /// <summary>The fields with a background image.</summary>
+        public List<TDHelpPageItem> GetPageImageList()
+        {
+            List<TDHelpPageItem> List = new List<TDHelpPageItem>();
+            foreach (TDHelpPageLine Line in ItemList) foreach (TDHelpPageItem Item in Line.ItemList) if (Item.ImageMemory != null) List.Add(Item);
+            return List;
+        }
+
+        /// <summary>The field showing Content (in any language, or as a player's part).</summary>
+        public TDHelpPageItem GetPageItem(ITDHelpPageItem P1) { return Find(Item => Item.GetContents().Contains(P1)); }
+
+        /// <summary>The field itself or the field whose language variant P1 is.</summary>
+        public TDHelpPageItem GetPageItem(TDHelpPageItem P1) { return Find(Item => Item == P1 || (Item.ItemDictionary != null && Item.ItemDictionary.ContainsValue(P1))); }
+
+        public TDHelpPageItem GetPageItem(string ID) { return ID == null ? null : Find(Item => Item.ID == ID); }
+
+        public void MakeLanguage(string Letter, Dictionary<string, bool> LanguageDictionary) { foreach (TDHelpPageLine Line in ItemList) Line.MakeLanguage(Letter, LanguageDictionary); }
+
+        /// <summary>Takes the line out and gives its fields' contents back.</summary>
+        public void Remove(TDHelpPageLine SelectLine)
+        {
+            if (!ItemList.Remove(SelectLine)) return;
+            foreach (TDHelpPageItem Item in SelectLine.ItemList) Item.Remove();
+        }
+
+        public void RemoveLanguage(string Key) { foreach (TDHelpPageLine Line in ItemList) Line.RemoveLanguage(Key); }
+        public void UpdateLanguage(string LanguageLetter) { foreach (TDHelpPageLine Line in ItemList) Line.UpdateLanguage(LanguageLetter); }
+        public void UpdateMain(TDHelpMain MainItem) { foreach (TDHelpPageLine Line in ItemList) Line.UpdateMain(MainItem); }
+
+        /// <summary>Lays all lines out and returns the page size at ReadOnlyZoomFactor.</summary>
+        public Size UpdateSize(double ReadOnlyZoomFactor)
+        {
+            int Width = 0, Height = 0;
+            foreach (TDHelpPageLine Line in ItemList)
+            {
+                Line.UpdateSize(ReadOnlyZoomFactor);
+                int LineWidth = 0;
+                foreach (TDHelpPageItem Item in Line.ItemList) LineWidth += (int)(Item.Width * ReadOnlyZoomFactor);
+                Width = Math.Max(Width, LineWidth);
+                Height += (int)(Line.Height * ReadOnlyZoomFactor);
+            }
+            return new Size(Width, Height);
+        }
+
+        private TDHelpPageItem Find(Predicate<TDHelpPageItem> Match)
+        {
+            foreach (TDHelpPageLine Line in ItemList) foreach (TDHelpPageItem Item in Line.ItemList) if (Match(Item)) return Item;
+            return null;
+        }
     }
 }

@@ -1,27 +1,27 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Job of the page image thread: the display image of a background strip (or outline strip) at a zoom.</summary>
     public class TDHelpPageImage
     {
+        internal TDHelpPageImage(TDHelpImageMemory Item, double ZoomFactor)
+        {
+            this.Item = Item;
+            this.ZoomFactor = ZoomFactor;
+            ByteArray = Item.ImageByteArray;
+            Mode = Item.ImageMode;
+        }
+
+        internal double ZoomFactor { get; }
         public byte[] ByteArray { get; }
-        public TDDrawImage Image { get; }
+        public TDDrawImage Image { get; internal set; }
         public TDHelpImageMemory Item { get; }
-        public int ItemWidth { get; }
+        /// <summary>Width of one frame of Image.</summary>
+        public int ItemWidth { get; internal set; }
         public TDDrawMode Mode { get; }
-        public bool Remove { get; }
+        /// <summary>The job was cleared while it was worked on: its result is not wanted.</summary>
+        public bool Remove { get; internal set; }
     }
 }

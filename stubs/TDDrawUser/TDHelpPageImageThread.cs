@@ -2,22 +2,49 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Makes the display images of background (and outline) image strips at a zoom, one after the other in the background.</summary>
     public class TDHelpPageImageThread : TDThread
     {
-        public void AddItem(bool P1, double P2, TDHelpImageMemory ImageMemory) { }
-        public void AddItemList(bool UseUpdate, double P2, List<TDHelpPageItem> PageList) { }
+        private TDHelpPageImage MyRunning;
+
+        /// <summary>Queues the strip (P1: also when its display image is there already).</summary>
+        public void AddItem(bool P1, double P2, TDHelpImageMemory ImageMemory)
+        {
+            if (ImageMemory == null || ImageMemory.ImageByteArray == null) return;
+            if (!P1 && ImageMemory.DisplayImage != null) return;
+            AddQueue(new TDHelpPageImage(ImageMemory, P2));
+        }
+
+        public void AddItemList(bool UseUpdate, double P2, List<TDHelpPageItem> PageList)
+        {
+            foreach (TDHelpPageItem Item in PageList) AddItem(UseUpdate, P2, Item.ImageMemory);
+        }
+
+        public override void Clear()
+        {
+            base.Clear();
+            if (MyRunning != null) MyRunning.Remove = true;
+        }
+
+        public override void RunNext()
+        {
+            base.RunNext();
+            MyRunning = IsRunning ? (TDHelpPageImage)ThreadObject : null;
+        }
+
+        protected override void OnThreadWork()
+        {
+            TDHelpPageImage Job = (TDHelpPageImage)ThreadObject;
+            int Count = Job.Item.ItemCount;
+            int ItemWidth = TDHelpFieldImageThread.Pixels(Job.Item.ItemWidth, Job.ZoomFactor);
+            int Height = TDHelpFieldImageThread.Pixels(Job.Item.ImageSize.Height, Job.ZoomFactor);
+            using (Bitmap Bitmap = TDHelpMain.ScaleBitmap(Job.ByteArray, new Size(ItemWidth * Count, Height)))
+                Job.Image = new TDDrawImage(Bitmap);
+            Job.ItemWidth = ItemWidth;
+        }
     }
 }

@@ -17,8 +17,8 @@ namespace TDDrawUser
 {
     public enum TDHelpPagePosition
     {
-        Bottom,
-        Center,
-        Right,
+        Bottom = 3,
+        Center = 1,
+        Right = 2,
     }
 }

@@ -18,12 +18,8 @@ namespace TDDrawUser
     public enum TDHelpPageType
     {
         Empty,
-        Image,
-        Object,
-        Player,
-        Table,
         Text,
-        TextLetter,
-        TextSymbol,
+        Image,
+        Player,
     }
 }

@@ -2,28 +2,35 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Media of a player field with its playing options.</summary>
+    [Serializable]
     public class TDHelpPlayerItem : ITDHelpPageItem
     {
-        public TDHelpPlayerItem(Size FieldSize) { }
+        [NonSerialized] private string MyFilePath;
+        [NonSerialized] private bool MyError;
+        private Size MyFieldSize;
+
+        public TDHelpPlayerItem(Size FieldSize)
+        {
+            MyFieldSize = FieldSize;
+            Width = ItemWidth = FieldSize.Width;
+            Height = ItemHeight = FieldSize.Height;
+            UseSizeable = true;
+            Color = 0xFF000000u;
+        }
+
         public uint Color { get; set; }
-        public bool Error { get; set; }
-        public string FilePath { get; set; }
+        public bool Error { get { return MyError; } set { MyError = value; } }
+        /// <summary>Local copy of downloaded media (reader mode).</summary>
+        public string FilePath { get { return MyFilePath; } set { MyFilePath = value; } }
         public int Height { get; set; }
-        public Dictionary<string, TDHelpPlayerItem> ItemDictionary { get; }
-        public TDHelpPlayerMemory PlayerMemory { get; }
+        public Dictionary<string, TDHelpPlayerItem> ItemDictionary { get; private set; }
+        public int ItemHeight { get; private set; }
+        public int ItemWidth { get; private set; }
+        public TDHelpPlayerMemory PlayerMemory { get; internal set; }
         public string Url { get; set; }
         public bool UseDownload { get; set; }
         public bool UseExpanded { get; set; }
@@ -35,10 +42,27 @@ namespace TDDrawUser
         public bool UseStreaming { get; set; }
         public bool UseVolume { get; set; }
         public int Width { get; set; }
-        public void RemoveLanguage(string Letter) { }
-        int ITDHelpPageItem.ItemHeight => 0;
-        int ITDHelpPageItem.ItemWidth => 0;
-        void ITDHelpPageItem.Remove() { }
-        TDHelpPageType ITDHelpPageItem.Type => TDHelpPageType.Empty;
+        public TDHelpPageType Type { get { return TDHelpPageType.Player; } }
+
+        public void Remove() { MyFilePath = null; }
+
+        public void RemoveLanguage(string Letter) { ItemDictionary = TDHelpPageItem.RemoveKey(ItemDictionary, Letter); }
+
+        internal void MakeLanguage(string Letter, Dictionary<string, bool> LanguageDictionary)
+        {
+            if (!UseLanguage) return;
+            if (ItemDictionary == null) ItemDictionary = new Dictionary<string, TDHelpPlayerItem>();
+            ItemDictionary[Letter] = (TDHelpPlayerItem)MemberwiseClone();
+            foreach (string Key in LanguageDictionary.Keys)
+                if (!ItemDictionary.ContainsKey(Key)) ItemDictionary[Key] = (TDHelpPlayerItem)MemberwiseClone();
+        }
+
+        internal void UpdateSize(int Width, int Height)
+        {
+            Size Natural = PlayerMemory == null || PlayerMemory.Size.Width <= 0 ? MyFieldSize : PlayerMemory.Size;
+            Size Result = TDHelpPageItem.FitSize(Natural, UseSizeable, UseExpanded, new Size(this.Width, this.Height), Width, Height);
+            ItemWidth = Result.Width;
+            ItemHeight = Result.Height;
+        }
     }
 }

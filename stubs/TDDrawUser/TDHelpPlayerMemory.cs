@@ -1,25 +1,29 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
 using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Stored media bytes shared by every player field playing the same media.</summary>
+    [Serializable]
     public class TDHelpPlayerMemory
     {
-        public byte[] ByteArray { get; }
+        internal TDHelpPlayerMemory(string Key, TDHelpPlayerType Type, Size Size, byte[] ByteArray, long Duration)
+        {
+            this.Key = Key;
+            this.Type = Type;
+            this.Size = Size;
+            this.ByteArray = ByteArray;
+            this.Duration = Duration;
+        }
+
+        internal string Key { get; }
+        public byte[] ByteArray { get; internal set; }
         public long Duration { get; }
-        public TDFileMemory Memory { get; }
+        [NonSerialized] private TDFileMemory MyMemory;
+        /// <summary>The media in native memory for the players, made once from ByteArray.</summary>
+        public TDFileMemory Memory { get { if (MyMemory == null && ByteArray != null) MyMemory = TDFileMemory.FromByteArray(ByteArray); return MyMemory; } }
         public Size Size { get; }
         public TDHelpPlayerType Type { get; }
     }

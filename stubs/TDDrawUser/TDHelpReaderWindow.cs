@@ -15,8 +15,27 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The program's help: shows the help file and topic asked for in a plain modal form.</summary>
     public static class TDHelpReaderWindow
     {
-        public static void ShowDialog(string P1, string P2, string P3) { }
+        /// <summary>P1 is the program, P2 the help file beside it, P3 the topic (null for the start page).</summary>
+        public static void ShowDialog(string P1, string P2, string P3)
+        {
+            string FilePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), P2 ?? "");
+            ShowText(P1, FilePath + Environment.NewLine + (P3 ?? "") + (File.Exists(FilePath) ? "" : Environment.NewLine + Environment.NewLine + "(" + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error] + ": " + P2 + ")"));
+        }
+
+        /// <summary>A modal form with a read-only text and a Close button.</summary>
+        internal static void ShowText(string Title, string Text)
+        {
+            using (Form Window = new Form { Text = Title, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false, ClientSize = new Size(480, 260) })
+            {
+                Button Close = new Button { Text = TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Close], Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                Window.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical, Text = Text });
+                Window.Controls.Add(Close);
+                Window.AcceptButton = Close;
+                Window.ShowDialog();
+            }
+        }
     }
 }

@@ -15,9 +15,19 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>What the about box shows: the program with its id and the file extensions it handles.</summary>
     public class TDMainInfoArgs
     {
-        public void AddFileExtension(string Name, string Extension, string Description) { }
-        public void AddProgramInfo(string Name, string Guid) { }
+        internal List<string> LineList = new List<string>();
+
+        public void AddFileExtension(string Name, string Extension, string Description)
+        {
+            LineList.Add(Extension + "    " + Name + " - " + Description);
+        }
+
+        public void AddProgramInfo(string Name, string Guid)
+        {
+            LineList.Insert(0, Name + "    {" + Guid + "}");
+        }
     }
 }

@@ -15,8 +15,12 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The about box: a modal form listing the program info and file extensions of Args.</summary>
     public static class TDMainInfoWindow
     {
-        public static void ShowDialog(TDMainInfoArgs Args) { }
+        public static void ShowDialog(TDMainInfoArgs Args)
+        {
+            TDHelpReaderWindow.ShowText(Application.ProductName, string.Join(Environment.NewLine, Args.LineList));
+        }
     }
 }

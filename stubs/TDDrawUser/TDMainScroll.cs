@@ -1,22 +1,22 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The scroll of the frame's main (right) pane; the frame's scroll bars show and set it.</summary>
     public class TDMainScroll : TDScroll
     {
-        public TDMainScroll(TDMainFrameControl MainControl) { }
+        private TDMainFrameControl MyMainControl;
+
+        public TDMainScroll(TDMainFrameControl MainControl)
+        {
+            MyMainControl = MainControl;
+            MainControl.MyMainPane.Scroll = this;
+        }
+
+        protected override void OnChanged()
+        {
+            MyMainControl?.ScrollChanged(this);
+        }
     }
 }

@@ -1,23 +1,30 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>A button of the main frame's toolbar; Select is the pressed state of a toggle button.</summary>
     public class TDMainToolItem
     {
-        public bool Enabled { get; set; }
-        public bool Select { get; set; }
+        internal ToolStripButton MyButton;
+        internal int MyID;
+
+        internal TDMainToolItem(ToolStripButton Button, int ID)
+        {
+            MyButton = Button;
+            MyID = ID;
+        }
+
+        public bool Enabled
+        {
+            get { return MyButton.Enabled; }
+            set { MyButton.Enabled = value; }
+        }
+
+        public bool Select
+        {
+            get { return MyButton.Checked; }
+            set { MyButton.Checked = value; }
+        }
     }
 }

@@ -15,12 +15,44 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>Message boxes for errors, information and yes/no questions.</summary>
     public static class TDMessageLineWindow
     {
-        public static void ShowError(string P1) { }
-        public static void ShowError(string P1, string FilePath) { }
-        public static void ShowInformation(string Text) { }
-        public static DialogResult ShowQuestion(string Text) { throw new NotImplementedException(); }
-        public static DialogResult ShowQuestion(string Text, string Detail) { throw new NotImplementedException(); }
+        /// <summary>When set, gets the text and detail instead of a message box and gives the answer.</summary>
+        public static Func<string, string, DialogResult> Answer;
+
+        public static void ShowError(string P1)
+        {
+            ShowError(P1, null);
+        }
+
+        /// <summary>The message with the file or address it is about on a line of its own.</summary>
+        public static void ShowError(string P1, string FilePath)
+        {
+            if (Answer != null) Answer(P1, FilePath);
+            else MessageBox.Show(Join(P1, FilePath), TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error], MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public static void ShowInformation(string Text)
+        {
+            if (Answer != null) Answer(Text, null);
+            else MessageBox.Show(Text, TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Information], MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static DialogResult ShowQuestion(string Text)
+        {
+            return ShowQuestion(Text, null);
+        }
+
+        public static DialogResult ShowQuestion(string Text, string Detail)
+        {
+            if (Answer != null) return Answer(Text, Detail);
+            return MessageBox.Show(Join(Text, Detail), TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Question], MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        }
+
+        private static string Join(string Text, string Detail)
+        {
+            return string.IsNullOrEmpty(Detail) ? Text : Text + Environment.NewLine + Environment.NewLine + Detail;
+        }
     }
 }

@@ -15,8 +15,20 @@ using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>A modal form showing the image, zoomed to fit.</summary>
     public static class TDPictureViewerWindow
     {
-        public static void ShowDialog(bool P1, bool P2, TDDrawImage P3) { }
+        public static void ShowDialog(bool P1, bool P2, TDDrawImage P3)
+        {
+            if (P3 == null) return;
+            using (Form Window = new Form { Text = P3.Width + " x " + P3.Height, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false })
+            using (Bitmap Picture = new Bitmap(new MemoryStream(P3.ToArrayImage(ImageFormat.Png))))
+            {
+                Rectangle Area = Screen.PrimaryScreen.WorkingArea;
+                Window.ClientSize = new Size(Math.Min(Math.Max(P3.Width, 200), Area.Width * 3 / 4), Math.Min(Math.Max(P3.Height, 150), Area.Height * 3 / 4));
+                Window.Controls.Add(new PictureBox { Dock = DockStyle.Fill, Image = Picture, SizeMode = PictureBoxSizeMode.Zoom });
+                Window.ShowDialog();
+            }
+        }
     }
 }

@@ -1,25 +1,16 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
-
 namespace TDDrawUser
 {
+    /// <summary>
+    /// One message between a player thread and its owner. A handler that sets Send hands the
+    /// message (with its Value and Extra) back to the thread as the next command of the same kind.
+    /// </summary>
     public class TDPlayerThreadMessage
     {
         public object Extra { get; set; }
         public bool Repeat { get; set; }
         public bool Send { get; set; }
         public object Value { get; set; }
+        internal int Command;
     }
 }

@@ -1,22 +1,12 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDDrawUser
 {
+    /// <summary>The size estimate the save dialog asks its owner for, for one format.</summary>
     public class TDThumbnailSaveUpdate
     {
+        internal TDThumbnailSaveUpdate(int FormatIndex) { this.FormatIndex = FormatIndex; }
+
         public long FileSize { get; set; }
         public int FormatIndex { get; }
         public long SplitMinSize { get; set; }

@@ -17,9 +17,8 @@ namespace TDMedia
 {
     public enum TDPlayerState
     {
-        Pause,
-        Play,
-        Playing,
         Stop,
+        Play,
+        Pause,
     }
 }

@@ -1,20 +1,7 @@
 // Stand-in for the TDMediaPlayer library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
-
 namespace TDMediaPlayer
 {
+    /// <summary>Media to preview from a path or address; UseOpen lets the user open another file.</summary>
     public class TDMediaPlayerArgs
     {
         public string Url { get; set; }

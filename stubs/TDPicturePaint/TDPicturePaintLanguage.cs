@@ -1,22 +1,22 @@
 // Stand-in for the TDPicturePaint library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
-using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
+using System.Globalization;
 
 namespace TDPicturePaint
 {
+    /// <summary>Language of the picture editor ("de" German, anything else English).</summary>
     public static class TDPicturePaintLanguage
     {
-        public static string TwoLetterISOLanguageName { get; set; }
+        private static string MyLanguage;
+        private static string[] MyText;
+        public static string TwoLetterISOLanguageName
+        {
+            get { return MyLanguage ?? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName; }
+            set { MyLanguage = value; MyText = null; }
+        }
+        /// <summary>Texts of the picture editor: 0 title, 1 open, 2 OK, 3 cancel, 4 the file is no picture or playable media.</summary>
+        public static string[] PicturePaintWindowText
+        {
+            get { return MyText ?? (MyText = TwoLetterISOLanguageName == "de" ? new[] { "Bild", "Öffnen...", "OK", "Abbrechen", "Die Datei ist kein Bild und nicht abspielbar." } : new[] { "Picture", "Open...", "OK", "Cancel", "The file is no picture or playable media." }); }
+        }
     }
 }

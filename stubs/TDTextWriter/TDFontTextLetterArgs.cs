@@ -1,20 +1,9 @@
 // Stand-in for the TDTextWriter library, which can't be had: written from the calls of MiveTix.
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Forms;
-using IOSystem;
 using TDDraw;
-using TDDrawUser;
-using TDMedia;
-using TDMediaPlayer;
-using TDPicturePaint;
-using TDTextWriter;
 
 namespace TDTextWriter
 {
+    /// <summary>The rich text the text editor works on (Memory) and the settings it starts from.</summary>
     public class TDFontTextLetterArgs
     {
         public uint BackColor { get; set; }
@@ -24,7 +13,7 @@ namespace TDTextWriter
         public double DocumentFactor { get; set; }
         public TDFontArgs FontArgs { get; set; }
         public int FontMax { get; set; }
-        public bool IsEmpty { get; }
+        public bool IsEmpty { get { return Memory == null || Memory.LetterCount == 0; } }
         public TDDrawTextLetterMemory Memory { get; set; }
         public object RestoreList { get; set; }
         public char Separator { get; set; }

@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using MiveTix;
+using TDDraw;
+using TDDrawUser;
+using TDMedia;
+using TDTextWriter;
+using Xunit;
+
+namespace MiveTix.Tests
+{
+    /// <summary>
+    /// Page jobs of the page control, created and installed as the main window does. Writer mode
+    /// lays the page out from the padding 40/40 at zoom 1, so line i spans y 40+100i..140+100i and
+    /// field j spans x 40+200j..240+200j.
+    /// </summary>
+    public class PageControlTests
+    {
+        static MiveTixPageControl Make(int Lines, int Fields, out TDHelpMain Main)
+        {
+            MiveTixPageControl Page = new MiveTixPageControl(new TDMainScroll(new TDMainFrameControl(true, true, true, true, 250)));
+            ((Control)Page).SetBounds(0, 0, 1000, 700);
+            Main = new TDHelpMain();
+            Main.Install(1.0, 1.0);
+            Page.InstallNew(Main);
+            TDHelpPage Item = Main.MakePage(1, 1, 300, 200);
+            Item.ItemList.Clear();
+            for (int i = 0; i < Lines; i++)
+            {
+                TDHelpPageLine Line = new TDHelpPageLine();
+                Line.Height = 100;
+                for (int j = 0; j < Fields; j++)
+                {
+                    Line.ItemList.Add(Main.MakePageItem(200, 100));
+                }
+                Item.ItemList.Add(Line);
+            }
+            Page.InstallPage(Item);
+            return Page;
+        }
+
+        static List<TDHelpPageLine> Lines(MiveTixPageControl Page)
+        {
+            return Drive.Get<TDHelpPage>(Page, "MyPage").ItemList;
+        }
+
+        /// <summary>The visible handle with that ID, or null.</summary>
+        static TDField? Handle(MiveTixPageControl Page, int ID)
+        {
+            foreach (TDField Field in Drive.Get<TDField[]>(Page, "MyFieldArray"))
+            {
+                if (Field.ID == ID && Field.Visible) return Field;
+            }
+            return null;
+        }
+
+        static void ClickHandle(MiveTixPageControl Page, int ID)
+        {
+            TDField Field = Handle(Page, ID).Value;
+            Drive.Click(Page, Field.PosX + Field.Width / 2, Field.PosY + Field.Height / 2);
+        }
+
+        static void Drag(MiveTixPageControl Page, int X1, int Y1, int X2, int Y2)
+        {
+            Drive.Move(Page, X1, Y1);
+            Drive.Call(Page, "OnMouseDown", MouseButtons.Left);
+            Drive.Set(Page, "MyMouseLocation", new Point(X2, Y2));
+            Drive.Call(Page, "OnMouseMoveDown");
+            Drive.Call(Page, "OnMouseUp", MouseButtons.Left);
+        }
+
+        /// <summary>Pumps messages until the condition holds, as the running program would.</summary>
+        static void Wait(Func<bool> Done)
+        {
+            for (DateTime End = DateTime.Now.AddSeconds(10); !Done() && DateTime.Now < End; )
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(Done());
+        }
+
+        static byte[] Picture(ImageFormat Format, Color Fill, int Width, int Height)
+        {
+            using (Bitmap Image = new Bitmap(Width, Height))
+            using (MemoryStream Stream = new MemoryStream())
+            {
+                using (Graphics Surface = Graphics.FromImage(Image)) Surface.Clear(Fill);
+                Image.Save(Stream, Format);
+                return Stream.ToArray();
+            }
+        }
+
+        /// <summary>Clicks the middle of the first field in read-only mode.</summary>
+        static void ClickReadOnly(MiveTixPageControl Page, TDHelpMain Main)
+        {
+            TDHelpPageLine Line = Lines(Page)[0];
+            Rectangle Field = Line.ItemList[0].GetItemRectangle(Main.ZoomFactor, Main.PagePadding.Left, Main.PagePadding.Top, Line.Height);
+            Drive.Click(Page, Field.X + Field.Width / 2, Field.Y + Field.Height / 2);
+        }
+
+        [Fact]
+        public void ClickingALineHeaderSelectsAndDeselectsIt()
+        {
+            MiveTixPageControl Page = Make(2, 1, out TDHelpMain Main);
+            List<bool> Events = new List<bool>();
+            Page.SelectEvent += Select => Events.Add(Select);
+
+            Drive.Click(Page, 20, 190);
+            Assert.Same(Lines(Page)[1], Page.SelectLine);
+            Assert.Null(Page.SelectItem);
+            Drive.Click(Page, 20, 190);
+            Assert.Null(Page.SelectLine);
+            Assert.Equal(new[] { true, false }, Events);
+        }
+
+        [Fact]
+        public void ClickingAFieldSelectsIt()
+        {
+            MiveTixPageControl Page = Make(1, 2, out TDHelpMain Main);
+            Drive.Click(Page, 340, 90);
+            Assert.Same(Lines(Page)[0].ItemList[1], Page.SelectItem);
+            Assert.NotNull(Handle(Page, 14));
+        }
+
+        [Fact]
+        public void InsertAboveAddsALineOfTheSameHeight()
+        {
+            MiveTixPageControl Page = Make(2, 0, out TDHelpMain Main);
+            TDHelpPageLine Old = Lines(Page)[0];
+            Old.Height = 80;
+            Page.UpdateList();
+            Drive.Click(Page, 20, 60);
+            ClickHandle(Page, 4);
+            Assert.Equal(3, Lines(Page).Count);
+            Assert.Equal(80, Lines(Page)[0].Height);
+            Assert.Same(Old, Lines(Page)[1]);
+            Assert.Same(Old, Page.SelectLine);
+        }
+
+        [Fact]
+        public void InsertStopsAt1000Lines()
+        {
+            MiveTixPageControl Page = Make(1000, 1, out TDHelpMain Main);
+            Drive.Click(Page, 20, 90);
+            Assert.Null(Handle(Page, 4));
+            Assert.Null(Handle(Page, 5));
+            Drive.Click(Page, 20, 20);
+            Assert.Equal(1000, Lines(Page).Count);
+        }
+
+        [Fact]
+        public void RemoveTakesTheSelectedLine()
+        {
+            MiveTixPageControl Page = Make(2, 1, out TDHelpMain Main);
+            TDHelpPageLine Keep = Lines(Page)[0];
+            Drive.Click(Page, 20, 190);
+            ClickHandle(Page, 2);
+            Assert.Equal(new[] { Keep }, Lines(Page));
+        }
+
+        [Fact]
+        public void TheLastLineCannotBeRemoved()
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            Drive.Click(Page, 20, 90);
+            Assert.Null(Handle(Page, 2));
+            Assert.Single(Lines(Page));
+        }
+
+        [Fact]
+        public void DraggingALineHeaderMovesTheLine()
+        {
+            MiveTixPageControl Page = Make(3, 1, out TDHelpMain Main);
+            TDHelpPageLine[] Old = Lines(Page).ToArray();
+            Drag(Page, 20, 90, 20, 300);
+            Assert.Equal(new[] { Old[1], Old[2], Old[0] }, Lines(Page));
+        }
+
+        [Fact]
+        public void DraggingTheBottomEdgeSetsTheLineHeight()
+        {
+            MiveTixPageControl Page = Make(2, 1, out TDHelpMain Main);
+            Drive.Click(Page, 20, 90);
+            TDField Edge = Handle(Page, 7).Value;
+            Drag(Page, 10, Edge.PosY + Edge.Height / 2, 10, Edge.PosY + Edge.Height / 2 + 50);
+            Assert.Equal(150, Lines(Page)[0].Height);
+        }
+
+        [Fact]
+        public void InsertFieldPutsAnEmptyFieldFirstInTheLine()
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            TDHelpPageItem Old = Lines(Page)[0].ItemList[0];
+            Drive.Click(Page, 20, 90);
+            ClickHandle(Page, 3);
+            Assert.Equal(2, Lines(Page)[0].ItemList.Count);
+            Assert.Same(Old, Lines(Page)[0].ItemList[1]);
+        }
+
+        [Fact]
+        public void DraggingAFieldMovesItBehindAnother()
+        {
+            MiveTixPageControl Page = Make(1, 2, out TDHelpMain Main);
+            TDHelpPageItem[] Old = Lines(Page)[0].ItemList.ToArray();
+            Drag(Page, 140, 90, 400, 110);
+            Assert.Equal(new[] { Old[1], Old[0] }, Lines(Page)[0].ItemList);
+        }
+
+        [Fact]
+        public void DraggingTheRightGuideSetsTheFieldWidth()
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            Drive.Click(Page, 140, 90);
+            TDField Guide = Handle(Page, 18).Value;
+            int X = Guide.PosX + Guide.Width / 2;
+            Drag(Page, X, 10, X + 50, 10);
+            Assert.Equal(250, Lines(Page)[0].ItemList[0].Width);
+        }
+
+        [Fact]
+        public void RemoveTakesTheSelectedField()
+        {
+            MiveTixPageControl Page = Make(1, 2, out TDHelpMain Main);
+            TDHelpPageItem Keep = Lines(Page)[0].ItemList[1];
+            Drive.Click(Page, 140, 90);
+            ClickHandle(Page, 10);
+            Assert.Equal(new[] { Keep }, Lines(Page)[0].ItemList);
+        }
+
+        [Fact]
+        public void ReadOnlyClickOnAFieldWithAnIDRaisesShowField()
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            TDHelpPageItem Item = Lines(Page)[0].ItemList[0];
+            Item.UseVarious = true;
+            Item.Various = new TDHelpPageVarious();
+            Item.Various.ShowField = true;
+            Item.Various.ShowFieldVertical = true;
+            Item.Various.FieldID = "Target";
+            string Shown = null;
+            Page.ShowFieldEvent += (Horizontal, Vertical, ID) => Shown = Vertical + " " + ID;
+
+            Page.ReadOnly = true;
+            ClickReadOnly(Page, Main);
+            Assert.Equal("True Target", Shown);
+        }
+    
+
+        [Fact]
+        public void ReadOnlyPlayerFieldStartsAndStops()
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            TDHelpPlayerItem Media = new TDHelpPlayerItem(new Size(200, 100));
+            // A GIF of two 1x1 frames shown 100 ms each.
+            byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAA//8AACH/C05FVFNDQVBFMi4wAwEAAAAh+QQACgAAACwAAAAAAQABAAACAkQBACH5BAAKAAAALAAAAAABAAEAAAICTAEAOw==");
+            Main.MakePlayerMemory(Media, TDHelpPlayerType.Gif, new Size(1, 1), Gif, 2000000);
+            TDHelpPlayer Player = new TDHelpPlayer();
+            Player.Item = Media;
+            Lines(Page)[0].ItemList[0].Item = Player;
+
+            Page.ReadOnly = true;
+            ClickReadOnly(Page, Main);
+            Assert.True(Page.UsePlayer);
+            // The strip appears once the thread has opened the media.
+            Wait(() => Drive.Get<TDField[]>(Page, "MyPlayerFieldArray")[6].Visible);
+            TDField Stop = Drive.Get<TDField[]>(Page, "MyPlayerFieldArray")[6];
+            Drive.Click(Page, Stop.PosX + Stop.Width / 2, Stop.PosY + Stop.Height / 2);
+            Assert.False(Page.UsePlayer);
+        }
+
+        /// <summary>True when some pixel of the area is dark, as black text is.</summary>
+        static bool HasDark(Bitmap Shot, Rectangle Area)
+        {
+            for (int y = Area.Top; y < Area.Bottom; y++)
+                for (int x = Area.Left; x < Area.Right; x++)
+                    if (Shot.GetPixel(x, y).GetBrightness() < 0.3f) return true;
+            return false;
+        }
+
+        [Fact]
+        public void APageWithTextAndImageFieldsDrawsInBothModes()
+        {
+            MiveTixPageControl Page = Make(2, 1, out TDHelpMain Main);
+            TDHelpImage Image = new TDHelpImage(new Size(200, 100));
+            Main.MakeFieldImage(Image, TDDrawMode.Copy, new Size(200, 100), Picture(ImageFormat.Png, Color.Red, 200, 100));
+            Lines(Page)[0].ItemList[0].Item = Image;
+            // The text goes in as the text editor hands it back: one font, one colour.
+            TDHelpText Text = new TDHelpText();
+            Text.Library = Main.Library;
+            Text.DrawImageLetter = new TDDrawImageLetter(Text.Library);
+            TDFontTextLetterArgs Args = new TDFontTextLetterArgs();
+            Args.TextWidth = 200;
+            Args.Memory = new TDDrawTextLetterMemory
+            {
+                FontArray = new[] { new Font(FontFamily.GenericSansSerif, 30) }, FontLetterArray = new[] { new[] { 'H' } }, ColorArray = new[] { 0xFF000000u },
+                LetterCount = 2, LetterTypeIDArray = new int[2], FontIDArray = new int[2], ColorIDArray = new int[2], LetterIDArray = new int[2]
+            };
+            Drive.Call(Page, "MakeTextField", Args, Text);
+            Lines(Page)[1].ItemList[0].Item = Text;
+            Page.InstallPage(Drive.Get<TDHelpPage>(Page, "MyPage"));
+            Wait(() => Image.Image != null);
+
+            Page.DrawControl();
+            Bitmap Shot = Page.MakePreviewImage(null, 0, 0).Bitmap;
+            Assert.Equal(Color.Red.ToArgb(), Shot.GetPixel(140, 90).ToArgb());
+            Assert.True(HasDark(Shot, new Rectangle(45, 145, 190, 90)));
+            Page.ReadOnly = true;
+            Wait(() => Image.Image != null);
+            Page.DrawControl();
+            Shot = Page.MakePreviewImage(null, 0, 0).Bitmap;
+            Rectangle Field = Lines(Page)[0].ItemList[0].GetItemRectangle(Main.ZoomFactor, Main.PagePadding.Left, Main.PagePadding.Top, 100);
+            Assert.Equal(Color.Red.ToArgb(), Shot.GetPixel(Field.X + Field.Width / 2, Field.Y + Field.Height / 2).ToArgb());
+            Assert.True(HasDark(Shot, new Rectangle(Main.PagePadding.Left, Main.PagePadding.Top + 100, 200, 100)));
+        }
+    }
+}
