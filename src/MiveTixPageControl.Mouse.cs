@@ -377,7 +377,7 @@ namespace MiveTix {
         /// <summary>
         /// Finds the drop target line for a dragged line and sets MyMoveIndex and MyMoveRect. Index
         /// 2 means above the first line. Index 4 or 5 means the upper or lower half of a line.
-        /// Index 3 means after the last line. Heights here are not zoomed, unlike in GetHoverLine.
+        /// Index 3 means after the last line. Heights are zoomed, as in GetHoverLine.
         /// </summary>
         private TDHelpPageLine GetHoverMoveLine() {
             int VScrollX = MyScroll.PosX;
@@ -399,17 +399,19 @@ namespace MiveTix {
             for(int i = 0; i < VItemList.Count; i++) {
                 TDHelpPageLine VLine = VItemList[i];
 
-                if((VDrawY >= VMoveY) && (VDrawY < (VMoveY + VLine.Height))) {
+                int LLineHeight = (int) (VLine.Height * MyWriteableZoomFactor);
+
+                if((VDrawY >= VMoveY) && (VDrawY < (VMoveY + LLineHeight))) {
                     MyMoveIndex = 4;
 
-                    if(VDrawY >= (VMoveY + VLine.Height / 2))
+                    if(VDrawY >= (VMoveY + LLineHeight / 2))
                         MyMoveIndex = 5;
 
-                    MyMoveRect = new Rectangle(VMoveX, VMoveY, 0, VLine.Height);
+                    MyMoveRect = new Rectangle(VMoveX, VMoveY, 0, LLineHeight);
                     return VLine;
                 }
 
-                VMoveY += VLine.Height;
+                VMoveY += LLineHeight;
             }
 
             MyMoveIndex = 3;
@@ -445,18 +447,20 @@ namespace MiveTix {
             for(int i = 0; i < VItemList.Count; i++) {
                 TDHelpPageItem VItem = VItemList[i];
 
-                if((VDrawX >= VMoveX) && (VDrawX < (VMoveX + VItem.Width))) {
+                int LItemWidth = (int) (VItem.Width * MyWriteableZoomFactor);
+
+                if((VDrawX >= VMoveX) && (VDrawX < (VMoveX + LItemWidth))) {
                     MyMoveIndex = 6;
 
-                    if(VDrawX >= (VMoveX + VItem.Width / 2))
+                    if(VDrawX >= (VMoveX + LItemWidth / 2))
                         MyMoveIndex = 7;
 
                     MyMoveRect.X = VMoveX;
-                    MyMoveRect.Width = VItem.Width;
+                    MyMoveRect.Width = LItemWidth;
                     return VItem;
                 }
 
-                VMoveX += VItem.Width;
+                VMoveX += LItemWidth;
             }
 
             MyMoveIndex = 1;
