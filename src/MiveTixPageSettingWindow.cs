@@ -489,13 +489,15 @@ namespace MiveTix
             MyLineY += SetValuePair(Value_ShadowX,"X",Value_ShadowY,"Y",0,1000) + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
-            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterPageSettingWindowGroupHorizontal);
+            MyLineY = SetGroupBottom(MiveTixLanguage.HelpWriterPageSettingWindowGroupHorizontal) + DistanceY;
+            MyLineX = MyPadding.Left;
             SetChecked(Checked_HorizontalLeft,MiveTixLanguage.HelpWriterPageSettingWindowCheckedHorizontalLeft);
             SetCheckedCenter(Checked_HorizontalCenter,MiveTixLanguage.HelpWriterPageSettingWindowCheckedHorizontalCenter);
             MyLineY += SetCheckedRight(Checked_HorizontalRight,MiveTixLanguage.HelpWriterPageSettingWindowCheckedHorizontalRight).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
-            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterPageSettingWindowGroupVertical);
+            MyLineY = SetGroupBottom(MiveTixLanguage.HelpWriterPageSettingWindowGroupVertical) + DistanceY;
+            MyLineX = MyPadding.Left;
             SetChecked(Checked_VerticalTop,MiveTixLanguage.HelpWriterPageSettingWindowCheckedVerticalTop);
             SetCheckedCenter(Checked_VerticalCenter,MiveTixLanguage.HelpWriterPageSettingWindowCheckedVerticalCenter);
             MyLineY += SetCheckedRight(Checked_VerticalBottom,MiveTixLanguage.HelpWriterPageSettingWindowCheckedVerticalBottom).Height + DistanceY;
