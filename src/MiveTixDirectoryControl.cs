@@ -712,7 +712,7 @@ namespace MiveTix
             MyHoverIndex = HOVERNONE;
             TDTipWindow.HideTip();
             MiveTixDirectorySettingWindow.ShowDialog(MySettingArgs);
-            if (MySelectItem != null) UpdateList();
+            UpdateList();
             DrawControl();
             if (SelectEvent != null) SelectEvent(true);
         }
