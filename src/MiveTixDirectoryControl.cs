@@ -811,6 +811,11 @@ namespace MiveTix
             TDHelpDirectoryItem Item = MySettingArgs.Item;
             switch (Type)
             {
+                // A strip shared with other entries comes with its display image, so only a
+                // repaint is asked for, but its frame width may have changed.
+                case MiveTixDirectorySettingUpdate.Paint:
+                    UpdateList();
+                    break;
                 case MiveTixDirectorySettingUpdate.Size:
                     Item.UpdateSize();
                     UpdateList();

@@ -631,7 +631,7 @@ namespace MiveTix {
 			if (MyFieldImageThread.RunItem != null || MyTimerList.Count > 0 || MyDownloadImageList.Count > 0) MyTimer.Enabled = true; //Start the timer
 
 			if (MyDownloadImageList.Count == 0) return;
-			StartDownloadImageThread();
+			if (MyDownloadImageThread == null) StartDownloadImageThread();
 			NextImageDownload(null);
 		}
 

@@ -222,7 +222,8 @@ namespace MiveTix
             MyPlayerInternetLetter = "0123456789ABCDEFGHIJKLMNOPQRSUVWXYZabcdefghijklmnopqrstuvwxyz";
 
             // 재생기 인터넷 주폴더
-            MyPlayerInternetMainFolder = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + "\\MiveTix";
+            string InternetCache = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache);
+            MyPlayerInternetMainFolder = (InternetCache.Length == 0 ? System.IO.Path.GetTempPath().TrimEnd('/') : InternetCache) + "\\MiveTix";
 
             // 재생기 인터넷 폴더
             MyPlayerInternetFolder = MyPlayerInternetMainFolder + "\\" + GetPlayerFolder();

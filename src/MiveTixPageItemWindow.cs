@@ -2024,11 +2024,11 @@ namespace MiveTix
             {
                 if (Left)
                 {
-                    MyPanel.AddControl(true, TDHorizontalAlignment.Center, TDVerticalAlignment.Bottom, -ButtonControl.Width, MyLineY, ButtonControl, ButtonControl.Size);
+                    MyPanel.AddControl(true, TDHorizontalAlignment.Center, TDVerticalAlignment.Bottom, -ButtonControl.Width, ButtonControl.Height + MyPadding.Bottom, ButtonControl, ButtonControl.Size);
                 }
                 else
                 {
-                    MyPanel.AddControl(true, TDHorizontalAlignment.Center, TDVerticalAlignment.Bottom, 0, MyLineY, ButtonControl, ButtonControl.Size);
+                    MyPanel.AddControl(true, TDHorizontalAlignment.Center, TDVerticalAlignment.Bottom, 0, ButtonControl.Height + MyPadding.Bottom, ButtonControl, ButtonControl.Size);
                 }
             }
 

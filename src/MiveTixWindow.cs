@@ -576,9 +576,12 @@ namespace MiveTix
             MyMainItem = new TDHelpMain();
             MyMainItem.Install(TDGlobalSetting.ZoomFactor , TDGlobalSetting.ZoomFactor);
 
+            MyDirectory.ReadOnly = false;
+            MyPage.ReadOnly = false;
             MyDirectory.InstallNew(MyMainItem);
             MyPage.OpenPath = null;
             MyPage.InstallNew(MyMainItem);
+            SettingBackColor();
             EnabledWriter(true);
             RemoveJumpBack();
 

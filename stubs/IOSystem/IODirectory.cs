@@ -13,9 +13,10 @@ namespace IOSystem
             catch (Exception) { return false; }
         }
         public static bool Exists(string Path) => Directory.Exists(Path);
-        public static bool Remove(string Path, bool Recursive)
+        /// <summary>Deletes the folder with its content, or only when it is empty (OnlyEmpty, as for a folder others may share).</summary>
+        public static bool Remove(string Path, bool OnlyEmpty)
         {
-            try { Directory.Delete(Path, Recursive); return true; }
+            try { Directory.Delete(Path, !OnlyEmpty); return true; }
             catch (Exception) { return false; }
         }
     }

@@ -32,6 +32,7 @@ namespace TDDraw
         private uint MyFrameColor = 0xFFA0A0A0;
         private bool MyHover;
         private bool MyPress;
+        private bool MySelected;
 
         /// <summary>A button showing cell ImageIndex of the symbol strip.</summary>
         public TDButtonControl(bool P1, TDDrawImage SymbolImage, Size SymbolSize, int ImageIndex)
@@ -64,7 +65,12 @@ namespace TDDraw
 
         public event TDButtonControl.ClickHandler ClickEvent;
         public uint ButtonColor { get; set; }
-        public bool Selected { get; set; }
+        /// <summary>Draws the button again when it changes.</summary>
+        public bool Selected
+        {
+            get { return MySelected; }
+            set { if (MySelected == value) return; MySelected = value; DrawControl(); }
+        }
 
         protected override void OnPaint()
         {
@@ -116,6 +122,13 @@ namespace TDDraw
             MyPress = false;
             DrawControl();
             if (Click && ClickEvent != null) ClickEvent(this);
+        }
+
+        /// <summary>A disabled button gets no mouse leave, so it drops its hover here.</summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            MyHover = MyPress = false;
+            base.OnEnabledChanged(e);
         }
 
         private bool Inside()

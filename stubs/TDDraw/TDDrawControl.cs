@@ -53,7 +53,13 @@ namespace TDDraw
         public new uint BackColor { get; set; } = 0xFFFFFFFF;
         public Padding BorderPadding { get; set; }
         public int Index { get; set; }
-        public string TipText { get; set; }
+        /// <summary>The tip shown on hover; a change takes the shown tip away.</summary>
+        public string TipText
+        {
+            get { return MyTipText; }
+            set { if (MyTipText != null && value != MyTipText) TDTipWindow.HideTip(); MyTipText = value; }
+        }
+        private string MyTipText;
 
         //#####
         // Drawing
@@ -422,7 +428,8 @@ namespace TDDraw
         protected override void OnMouseHover(EventArgs e)
         {
             base.OnMouseHover(e);
-            if (!string.IsNullOrEmpty(TipText)) TDTipWindow.ShowTip(new TDTipItem { ScreenPoint = PointToScreen(Point.Empty), ScreenSize = Size, Text = TipText }, 0);
+            // Not after a click that disabled the control or opened a modal window.
+            if (!string.IsNullOrEmpty(TipText) && Enabled) TDTipWindow.ShowTip(new TDTipItem { ScreenPoint = PointToScreen(Point.Empty), ScreenSize = Size, Text = TipText }, 0);
         }
         /// <summary>The wheel scrolls down by positive steps; with Shift held it scrolls sideways.</summary>
         protected override void OnMouseWheel(MouseEventArgs e)

@@ -38,8 +38,9 @@ namespace TDDraw
                 Control.Controls.Add(value);
             }
         }
-        public Size MaximumSize { get => Control.MaximumSize; set => Control.MaximumSize = value; }
-        public Size MinimumSize { get => Control.MinimumSize; set => Control.MinimumSize = value; }
+        /// <summary>Size limits of the client area, as the sizes given to ResizeWindow.</summary>
+        public Size MaximumSize { get => Control.MaximumSize; set => Control.MaximumSize = value.IsEmpty ? value : value + Frame; }
+        public Size MinimumSize { get => Control.MinimumSize; set => Control.MinimumSize = value.IsEmpty ? value : value + Frame; }
         /// <summary>The control of this device the mouse is over, or null.</summary>
         public TDDrawControl MouseControl
         {
@@ -68,11 +69,13 @@ namespace TDDraw
             if (!Control.IsHandleCreated) return new Point(X, Y);
             return Control.PointToScreen(new Point(X, Y));
         }
-        /// <summary>Sets the window's size, and its place when P1/P2 are not 0.</summary>
+        /// <summary>The room the native title bar and border take around the client area.</summary>
+        private Size Frame => Form == null ? Size.Empty : Form.Size - Form.ClientSize;
+        /// <summary>Sets the size of the window's client area (which the main control fills), and its place when P1/P2 are not 0.</summary>
         public void ResizeWindow(int P1, int P2, int Width, int Height)
         {
             Control Window = Form ?? Control;
-            Window.Size = new Size(Width, Height);
+            Window.ClientSize = new Size(Width, Height);
             if (P1 != 0 || P2 != 0) Window.Location = new Point(P1, P2);
         }
         public void SetDialogResult(DialogResult P1)

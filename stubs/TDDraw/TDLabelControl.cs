@@ -26,7 +26,9 @@ namespace TDDraw
             Height = Math.Max(DefaultFont.Height, 20) + 8;
         }
 
-        public override string Text { get; set; }
+        private string MyText = "";
+        /// <summary>Never null, as the native window takes it as its caption.</summary>
+        public override string Text { get { return MyText; } set { MyText = value ?? ""; } }
 
         protected override void OnPaint()
         {

@@ -145,6 +145,9 @@ namespace TDDraw
             int Index = MyDownIndex;
             MyDownIndex = -1;
             if (Index < 0) return;
+            // A toggle-select field becomes the selected one of its group.
+            if (Index == GetItemAt() && MyItemList[Index].Action == TDToolAction.ToggleSelect)
+                foreach (TDToolItem Item in MyItemList) if (Item.Action == TDToolAction.ToggleSelect) Item.Selected = Item == MyItemList[Index];
             DrawControl();
             if (Index == GetItemAt() && ItemGroupSelect != null) ItemGroupSelect(false, Index, MyItemList[Index]);
         }

@@ -17,12 +17,21 @@ namespace TDDrawUser
                     ? (German ? "Hilfedokumente" : "Help documents") + " (*.tdhw;*.tdhr)|*.tdhw;*.tdhr|" + (German ? "Alle Dateien" : "All files") + " (*.*)|*.*"
                     : (German ? "Alle Dateien" : "All files") + " (*.*)|*.*";
                 Dialog.Multiselect = Action == TDFileThumbnailAction.Open;
+                // A typed address (http://, https://, ftp://) is handed back as it is.
+                Dialog.CheckFileExists = Action != TDFileThumbnailAction.Open;
                 if (!string.IsNullOrEmpty(LoadPath))
                 {
                     Dialog.InitialDirectory = Directory.Exists(LoadPath) ? LoadPath : Path.GetDirectoryName(LoadPath);
                     if (File.Exists(LoadPath)) Dialog.FileName = Path.GetFileName(LoadPath);
                 }
-                return Dialog.ShowDialog() == DialogResult.OK ? Dialog.FileNames : null;
+                if (Dialog.ShowDialog() != DialogResult.OK) return null;
+                string[] Names = Dialog.FileNames;
+                for (int i = 0; i < Names.Length; i++)
+                {
+                    int At = Names[i].IndexOf("://");
+                    if (At > 0) Names[i] = Names[i].Substring(Names[i].LastIndexOf('/', At - 1) + 1);
+                }
+                return Names;
             }
         }
     }

@@ -233,6 +233,8 @@ namespace TDDrawUser
         public void MakeDirectoryImage(TDHelpDirectoryItem Item, TDDrawMode ImageMode, Size Size, byte[] ImageByteArray, int ItemCount)
         {
             Item.ExpandedItem = MakeImageMemory(null, ImageByteArray, ImageMode, Size, ItemCount);
+            // A new strip shows the frame of the entry's state, not one from the middle of the old animation.
+            Item.ExpandedIndex = Item.Expanded ? ItemCount - 1 : 0;
             Item.UpdateSize();
         }
 
@@ -385,9 +387,10 @@ namespace TDDrawUser
         {
             TDHelpMain Failed = new TDHelpMain();
             byte[] Data;
-            try { Data = File.ReadAllBytes(FilePath); }
+            try { Data = new FileInfo(FilePath).Length > int.MaxValue ? null : File.ReadAllBytes(FilePath); }
             catch (OutOfMemoryException) { Failed.Error = 13; return Failed; }
             catch (Exception) { Failed.Error = 10; return Failed; }
+            if (Data == null) { Failed.Error = 13; return Failed; }
             try
             {
                 using (BinaryReader Reader = new BinaryReader(new MemoryStream(Data)))

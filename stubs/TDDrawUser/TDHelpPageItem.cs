@@ -265,12 +265,13 @@ namespace TDDrawUser
             return Dictionary.Count == 0 ? null : Dictionary;
         }
 
-        /// <summary>Size of content of natural size Natural in a room of Width x Height: fixed (FixedSize), or fitted to the room keeping its shape, or filling it when Expanded.</summary>
+        /// <summary>Size of content of natural size Natural in a room of Width x Height: fixed (FixedSize), or fitted to the room keeping its shape (larger than natural only when Expanded).</summary>
         internal static Size FitSize(Size Natural, bool Sizeable, bool Expanded, Size FixedSize, int Width, int Height)
         {
             if (!Sizeable) return new Size(Math.Max(FixedSize.Width, 1), Math.Max(FixedSize.Height, 1));
-            if (Expanded || Natural.Width <= 0 || Natural.Height <= 0) return new Size(Math.Max(Width, 1), Math.Max(Height, 1));
+            if (Natural.Width <= 0 || Natural.Height <= 0) return new Size(Math.Max(Width, 1), Math.Max(Height, 1));
             double Scale = Math.Min((double)Width / Natural.Width, (double)Height / Natural.Height);
+            if (!Expanded && Scale > 1) Scale = 1;
             return new Size(Math.Max((int)(Natural.Width * Scale), 1), Math.Max((int)(Natural.Height * Scale), 1));
         }
     }

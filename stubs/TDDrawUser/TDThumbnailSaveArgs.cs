@@ -58,13 +58,18 @@ namespace TDDrawUser
             return MyUpdates[Index];
         }
 
-        /// <summary>Copies the file about to be overwritten when the backup is chosen.</summary>
-        internal void MakeBackup()
+        /// <summary>Copies the file about to be overwritten when the backup is chosen; false (after telling why) when the copy fails.</summary>
+        internal bool MakeBackup()
         {
-            if (BackupSelect && File.Exists(FilePath))
+            if (!BackupSelect || !File.Exists(FilePath)) return true;
+            string BackupPath = FilePath + (string.IsNullOrEmpty(BackupText) ? ".bak" : BackupText);
+            try { File.Copy(FilePath, BackupPath, true); }
+            catch (Exception Error)
             {
-                File.Copy(FilePath, FilePath + (string.IsNullOrEmpty(BackupText) ? ".bak" : BackupText), true);
+                TDMessageLineWindow.ShowError(Error.Message, BackupPath);
+                return false;
             }
+            return true;
         }
     }
 }

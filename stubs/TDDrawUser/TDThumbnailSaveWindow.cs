@@ -79,8 +79,7 @@ namespace TDDrawUser
                 SaveArgs.BackupSelect = Backup.Checked;
                 SaveArgs.SplitSelect = Split.Checked;
                 SaveArgs.SplitSize = (long)SplitSize.Value * 1048576;
-                SaveArgs.MakeBackup();
-                return true;
+                return SaveArgs.MakeBackup();
             }
         }
     }

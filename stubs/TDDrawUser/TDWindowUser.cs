@@ -20,6 +20,9 @@ namespace TDDrawUser
         }
 
         public TDDrawDevice Device { get; }
+        /// <summary>The client size, which ResizeWindow sets and the project stores.</summary>
+        public new int Width => ClientSize.Width;
+        public new int Height => ClientSize.Height;
         public bool KeepAlive { get; set; }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

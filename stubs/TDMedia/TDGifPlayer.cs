@@ -38,9 +38,16 @@ namespace TDMedia
                 for (int i = 0; i < FrameCount; i++)
                 {
                     int Delay = Value != null && Value.Length >= i * 4 + 4 ? BitConverter.ToInt32(Value, i * 4) : 10;
+                    // Some readers give the delay of the selected frame only.
+                    if (Value != null && Value.Length == 4 && i > 0)
+                    {
+                        Image.SelectActiveFrame(FrameDimension.Time, i);
+                        Delay = BitConverter.ToInt32(Image.GetPropertyItem(0x5100).Value, 0);
+                    }
                     Delays[i] = (Delay <= 1 ? 10 : Delay) * 10;
                     Duration += Delays[i] * 10000L;
                 }
+                if (FrameCount > 1) Image.SelectActiveFrame(FrameDimension.Time, 0);
                 Size = Image.Size;
                 return true;
             }

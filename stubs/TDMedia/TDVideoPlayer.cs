@@ -55,9 +55,10 @@ namespace TDMedia
         }
         public void Release() { Duration = 0; HasAudio = false; HasVideo = false; Size = Size.Empty; }
 
-        /// <summary>The source argument, with a read timeout for addresses (Input is "-i " for ffmpeg).</summary>
+        /// <summary>The source argument, with a read timeout for addresses (Input is "-i " for ffmpeg); a local path's "\\" become "/" off Windows.</summary>
         internal static string Source(string Url, string Input = "")
         {
+            if (!Url.Contains("://") && Path.DirectorySeparatorChar == '/') Url = Url.Replace('\\', '/');
             return (Url.Contains("://") ? "-rw_timeout 15000000 " : "") + Input + "\"" + Url.Replace("\"", "\\\"") + "\"";
         }
 

@@ -57,12 +57,13 @@ namespace TDPicturePaint
             return true;
         }
 
-        /// <summary>Takes a picture file (when pictures are allowed) or a media file of an allowed kind.</summary>
+        /// <summary>Takes a picture file (when pictures are allowed, or no kind is named) or a media file of an allowed kind.</summary>
         private static bool Load(TDPicturePaintArgs Args, string FilePath)
         {
             byte[] Array = null;
             TDDrawImageFormat Format = TDDrawImageFormat.Unknow;
-            TDDrawImage Image = Args.UseImage ? TDDrawImage.FromFile(FilePath, ref Array, ref Format) : null;
+            bool UseImage = Args.UseImage || !(Args.UseVideo || Args.UseSound || Args.UseGif || Args.UseAnimation);
+            TDDrawImage Image = UseImage ? TDDrawImage.FromFile(FilePath, ref Array, ref Format) : null;
             if (Image != null)
             {
                 Args.FileType = 0; Args.Image = Image; Args.ImageByteArray = Array; Args.ImageFormat = Format; Args.ImageMode = Image.GetDrawMode();

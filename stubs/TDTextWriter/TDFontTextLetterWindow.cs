@@ -9,8 +9,9 @@ using TDDraw;
 namespace TDTextWriter
 {
     /// <summary>
-    /// The text editor: a plain form with a text box, a font and a colour. OK writes the text into
-    /// Args.Memory in one font and one colour (an empty text leaves the args empty).
+    /// The text editor: a form with a rich text box; Font and Color set the font and colour of the
+    /// selected letters (or of the letters typed next). OK writes the text into Args.Memory with
+    /// each letter's font and colour, at most FontMax fonts and ColorMax colours (0: no limit).
     /// </summary>
     public static class TDFontTextLetterWindow
     {
@@ -18,13 +19,24 @@ namespace TDTextWriter
         {
             string[] Text = TDTextWriterLanguage.TextWriterWindowText;
             TDDrawTextLetterMemory Memory = TextArgs.Memory;
-            bool HasFont = Memory != null && Memory.FontArray != null && Memory.FontArray.Length > 0;
-            Font Font = HasFont ? Memory.FontArray[0] : TextArgs.FontArgs?.Font ?? SystemFonts.DefaultFont;
-            uint Color = Memory != null && Memory.ColorArray != null && Memory.ColorArray.Length > 0 ? Memory.ColorArray[0] : TextArgs.ColorArgs?.Color ?? 0xFF000000u;
+            Font Font = TextArgs.FontArgs?.Font ?? SystemFonts.DefaultFont;
+            uint Color = TextArgs.ColorArgs?.Color ?? 0xFF000000u;
             using (Form Form = new Form { Text = Text[0], ClientSize = new Size(480, 320), StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false, MinimizeBox = false })
             {
-                TextBox Box = new TextBox { Dock = DockStyle.Fill, Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Font = Font,
-                    ForeColor = System.Drawing.Color.FromArgb((int)Color), Text = GetText(Memory).Replace("\n", "\r\n") };
+                RichTextBox Box = new RichTextBox { Dock = DockStyle.Fill, DetectUrls = false, Font = Font, ForeColor = System.Drawing.Color.FromArgb((int)Color), Text = GetText(Memory) };
+                // Each run of letters in the same font and colour gets them back once the box is shown.
+                Form.Load += (Sender, Event) =>
+                {
+                    for (int i = 0, Start = 0; Memory != null && i < Memory.LetterCount; i++)
+                    {
+                        if (i + 1 < Memory.LetterCount && Memory.FontIDArray[i + 1] == Memory.FontIDArray[Start] && Memory.ColorIDArray[i + 1] == Memory.ColorIDArray[Start]) continue;
+                        Box.Select(Start, i + 1 - Start);
+                        Box.SelectionFont = Memory.FontArray[Memory.FontIDArray[Start]];
+                        Box.SelectionColor = System.Drawing.Color.FromArgb((int)Memory.ColorArray[Memory.ColorIDArray[Start]]);
+                        Start = i + 1;
+                    }
+                    Box.Select(0, 0);
+                };
                 FlowLayoutPanel Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
                 Button Cancel = new Button { Text = Text[4], DialogResult = DialogResult.Cancel };
                 Button OK = new Button { Text = Text[3], DialogResult = DialogResult.OK };
@@ -32,22 +44,42 @@ namespace TDTextWriter
                 Button ColorButton = new Button { Text = Text[2], AutoSize = true };
                 FontButton.Click += (Sender, Event) =>
                 {
-                    using (FontDialog Dialog = new FontDialog { Font = Box.Font })
-                        if (Dialog.ShowDialog(Form) == DialogResult.OK) Box.Font = Dialog.Font;
+                    using (FontDialog Dialog = new FontDialog { Font = Box.SelectionFont ?? Box.Font })
+                        if (Dialog.ShowDialog(Form) == DialogResult.OK) Box.SelectionFont = Dialog.Font;
                 };
                 ColorButton.Click += (Sender, Event) =>
                 {
-                    using (ColorDialog Dialog = new ColorDialog { Color = Box.ForeColor })
-                        if (Dialog.ShowDialog(Form) == DialogResult.OK) Box.ForeColor = Dialog.Color;
+                    using (ColorDialog Dialog = new ColorDialog { Color = Box.SelectionColor })
+                        if (Dialog.ShowDialog(Form) == DialogResult.OK) Box.SelectionColor = Dialog.Color;
                 };
                 Buttons.Controls.AddRange(new Control[] { Cancel, OK, ColorButton, FontButton });
                 Form.Controls.AddRange(new Control[] { Box, Buttons });
                 Form.CancelButton = Cancel;
                 if (Form.ShowDialog() != DialogResult.OK) return false;
-                TextArgs.Memory = MakeMemory(Box.Text.Replace("\r\n", "\n"), Box.Font, (uint)Box.ForeColor.ToArgb());
+                string Letters = Box.Text.Replace("\r\n", "\n");
+                List<Font> Fonts = new List<Font>();
+                List<uint> Colors = new List<uint>();
+                int[] FontID = new int[Letters.Length], ColorID = new int[Letters.Length];
+                for (int i = 0; i < Letters.Length; i++)
+                {
+                    Box.Select(i, 1);
+                    FontID[i] = GetIndex(Fonts, Box.SelectionFont ?? Box.Font, TextArgs.FontMax);
+                    ColorID[i] = GetIndex(Colors, (uint)Box.SelectionColor.ToArgb(), TextArgs.ColorMax);
+                }
+                TextArgs.Memory = MakeMemory(Letters, Fonts.ToArray(), FontID, Colors.ToArray(), ColorID);
                 TextArgs.RestoreList = null;
             }
             return true;
+        }
+
+        /// <summary>Index of Value in List, added when new; beyond Max entries the last one is used.</summary>
+        private static int GetIndex<T>(List<T> List, T Value, int Max)
+        {
+            int Index = List.IndexOf(Value);
+            if (Index >= 0) return Index;
+            if (Max > 0 && List.Count >= Max) return List.Count - 1;
+            List.Add(Value);
+            return List.Count - 1;
         }
 
         /// <summary>The plain text of a letter memory ('\n' for line breaks).</summary>
@@ -62,25 +94,33 @@ namespace TDTextWriter
             return Text.ToString();
         }
 
-        /// <summary>
-        /// A letter memory of the text in one font and colour: per letter its type (0 letter,
-        /// 1 line break), font, colour and its index among the font's distinct letters.
-        /// </summary>
+        /// <summary>A letter memory of the text in one font and colour.</summary>
         private static TDDrawTextLetterMemory MakeMemory(string Text, Font Font, uint Color)
         {
-            List<char> Letters = new List<char>();
+            return MakeMemory(Text, new[] { Font }, new int[Text.Length], new[] { Color }, new int[Text.Length]);
+        }
+
+        /// <summary>
+        /// A letter memory: per letter its type (0 letter, 1 line break), font, colour and its
+        /// index among its font's distinct letters.
+        /// </summary>
+        private static TDDrawTextLetterMemory MakeMemory(string Text, Font[] Fonts, int[] FontID, uint[] Colors, int[] ColorID)
+        {
+            List<char>[] Letters = new List<char>[Math.Max(1, Fonts.Length)];
+            for (int i = 0; i < Letters.Length; i++) Letters[i] = new List<char>();
             int Count = Text.Length;
-            int[] Type = new int[Count], FontID = new int[Count], ColorID = new int[Count], LetterID = new int[Count];
+            int[] Type = new int[Count], LetterID = new int[Count];
             for (int i = 0; i < Count; i++)
             {
                 if (Text[i] == '\n') { Type[i] = 1; LetterID[i] = -1; continue; }
-                int Index = Letters.IndexOf(Text[i]);
-                if (Index < 0) { Index = Letters.Count; Letters.Add(Text[i]); }
+                List<char> List = Letters[FontID[i]];
+                int Index = List.IndexOf(Text[i]);
+                if (Index < 0) { Index = List.Count; List.Add(Text[i]); }
                 LetterID[i] = Index;
             }
             return new TDDrawTextLetterMemory
             {
-                FontArray = new[] { Font }, FontLetterArray = new[] { Letters.ToArray() }, ColorArray = new[] { Color }, LetterCount = Count,
+                FontArray = Fonts, FontLetterArray = Array.ConvertAll(Letters, List => List.ToArray()), ColorArray = Colors, LetterCount = Count,
                 LetterTypeIDArray = Type, FontIDArray = FontID, ColorIDArray = ColorID, LetterIDArray = LetterID
             };
         }

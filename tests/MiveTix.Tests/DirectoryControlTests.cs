@@ -177,5 +177,26 @@ namespace MiveTix.Tests
             Assert.Equal(before.X + 12, after.X);
             Assert.True(after.Width > before.Width + 20);
         }
+
+        [Fact]
+        public void RestoredExpandedStripRelaysTheEntryAtItsLastFrame()
+        {
+            var control = MakeControl(out TDHelpMain main);
+            TDHelpDirectoryItem first = main.DirectoryList[0];
+            ClickItem(control, first);
+            ClickButton(control, MiveTixLanguage.HelpWriterDirectoryControlButtonTipInsertChild);
+            int width = Box(control, first).Width;
+            var args = Drive.Get<MiveTixDirectorySettingArgs>(control, "MySettingArgs");
+            args.Item = first;
+            var window = new MiveTixDirectorySettingWindow();
+            Drive.Call(window, "Install", args);
+
+            // Half the frames make them twice as wide; the restored strip is the one the child shares.
+            Drive.Call(window, "Value_ValueEvent", Drive.Get<TDValueControl[]>(window, "MyValueArray")[13], 5);
+            Assert.True(Box(control, first).Width > width);
+            Drive.Call(window, "ButtonExpandedRefresh");
+            Assert.Equal(width, Box(control, first).Width);
+            Assert.Equal(9, first.ExpandedIndex);
+        }
     }
 }

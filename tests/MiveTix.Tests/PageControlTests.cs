@@ -317,5 +317,53 @@ namespace MiveTix.Tests
             Assert.Equal(Color.Red.ToArgb(), Shot.GetPixel(Field.X + Field.Width / 2, Field.Y + Field.Height / 2).ToArgb());
             Assert.True(HasDark(Shot, new Rectangle(Main.PagePadding.Left, Main.PagePadding.Top + 100, 200, 100)));
         }
+
+        [Fact]
+        public void ReopenedPageShowsItsCachedDownloadImagesBesideAFailedOne()
+        {
+            System.Net.Sockets.TcpListener Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            Free.Start();
+            string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Free.LocalEndpoint).Port + "/";
+            Free.Stop();
+            System.Net.HttpListener Server = new System.Net.HttpListener();
+            Server.Prefixes.Add(Url);
+            Server.Start();
+            byte[] Png = Picture(ImageFormat.Png, Color.Red, 20, 10);
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                while (Server.IsListening)
+                {
+                    System.Net.HttpListenerContext Call;
+                    try { Call = Server.GetContext(); } catch (Exception) { return; }
+                    if (Call.Request.Url.AbsolutePath == "/missing.png") Call.Response.StatusCode = 404;
+                    else Call.Response.OutputStream.Write(Png, 0, Png.Length);
+                    Call.Response.Close();
+                }
+            });
+            MiveTixPageControl Page = Make(1, 3, out TDHelpMain Main);
+            TDHelpImage[] Images = new TDHelpImage[3];
+            string[] Names = { "a.png", "b.png", "missing.png" };
+            for (int i = 0; i < 3; i++)
+            {
+                Images[i] = new TDHelpImage(new Size(200, 100)) { UseDownload = true };
+                Main.MakeDownloadImage(Images[i], Url + Names[i], TDDrawMode.Copy, new Size(20, 10), Png);
+                Lines(Page)[0].ItemList[i].Item = Images[i];
+            }
+            try
+            {
+                Page.ReadOnly = true;
+                Wait(() => Images[0].Image != null && Images[1].Image != null && Images[2].ImageMemory.Error);
+                // Back on the page, a.png and b.png come from the cache while missing.png is fetched again.
+                Page.OpenPage(Drive.Get<TDHelpPage>(Page, "MyPage"));
+                Wait(() => Images[0].Image != null && Images[1].Image != null);
+            }
+            finally
+            {
+                // The cache files go by their saved names, which hold "\\" (mapped only under MONO_IOMAP).
+                foreach (string Saved in Drive.Get<Dictionary<string, string>>(Page, "MyPlayerInternetDictionary").Values) File.Delete(Saved);
+                Page.ReadOnly = false;
+                Server.Close();
+            }
+        }
     }
 }
