@@ -150,13 +150,14 @@ namespace TDDraw
         {
             if (Width <= 0 || Height <= 0 || Size <= 0) return;
             G.CompositingMode = Blend ? CompositingMode.SourceOver : CompositingMode.SourceCopy;
+            // One path with the inner outline added fills the ring (alternate fill); a region
+            // would be rasterised whole, which fails for very tall or wide frames.
             using (GraphicsPath Outer = RoundPath(PosX, PosY, Width, Height, RoundX, RoundY))
             using (GraphicsPath Inner = RoundPath(PosX + Size, PosY + Size, Width - Size * 2, Height - Size * 2, RoundX - Size, RoundY - Size))
-            using (Region Region = new Region(Outer))
             using (SolidBrush Brush = new SolidBrush(C(Color)))
             {
-                if (Width > Size * 2 && Height > Size * 2) Region.Exclude(Inner);
-                G.FillRegion(Brush, Region);
+                if (Width > Size * 2 && Height > Size * 2) Outer.AddPath(Inner, false);
+                G.FillPath(Brush, Outer);
             }
         }
 

@@ -31,7 +31,7 @@ namespace TDDrawUser
                 + (UseFilePath ? FileName + ": " + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.FileExtension] + " " + FileExtension + Environment.NewLine : "")
                 + "Help: " + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Help] + Environment.NewLine
                 + "MultiLanguage=Save: de,en XML" + Environment.NewLine
-                + "MultiLanguage=xx: xx.xml";
+                + "MultiLanguage=xx: xx (de, en) from MultiLanguage.xml";
         }
 
         /// <summary>Shows the text until the user closes it.</summary>

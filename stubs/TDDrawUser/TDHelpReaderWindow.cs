@@ -34,6 +34,7 @@ namespace TDDrawUser
                 Window.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical, Text = Text });
                 Window.Controls.Add(Close);
                 Window.AcceptButton = Close;
+                Window.ActiveControl = Close;
                 Window.ShowDialog();
             }
         }

@@ -41,7 +41,7 @@ namespace TDDrawUser
 
         internal Pane MyMainPane = new Pane();
         internal Pane MySpliterPane = new Pane();
-        private ToolStrip MyTool = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, AutoSize = false };
+        private ToolStrip MyTool = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, AutoSize = false, RenderMode = ToolStripRenderMode.System };
         private ToolStripLabel MyMainLabel = new ToolStripLabel { Alignment = ToolStripItemAlignment.Right };
         private Panel MySpliterBar = new Panel { Cursor = Cursors.VSplit };
         private Timer MyClipboardTimer = new Timer { Interval = 1000 };

@@ -208,6 +208,7 @@ namespace MiveTix.Tests
             TDHelpMain reader = Main(writer);
             Click(writer, "MyToolNew", 0);
             Assert.NotSame(reader, Main(writer));
+            Assert.False(Page(writer).ReadOnly);
             foreach (string tool in new[] { "MyToolSave", "MyToolCopy", "MyToolInsert", "MyToolMemory", "MyToolSetting", "MyToolReadOnly" })
                 Assert.True(Enabled(writer, tool), tool);
         }
@@ -239,8 +240,10 @@ namespace MiveTix.Tests
             File.WriteAllBytes(cut, data.Take(data.Length - 10).ToArray());
             data[8] = 99;
             File.WriteAllBytes(version, data);
+            string huge = Path.Combine(Folder, "Huge.tdhw");
+            using (FileStream file = File.Create(huge)) file.SetLength(3L << 30);
             var cases = new[] { Tuple.Create(Path.Combine(Folder, "Missing.tdhw"), 14, 10), Tuple.Create(empty, 15, 11),
-                Tuple.Create(foreign, 15, 11), Tuple.Create(cut, 16, 12), Tuple.Create(version, 18, 14) };
+                Tuple.Create(foreign, 15, 11), Tuple.Create(cut, 16, 12), Tuple.Create(huge, 17, 13), Tuple.Create(version, 18, 14) };
             foreach (var item in cases)
             {
                 bool loaded = true;

@@ -233,5 +233,18 @@ namespace MiveTix.Tests
             Assert.False(Item.UseSizeable);
             Assert.Equal(new Size(80, 60), new Size(Item.Width, Item.Height));
         }
+
+        [Fact]
+        public void ApplyAndCancelSitBelowTheGroupsAtTheBottom()
+        {
+            MiveTixPageItemArgs Args;
+            MiveTixPageItemWindow Window = Open(out Args);
+            int Height = Drive.Get<TDMainDialogControl>(Window, "MyMainControl").ClientHeight;
+            Drive.Get<TDPanelControl>(Window, "MyPanel").SetBounds(0, 0, 600, Height);
+            int GroupBottom = 0;
+            foreach (TDGroupControl Group in Drive.Get<TDGroupControl[]>(Window, "MyGroupArray")) GroupBottom = Math.Max(GroupBottom, Group.Bottom);
+            TDButtonControl[] Buttons = Drive.Get<TDButtonControl[]>(Window, "MyButtonArray");
+            for (int i = 0; i < 2; i++) Assert.InRange(Buttons[i].Top, GroupBottom, Height - Buttons[i].Height);
+        }
     }
 }
