@@ -12,8 +12,12 @@ namespace TDDrawUser
     /// </summary>
     public static class TDThumbnailSaveWindow
     {
+        /// <summary>When set, fills the args and gives the answer instead of the dialog.</summary>
+        public static Func<TDThumbnailSaveArgs, bool> Answer;
+
         public static bool ShowDialog(TDThumbnailSaveArgs SaveArgs)
         {
+            if (Answer != null) return Answer(SaveArgs) && SaveArgs.MakeBackup();
             bool German = TDFileThumbnailLanguage.TwoLetterISOLanguageName == "de";
             using (Form Window = new Form())
             {

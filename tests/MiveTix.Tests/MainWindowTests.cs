@@ -254,6 +254,14 @@ namespace MiveTix.Tests
             Assert.Same(blank, Main(writer));
         }
 
+        /// <summary>Clicks Save with the save dialog answered: the path and the format index.</summary>
+        static List<string[]> Save(MiveTixWindow Writer, string Path, int Format)
+        {
+            TDThumbnailSaveWindow.Answer = Args => { Args.FilePath = Path; Drive.Set(Args, "FormatIndex", Format); return true; };
+            try { return Messages(() => Click(Writer, "MyToolSave", 2)); }
+            finally { TDThumbnailSaveWindow.Answer = null; }
+        }
+
         [Fact]
         public void SavesWriterAndReaderFilesWithTheirSizeEstimate()
         {
@@ -262,17 +270,18 @@ namespace MiveTix.Tests
             Drive.Call(writer, "SaveArgs_UpdateEvent", update);
             Assert.True(update.UseFileSize);
             string path = Path.Combine(Folder, "Saved.tdhw");
-            Assert.Equal(0, Main(writer).Save(true, false, path, 2000000000L));
+            Assert.Empty(Save(writer, path, 0));
             Assert.Equal(update.FileSize, new FileInfo(path).Length);
             Assert.True(TDHelpMain.Load(false, false, path).UseWriter);
-            Assert.Equal(0, Main(writer).Save(false, false, Path.ChangeExtension(path, ".tdhr"), 2000000000L));
+            Assert.Empty(Save(writer, Path.ChangeExtension(path, ".tdhr"), 1));
             Assert.False(TDHelpMain.Load(false, false, Path.ChangeExtension(path, ".tdhr")).UseWriter);
         }
 
         [Fact]
         public void SaveIntoAFolderThatCannotBeWrittenFails()
         {
-            Assert.Equal(9, Main(Start()).Save(true, false, "/proc/MiveTix.tdhw", 2000000000L));
+            string path = "/proc/MiveTix.tdhw";
+            Assert.Equal(new[] { MiveTixLanguage.HelpWriterWindowText[22] + "  (9)", path }, Save(Start(), path, 0).Single());
         }
 
         [Fact]
