@@ -1,5 +1,4 @@
 // Stand-in for the TDDraw library, which can't be had: written from the calls of MiveTix.
-using System;
 using System.Drawing;
 
 namespace TDDraw

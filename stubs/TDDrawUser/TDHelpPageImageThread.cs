@@ -1,5 +1,4 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using TDDraw;

@@ -1,7 +1,6 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 
 namespace TDDrawUser
 {

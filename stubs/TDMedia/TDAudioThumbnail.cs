@@ -1,5 +1,4 @@
 // Stand-in for the TDMedia library, which can't be had: written from the calls of MiveTix.
-using System;
 using System.IO;
 using TDDraw;
 
