@@ -394,20 +394,18 @@ namespace MiveTix
             int ItemWidth = Memory.ImageSize.Width / Count;
             int Width = Math.Max(1,(int)(ItemWidth * MyZoomFactor));
             int Height = Math.Max(1,(int)(Memory.ImageSize.Height * MyZoomFactor));
+            var Image = new TDDrawImage(Width * Count,Height,false);
             using (var Stream = new MemoryStream(Memory.ImageByteArray))
             using (var Source = new Bitmap(Stream))
-            using (var Image = new Bitmap(Width * Count,Height))
-            using (var Surface = Graphics.FromImage(Image))
-            using (var Result = new MemoryStream())
+            using (var Surface = Graphics.FromImage(Image.Bitmap))
             {
                 for (int i = 0;i < Count;i++)
                 {
                     Surface.DrawImage(Source,new Rectangle(i * Width,0,Width,Height),
                         new Rectangle(i * ItemWidth,0,ItemWidth,Source.Height),GraphicsUnit.Pixel);
                 }
-                Image.Save(Result,ImageFormat.Png);
-                Memory.DisplayImage = TDDrawImage.FromByteArray(Result.ToArray());
             }
+            Memory.DisplayImage = Image;
             Memory.DisplayItemWidth = Width;
             Memory.DisplayImageMode = Memory.ImageMode;
         }
@@ -695,7 +693,6 @@ namespace MiveTix
             int Index = List.IndexOf(MySelectItem);
             List.RemoveAt(Index);
             MySelectItem = List.Count == 0 ? Parent : List[Math.Min(Index,List.Count - 1)];
-            MyMainItem.RemoveDirectoryImage();
             MyMainItem.RemoveMemory();
             UpdateList();
             DrawControl();

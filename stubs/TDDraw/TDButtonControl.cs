@@ -87,7 +87,7 @@ namespace TDDraw
 
         protected override void OnMouseMove(bool Activated)
         {
-            bool Hover = Inside();
+            bool Hover = MouseInside();
             if (Hover == MyHover) return;
             MyHover = Hover;
             DrawControl();
@@ -108,7 +108,7 @@ namespace TDDraw
 
         protected override void OnMouseUp(MouseButtons Button)
         {
-            bool Click = MyPress && Inside() && Enabled;
+            bool Click = MyPress && MouseInside() && Enabled;
             MyPress = false;
             DrawControl();
             if (Click && ClickEvent != null) ClickEvent(this);
@@ -119,11 +119,6 @@ namespace TDDraw
         {
             MyHover = MyPress = false;
             base.OnEnabledChanged(e);
-        }
-
-        private bool Inside()
-        {
-            return MyMouseLocation.X >= 0 && MyMouseLocation.Y >= 0 && MyMouseLocation.X < Width && MyMouseLocation.Y < Height;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace TDDraw
 
         protected override void OnMouseMove(bool Activated)
         {
-            bool Hover = Inside();
+            bool Hover = MouseInside();
             if (Hover == MyHover) return;
             MyHover = Hover;
             DrawControl();
@@ -56,16 +56,11 @@ namespace TDDraw
 
         protected override void OnMouseUp(MouseButtons Button)
         {
-            if (!MyPress || !Inside() || !Enabled) return;
+            if (!MyPress || !MouseInside() || !Enabled) return;
             MyPress = false;
             Checked = !Checked;
             DrawControl();
             if (ChangedEvent != null) ChangedEvent(this, Checked);
-        }
-
-        private bool Inside()
-        {
-            return MyMouseLocation.X >= 0 && MyMouseLocation.Y >= 0 && MyMouseLocation.X < Width && MyMouseLocation.Y < Height;
         }
     }
 }

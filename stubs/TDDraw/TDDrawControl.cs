@@ -358,6 +358,9 @@ namespace TDDraw
 
         internal void RunAutoScroll() => OnAutoScroll();
 
+        /// <summary>The mouse is over the control.</summary>
+        private protected bool MouseInside() => MyMouseLocation.X >= 0 && MyMouseLocation.Y >= 0 && MyMouseLocation.X < Width && MyMouseLocation.Y < Height;
+
         /// <summary>A mouse move where the mouse is now, for TDDrawDevice.UpdateMouseMove.</summary>
         internal void MouseMoveUpdate()
         {

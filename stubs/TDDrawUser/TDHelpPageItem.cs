@@ -112,8 +112,7 @@ namespace TDDrawUser
         public void RemoveLanguage(string Key)
         {
             if (Various != null) Various.RemoveLanguage(Key);
-            if (ItemDictionary != null) foreach (TDHelpPageItem Variant in ItemDictionary.Values) RemoveContentLanguage(Variant.Item, Key);
-            RemoveContentLanguage(Item, Key);
+            foreach (TDHelpPageItem Variant in GetVariants()) RemoveContentLanguage(Variant.Item, Key);
             ItemDictionary = RemoveKey(ItemDictionary, Key);
         }
 
@@ -140,9 +139,8 @@ namespace TDDrawUser
                 if (MainItem.PageItemDictionary.TryGetValue(ID, out Other) && Other != this) ID = null;
                 else MainItem.PageItemDictionary[ID] = this;
             }
-            if (ImageMemory != null) ImageMemory = MainItem.ShareImage(ImageMemory);
+            foreach (TDHelpPageItem Variant in GetVariants()) if (Variant.ImageMemory != null) Variant.ImageMemory = MainItem.ShareImage(Variant.ImageMemory);
             foreach (object Content in GetContents()) MainItem.UpdateContent(Content);
-            if (ItemDictionary != null) foreach (TDHelpPageItem Variant in ItemDictionary.Values) if (Variant.ImageMemory != null) Variant.ImageMemory = MainItem.ShareImage(Variant.ImageMemory);
         }
 
         internal void UpdateHeight(int Height, double ZoomFactor)

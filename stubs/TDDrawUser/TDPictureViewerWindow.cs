@@ -1,8 +1,6 @@
 // Stand-in for the TDDrawUser library, which can't be had: written from the calls of MiveTix.
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Windows.Forms;
 using TDDraw;
 
@@ -15,7 +13,7 @@ namespace TDDrawUser
         {
             if (P3 == null) return;
             using (Form Window = new Form { Text = P3.Width + " x " + P3.Height, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false })
-            using (Bitmap Picture = new Bitmap(new MemoryStream(P3.ToArrayImage(ImageFormat.Png))))
+            using (Bitmap Picture = new Bitmap(P3.Bitmap))
             {
                 Rectangle Area = Screen.PrimaryScreen.WorkingArea;
                 Window.ClientSize = new Size(Math.Min(Math.Max(P3.Width, 200), Area.Width * 3 / 4), Math.Min(Math.Max(P3.Height, 150), Area.Height * 3 / 4));

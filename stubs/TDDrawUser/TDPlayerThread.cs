@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using TDDraw;
@@ -35,7 +33,6 @@ namespace TDDrawUser
         private long MyPosition;
         protected bool MyPlaying;
         protected bool MyRepeat;
-        protected double MyVolume = 1.0d;
         protected int MyTrigger;
         protected int MyFrameTime = 40;
         protected long Duration;
@@ -123,7 +120,6 @@ namespace TDDrawUser
                 case Cmd_Play: MyPlaying = true; break;
                 case Cmd_Pause: MyPlaying = false; break;
                 case Cmd_Repeat: MyRepeat = (bool)Message.Value; break;
-                case Cmd_Volume: MyVolume = (double)Message.Value; break;
                 case Cmd_Trigger: MyTrigger = (int)Message.Value; break;
                 case Cmd_Image: MyImage = (TDDrawImage)Message.Value; MySourceRect = (RectangleF)Message.Extra; break;
                 case Cmd_Position:
@@ -183,15 +179,9 @@ namespace TDDrawUser
         protected TDDrawImage MakeImage(Bitmap Frame, uint BackColor)
         {
             Size Target = MyImage != null ? MyImage.Size : Frame.Size;
-            using (Bitmap Bitmap = new Bitmap(Math.Max(1, Target.Width), Math.Max(1, Target.Height), PixelFormat.Format32bppArgb))
-            using (Graphics Graphics = Graphics.FromImage(Bitmap))
-            using (MemoryStream Stream = new MemoryStream())
-            {
-                Graphics.Clear(Color.FromArgb((int)BackColor));
-                Graphics.DrawImage(Frame, new Rectangle(Point.Empty, Bitmap.Size));
-                Bitmap.Save(Stream, ImageFormat.Png);
-                return TDDrawImage.FromByteArray(Stream.ToArray());
-            }
+            TDDrawImage Image = new TDDrawImage(Target.Width, Target.Height, BackColor);
+            using (Graphics Graphics = Graphics.FromImage(Image.Bitmap)) Graphics.DrawImage(Frame, new Rectangle(Point.Empty, Image.Size));
+            return Image;
         }
 
         protected void RaiseResult(int Index, TDPlayerThreadMessage Message)
