@@ -944,7 +944,7 @@ namespace MiveTix
 		{
 			if ((MyPlayerDownload != null) && (MyPlayerDownload.Complete))
 			{
-				var localObject1 = MyPlayerInternetFolder + "\\" + GetPlayerFileName();
+				var localObject1 = System.IO.Path.Combine(MyPlayerInternetFolder, GetPlayerFileName());
 				if (MyPlayerDownload.SaveToFile(localObject1))
 				{
 					MyPlayerItem.FilePath = localObject1;

@@ -727,7 +727,7 @@ namespace MiveTix {
 			if (Error) {
 				MyDownloadImage.Item.ImageMemory.Error = true;
 			} else {
-				MyDownloadImage.SavePath = MyPlayerInternetFolder + "\\" + GetPlayerFileName();
+				MyDownloadImage.SavePath = System.IO.Path.Combine(MyPlayerInternetFolder, GetPlayerFileName());
 				MyPlayerInternetDictionary[MyDownloadImage.Url] = MyDownloadImage.SavePath;
 				if (MyDownloadImageThread == null) StartDownloadImageThread();
 				MyDownloadImageThread.AddItem(MyDownloadImage);

@@ -223,10 +223,10 @@ namespace MiveTix
 
             // 재생기 인터넷 주폴더
             string InternetCache = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache);
-            MyPlayerInternetMainFolder = (InternetCache.Length == 0 ? System.IO.Path.GetTempPath().TrimEnd('/') : InternetCache) + "\\MiveTix";
+            MyPlayerInternetMainFolder = System.IO.Path.Combine(InternetCache.Length == 0 ? System.IO.Path.GetTempPath().TrimEnd('/') : InternetCache, "MiveTix");
 
             // 재생기 인터넷 폴더
-            MyPlayerInternetFolder = MyPlayerInternetMainFolder + "\\" + GetPlayerFolder();
+            MyPlayerInternetFolder = System.IO.Path.Combine(MyPlayerInternetMainFolder, GetPlayerFolder());
         }
         
         // 라인필드를 만든다

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using TDDraw;
@@ -38,6 +39,13 @@ namespace TDDrawUser
         protected long Duration;
         protected TDDrawImage MyImage;
         protected RectangleF MySourceRect;
+        /// <summary>The video or sound opened with OpenMedia: its path or address, or a temporary copy of a memory.</summary>
+        protected string MyMediaPath;
+        /// <summary>Bytes of the memory copied to MyMediaPath so far.</summary>
+        protected long MyMediaBytes;
+        private TDDownloadMemory MyDownload;
+        private bool MyMediaTemp;
+        private int MyProbeTime;
 
         /// <summary>Position in 100 ns ticks.</summary>
         public long Position { get { return Interlocked.Read(ref MyPosition); } protected set { Interlocked.Exchange(ref MyPosition, value); } }
@@ -117,7 +125,10 @@ namespace TDDrawUser
         {
             switch (Message.Command)
             {
-                case Cmd_Play: MyPlaying = true; break;
+                case Cmd_Play:
+                    if (Position >= Duration) Position = 0;
+                    MyPlaying = true;
+                    break;
                 case Cmd_Pause: MyPlaying = false; break;
                 case Cmd_Repeat: MyRepeat = (bool)Message.Value; break;
                 case Cmd_Trigger: MyTrigger = (int)Message.Value; break;
@@ -156,15 +167,62 @@ namespace TDDrawUser
         protected virtual int OpenErrorState { get { return 1; } }
         protected virtual int PaintResult { get { return Cmd_Paint; } }
 
-        /// <summary>Moves the position on; at the end the player stops (or starts again with Repeat). Returns true at the end.</summary>
+        /// <summary>
+        /// Moves the position on; at the end the player stops (or starts again with Repeat). A
+        /// download that was still arriving when opened is probed again there (at most once a
+        /// second), and the player waits at its end until more of it has arrived. Returns true at the end.
+        /// </summary>
         protected bool Advance(long Elapsed)
         {
             long Next = Position + Elapsed;
+            if (Next >= Duration && MyDownload != null)
+            {
+                if (Environment.TickCount - MyProbeTime >= 1000) ProbeMedia();
+                if (MyDownload != null && Next >= Duration) return false;
+            }
             if (Next < Duration) { Position = Next; return false; }
             if (MyRepeat && Duration > 0) { Position = Next % Duration; return false; }
             Position = Duration;
             MyPlaying = false;
             return true;
+        }
+
+        /// <summary>Opens a video or sound (a path or address, or a TDDownloadMemory) with ffprobe and sets Duration.</summary>
+        protected bool OpenMedia(object Source)
+        {
+            CloseMedia();
+            MyDownload = Source as TDDownloadMemory;
+            MyMediaTemp = MyDownload != null;
+            MyMediaPath = MyMediaTemp ? Path.GetTempFileName() : (string)Source;
+            return ProbeMedia();
+        }
+
+        /// <summary>Copies what has arrived of the memory to MyMediaPath and probes it; the length found is kept.</summary>
+        private bool ProbeMedia()
+        {
+            MyProbeTime = Environment.TickCount;
+            if (MyDownload != null)
+            {
+                bool Complete = MyDownload.Complete;
+                byte[] Array = MyDownload.ToArray();
+                File.WriteAllBytes(MyMediaPath, Array);
+                MyMediaBytes = Array.Length;
+                if (Complete) MyDownload = null;
+            }
+            TDVideoPlayer Player = new TDVideoPlayer();
+            bool Opened = Player.OpenSource(MyMediaPath);
+            if (Opened) Duration = Player.Duration;
+            return Opened;
+        }
+
+        /// <summary>Deletes the temporary copy of a memory opened with OpenMedia.</summary>
+        protected void CloseMedia()
+        {
+            if (MyMediaTemp) File.Delete(MyMediaPath);
+            MyMediaTemp = false;
+            MyMediaPath = null;
+            MyMediaBytes = 0;
+            MyDownload = null;
         }
 
         /// <summary>Index of the frame shown at Position, given each frame's milliseconds.</summary>

@@ -11,7 +11,7 @@ namespace TDMedia
     {
         /// <summary>Asks for the stream info before opening; nothing to read here.</summary>
         public void SendInfo(bool Info) { }
-        protected override bool Open(object Source) { return TDVideoThread.OpenMedia(Source, out Duration); }
+        protected override bool Open(object Source) { return OpenMedia(Source); }
         protected override void OnTick(long Elapsed)
         {
             bool Ended = Advance(Elapsed);
@@ -19,5 +19,6 @@ namespace TDMedia
             if (Ended) RaiseMessage(1, new TDPlayerThreadMessage());
         }
         protected override void OnError() { RaiseMessage(3, new TDPlayerThreadMessage()); }
+        protected override void OnClose() { CloseMedia(); }
     }
 }

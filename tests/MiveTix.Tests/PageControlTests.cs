@@ -273,6 +273,82 @@ namespace MiveTix.Tests
             Assert.False(Page.UsePlayer);
         }
 
+        /// <summary>A medium made with ffmpeg from its lavfi source.</summary>
+        static byte[] Media(string Source, string Output)
+        {
+            string FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Output);
+            using (System.Diagnostics.Process Tool = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffmpeg", "-v quiet -y -f lavfi -i " + Source + " " + FilePath) { UseShellExecute = false }))
+                Tool.WaitForExit();
+            byte[] Bytes = File.ReadAllBytes(FilePath);
+            File.Delete(FilePath);
+            return Bytes;
+        }
+
+        /// <summary>A player field with the medium in read-only mode, clicked to start it.</summary>
+        static MiveTixPageControl StartPlayer(TDHelpPlayerType Type, byte[] Bytes, long Duration, string Url = null)
+        {
+            MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
+            TDHelpPlayerItem Media = new TDHelpPlayerItem(new Size(200, 100)) { UseDownload = Url != null, Url = Url };
+            Main.MakePlayerMemory(Media, Type, new Size(64, 48), Bytes, Duration);
+            Lines(Page)[0].ItemList[0].Item = new TDHelpPlayer { Item = Media };
+            Page.ReadOnly = true;
+            ClickReadOnly(Page, Main);
+            return Page;
+        }
+
+        [Fact]
+        public void ReadOnlyVideoFieldShowsItsPicturesAndPlaysAgainAfterTheEnd()
+        {
+            MiveTixPageControl Page = StartPlayer(TDHelpPlayerType.Video, Media("color=red:s=64x48:d=1", ".mp4"), 10000000);
+            try
+            {
+                Wait(() => Drive.Get<TDDrawImage>(Page, "MyPlayerImage")?.Bitmap.GetPixel(30, 20).R > 200);
+                Wait(() => Drive.Get<TDPlayerState>(Page, "MyPlayerState") == TDPlayerState.Stop);
+                TDField Play = Drive.Get<TDField[]>(Page, "MyPlayerFieldArray")[5];
+                Drive.Click(Page, Play.PosX + Play.Width / 2, Play.PosY + Play.Height / 2);
+                Wait(() => Drive.Get<long>(Page, "MyPlayerPosition") is long Position && Position > 0 && Position < 5000000);
+            }
+            finally { Page.ReadOnly = false; }
+        }
+
+        [Fact]
+        public void ADownloadThatStartsPlayingEarlyPlaysToItsEnd()
+        {
+            // Two seconds of sound: 520000 bytes are served at once, the rest at 100000 bytes a second.
+            byte[] Wav = Media("sine=r=96000:d=2 -ac 2", ".wav");
+            System.Net.Sockets.TcpListener Server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            Server.Start();
+            string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Server.LocalEndpoint).Port + "/";
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                using (System.Net.Sockets.TcpClient Client = Server.AcceptTcpClient())
+                using (System.Net.Sockets.NetworkStream Stream = Client.GetStream())
+                {
+                    Stream.Read(new byte[4096], 0, 4096);
+                    byte[] Header = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + Wav.Length + "\r\n\r\n");
+                    Stream.Write(Header, 0, Header.Length);
+                    Stream.Write(Wav, 0, 520000);
+                    for (int Sent = 520000; Sent < Wav.Length; Sent += 5000)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        Stream.Write(Wav, Sent, Math.Min(5000, Wav.Length - Sent));
+                    }
+                }
+            });
+            MiveTixPageControl Page = StartPlayer(TDHelpPlayerType.Audio, null, 20000000, Url + "a.wav");
+            try
+            {
+                long Last = 0;
+                Wait(() => (Last = Math.Max(Last, Drive.Get<long>(Page, "MyPlayerPosition"))) > 0 && Drive.Get<TDPlayerState>(Page, "MyPlayerState") == TDPlayerState.Stop);
+                Assert.True(Last > 18000000, "played to " + Last);
+            }
+            finally
+            {
+                Page.ReadOnly = false;
+                Server.Stop();
+            }
+        }
+
         /// <summary>True when some pixel of the area is dark, as black text is.</summary>
         static bool HasDark(Bitmap Shot, Rectangle Area)
         {
@@ -356,11 +432,15 @@ namespace MiveTix.Tests
                 // Back on the page, a.png and b.png come from the cache while missing.png is fetched again.
                 Page.OpenPage(Drive.Get<TDHelpPage>(Page, "MyPage"));
                 Wait(() => Images[0].Image != null && Images[1].Image != null);
+                string Folder = Drive.Get<string>(Page, "MyPlayerInternetFolder");
+                foreach (string Saved in Drive.Get<Dictionary<string, string>>(Page, "MyPlayerInternetDictionary").Values) Assert.Equal(Folder, Path.GetDirectoryName(Saved));
+                Assert.Equal(2, Directory.GetFiles(Folder).Length);
+                // Leaving read mode deletes the cache.
+                Page.ReadOnly = false;
+                Assert.False(Directory.Exists(Folder));
             }
             finally
             {
-                // The cache files go by their saved names, which hold "\\" (mapped only under MONO_IOMAP).
-                foreach (string Saved in Drive.Get<Dictionary<string, string>>(Page, "MyPlayerInternetDictionary").Values) File.Delete(Saved);
                 Page.ReadOnly = false;
                 Server.Close();
             }
