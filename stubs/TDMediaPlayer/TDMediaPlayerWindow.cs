@@ -1,67 +1,103 @@
 // Stand-in for the TDMediaPlayer library, which can't be had: written from the calls of MiveTix.
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
+using TDDraw;
+using TDDrawUser;
 using TDMedia;
 
 namespace TDMediaPlayer
 {
     /// <summary>
     /// Media preview: a plain form that names the media with its duration and size (probed) and
-    /// shows GIFs and picture animations moving (first picture of an animation); no sound device
-    /// or video renderer is driven.
+    /// plays GIFs, picture animations and video pictures over and over with the player threads;
+    /// no sound device is driven.
     /// </summary>
     public static class TDMediaPlayerWindow
     {
+        /// <summary>A path or address is taken as a GIF, then as a picture animation, then as a video or sound.</summary>
         public static void ShowDialog(TDMediaPlayerArgs Args)
         {
-            TDVideoPlayer Player = new TDVideoPlayer();
-            bool Opened = Player.OpenSource(Args.Url);
-            Show(Args.Url, Opened, Player.Duration, Player.Size, null);
-            Player.Release();
+            foreach (TDPlayerType Type in new[] { TDPlayerType.Gif, TDPlayerType.PictureAnimation })
+            {
+                if (Probe(Type, Args.Url, out _, out _)) { Show(Args.Url, Type, Args.Url); return; }
+            }
+            Show(Args.Url, TDPlayerType.AviPicture, Args.Url);
         }
 
         public static void ShowDialog(TDMediaPlayerMemoryArgs MemoryArgs)
         {
-            bool Opened = false;
-            long Duration = 0;
-            Size Size = Size.Empty;
-            Image Image = null;
-            switch (MemoryArgs.PlayerType)
+            Show(MemoryArgs.PlayerType.ToString(), MemoryArgs.PlayerType, MemoryArgs.Download);
+        }
+
+        /// <summary>Opens the source (a path or address, or a TDDownloadMemory) with the prober of its kind.</summary>
+        private static bool Probe(TDPlayerType Type, object Source, out long Duration, out Size Size)
+        {
+            string FilePath = Source as string;
+            TDDownloadMemory Memory = Source as TDDownloadMemory;
+            bool Opened;
+            switch (Type)
             {
                 case TDPlayerType.Gif:
                     TDGifPlayer Gif = new TDGifPlayer();
-                    if (Opened = Gif.OpenSource(MemoryArgs.Download)) { Duration = Gif.Duration; Size = Gif.Size; Image = Image.FromStream(new MemoryStream(MemoryArgs.Download.ToArray())); }
+                    Opened = FilePath != null ? Gif.OpenSource(FilePath) : Gif.OpenSource(Memory);
+                    Duration = Gif.Duration; Size = Gif.Size;
                     Gif.Release();
                     break;
                 case TDPlayerType.PictureAnimation:
                     TDPictureAnimationPlayer Animation = new TDPictureAnimationPlayer();
-                    if (Opened = Animation.OpenSource(MemoryArgs.Download)) { Duration = Animation.Duration; Size = Animation.Size; Image = Animation.GetFrame(0); }
+                    Opened = FilePath != null ? Animation.OpenSource(FilePath) : Animation.OpenSource(Memory);
+                    Duration = Animation.Duration; Size = Animation.Size;
                     Animation.Release();
                     break;
                 default:
                     TDVideoPlayer Video = new TDVideoPlayer();
-                    if (Opened = Video.OpenSource(MemoryArgs.Download)) { Duration = Video.Duration; Size = Video.Size; }
+                    Opened = FilePath != null ? Video.OpenSource(FilePath) : Video.OpenSource(Memory);
+                    Duration = Video.Duration; Size = Video.Size;
                     Video.Release();
                     break;
             }
-            Show(MemoryArgs.PlayerType.ToString(), Opened, Duration, Size, Image);
+            return Opened;
         }
 
-        private static void Show(string Name, bool Opened, long Duration, Size Size, Image Image)
+        private static void Show(string Name, TDPlayerType Type, object Source)
         {
+            bool Opened = Probe(Type, Source, out long Duration, out Size Size);
             string[] Text = TDMediaLanguage.MediaPlayerWindowText;
             using (Form Form = new Form { Text = Text[0], ClientSize = new Size(480, 360), StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false, MinimizeBox = false })
             {
                 Label Info = new Label { Dock = DockStyle.Top, Height = 40, Text = Name + "\n" + (Opened ? Text[2] + " " + new TimeSpan(Duration).ToString(@"hh\:mm\:ss") + "   " + Text[3] + " " + Size.Width + " x " + Size.Height : Text[4]) };
-                PictureBox Picture = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, Image = Image };
+                PictureBox Picture = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
                 Button Close = new Button { Text = Text[1], Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
                 Form.Controls.AddRange(new Control[] { Picture, Info, Close });
                 Form.CancelButton = Close;
+                TDPlayerThread Player = !Opened || Size.IsEmpty ? null : Type == TDPlayerType.Gif ? new TDGifThread() : Type == TDPlayerType.PictureAnimation ? new TDPictureAnimationThread() : (TDPlayerThread)new TDVideoThread();
+                if (Player != null)
+                {
+                    // Once open, the player gets a picture of the media's size to draw into and plays in a loop.
+                    Player.ResultEvent += (Index, Thread, Message) =>
+                    {
+                        if (Index != 1 && Index != 2) return;
+                        Thread.SendImage(new TDDrawImage(Size.Width, Size.Height, 0xFF000000u), new RectangleF(PointF.Empty, Size));
+                        Thread.SendRepeat(true);
+                        Thread.SendPlay();
+                    };
+                    Player.MessageEvent += (Index, Thread, Message) =>
+                    {
+                        if (Index != 1 || Picture.IsDisposed) return true;
+                        Image Shown = Picture.Image;
+                        Picture.Image = new Bitmap(((TDDrawImage)Message.Value).Bitmap);
+                        Shown?.Dispose();
+                        return true;
+                    };
+                    Player.Run();
+                    if (Source is string) Player.SendOpenFile((string)Source);
+                    else Player.SendOpenMemory((TDDownloadMemory)Source);
+                }
                 Form.ShowDialog();
+                Player?.SendCloseWait(null);
+                Picture.Image?.Dispose();
             }
-            Image?.Dispose();
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -165,6 +166,34 @@ namespace MiveTix.Tests
             }
         }
 
+        /// <summary>Runs the player preview and counts the different pictures it shows within 5 s.</summary>
+        static int RunPictures(MiveTixPageItemWindow Window)
+        {
+            HashSet<string> Pictures = new HashSet<string>();
+            Stopwatch Time = Stopwatch.StartNew();
+            System.Windows.Forms.Timer Look = new System.Windows.Forms.Timer { Interval = 20 };
+            Look.Tick += (Sender, E) =>
+            {
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                {
+                    Form Preview = Application.OpenForms[i];
+                    PictureBox Picture = Preview.Controls.OfType<PictureBox>().FirstOrDefault();
+                    if (Picture == null) continue;
+                    if (Picture.Image is Bitmap Shown)
+                    {
+                        string Key = "";
+                        for (int x = 0; x < Shown.Width; x += 4) Key += Shown.GetPixel(x, Shown.Height / 2).ToArgb() + ",";
+                        Pictures.Add(Key);
+                    }
+                    if (Pictures.Count > 1 || Time.ElapsedMilliseconds > 5000) Preview.Close();
+                }
+            };
+            Look.Start();
+            Drive.Call(Window, "ButtonPlayerRun");
+            Look.Dispose();
+            return Pictures.Count;
+        }
+
         [Fact]
         public void PlayerFieldFromAGifFile()
         {
@@ -186,6 +215,7 @@ namespace MiveTix.Tests
             Drive.Set(Window, "MyPlayerTimeSpan", new TimeSpan(Drive.Get<long>(Window, "MyPlayerDuration")));
             Drive.Call(Window, "EnabledPlayer", true);
             Drive.Call(Window, "UpdatePlayer");
+            Assert.True(RunPictures(Window) > 1);
             Drive.Call(Window, "ButtonApply", false);
 
             TDHelpPlayer Item = Assert.IsType<TDHelpPlayer>(Args.Item.Item);
