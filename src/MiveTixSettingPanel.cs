@@ -305,7 +305,7 @@ namespace MiveTix
                 MyValueArray[Value_DocumentFactor].Value = (Int32)Math.Round(Main.DocumentFactor * 100.0d);
                 MyValueArray[Value_DisplayFactor].Value = (Int32)Math.Round(GetDisplayFactor() * 100.0d);
 
-                MyButtonArray[Button_BackColor].ButtonColor = Main.BackColor == 0 ? 0xFFF8F8F8 : Main.BackColor;
+                MyButtonArray[Button_BackColor].ButtonColor = Main.BackColor != 0 ? Main.BackColor : Main.WindowColor != 0 ? Main.WindowColor : 0xFFF8F8F8;
                 MyCheckedArray[Checked_BackColor].Checked = Main.BackColor != 0;
                 MyCheckedArray[Checked_WindowColor].Checked = Main.WindowColor != 0;
                 MyCheckedArray[Checked_PreviewDirectory].Checked = true;
