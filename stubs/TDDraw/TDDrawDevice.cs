@@ -81,10 +81,13 @@ namespace TDDraw
         {
             if (Form != null) Form.DialogResult = P1;
         }
-        /// <summary>Sends the control under the mouse a fresh mouse move, so its hover state follows changes.</summary>
+        /// <summary>Sends the control under the mouse a fresh mouse move, so its hover state follows changes, and redraws it.</summary>
         public void UpdateMouseMove()
         {
-            MouseControl?.MouseMoveUpdate();
+            TDDrawControl Item = MouseControl;
+            if (Item == null) return;
+            Item.MouseMoveUpdate();
+            Item.DrawControl();
         }
     }
 }

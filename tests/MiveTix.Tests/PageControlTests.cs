@@ -192,6 +192,24 @@ namespace MiveTix.Tests
         }
 
         [Fact]
+        public void ATypedLineHeightIsDrawnWhileTheMouseStaysOverThePage()
+        {
+            MiveTixPageControl Page = Make(2, 1, out TDHelpMain Main);
+            Drive.Click(Page, 20, 90);
+            ClickHandle(Page, 8);
+            TDDrawDevice Device = Drive.Get<TDDrawDevice>(Page, "MyDevice");
+            Drive.Set(Device, "MyMouseControl", Page);
+            Drive.Call(Page, "ValueControl_LostFocus", true, 150);
+            Drive.Set(Device, "MyMouseControl", null);
+            Assert.Equal(150, Lines(Page)[0].Height);
+            // The shown buffer is the one a fresh paint gives.
+            Bitmap Shown = (Bitmap)Drive.Get<Bitmap>(Page, "MyBuffer").Clone();
+            Page.DrawControl();
+            Bitmap Fresh = Drive.Get<Bitmap>(Page, "MyBuffer");
+            for (int y = 0; y < 700; y++) Assert.Equal(Fresh.GetPixel(140, y), Shown.GetPixel(140, y));
+        }
+
+        [Fact]
         public void InsertFieldPutsAnEmptyFieldFirstInTheLine()
         {
             MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
