@@ -273,7 +273,8 @@ namespace MiveTix
         private void UpdateDisplay()
         {
             MyZoomFactor = MyMainItem.ZoomFactor;
-            MyIndent = TDGlobalSetting.ZoomInt32(MyZoomFactor,20);
+            // The indent is no size of the document: it follows the display factor alone.
+            MyIndent = TDGlobalSetting.ZoomInt32(MyMainItem.DisplayFactor,20);
             MyReadOnlyPadding = TDGlobalSetting.ZoomPadding(MyZoomFactor,MyMainItem.DirectoryPadding);
             if (MyReadOnly && MyReadOnlyDisplayFactor != MyMainItem.DisplayFactor)
             {

@@ -450,6 +450,11 @@ namespace MiveTix
             {
                 MyArgs.DocumentFactor = (Int32)MyValueArray[Value_DocumentFactor].Value / 100.0d;
                 MyArgs.Update(MiveTixSettingUpdate.DocumentFactor);
+                // The borders are sizes of the document and changed with it.
+                Padding Page = MyArgs.Main.PagePadding;
+                Padding Directory = MyArgs.Main.DirectoryPadding;
+                Int32[] Values = { Page.Left,Page.Right,Page.Top,Page.Bottom,Directory.Left,Directory.Right,Directory.Top,Directory.Bottom };
+                for (Int32 i = 0;i < Values.Length;i++) MyValueArray[i].Value = Values[i];
                 MyCheckedArray[Checked_DocumentFactor].Checked = false;
                 EnabledDocumentFactor(false);
             }

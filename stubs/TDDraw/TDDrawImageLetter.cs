@@ -37,6 +37,8 @@ namespace TDDraw
         public int TextWidth { get; private set; }
         /// <summary>Height of all lines.</summary>
         public int TextHeight { get; private set; }
+        /// <summary>Drawn size over laid-out size (the display zoom of the document).</summary>
+        internal float Zoom { get; set; } = 1;
 
         /// <summary>
         /// Takes the letters: for letter i, type TypeArray[i] (1 = line break), letter
@@ -148,10 +150,12 @@ namespace TDDraw
         internal void Draw(Graphics Graphics, int PosX, int PosY, Rectangle Clip, uint? Shadow)
         {
             Graphics.SetClip(Clip);
-            int Y = PosY;
+            Graphics.TranslateTransform(PosX, PosY);
+            Graphics.ScaleTransform(Zoom, Zoom);
+            int Y = 0;
             foreach (var Line in MyLines)
             {
-                int X = PosX + (MyAlignment == 1 ? (TextWidth - Line.Width) / 2 : MyAlignment == 2 ? TextWidth - Line.Width : 0);
+                int X = (MyAlignment == 1 ? (TextWidth - Line.Width) / 2 : MyAlignment == 2 ? TextWidth - Line.Width : 0);
                 for (int i = Line.Start; i <= Line.End; i++)
                 {
                     TDDrawLetterItem Letter = i < Line.End ? MyLetters[i] : Line.Separator;
@@ -165,6 +169,7 @@ namespace TDDraw
                 }
                 Y += Line.Height;
             }
+            Graphics.ResetTransform();
             Graphics.ResetClip();
         }
     }

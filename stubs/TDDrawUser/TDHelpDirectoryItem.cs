@@ -121,6 +121,18 @@ namespace TDDrawUser
             foreach (TDHelpDirectoryItem Item in ItemList) Item.UpdateMain(MainItem);
         }
 
+        /// <summary>Multiplies the entry's sizes and text size (and those of its languages) by Factor.</summary>
+        internal void UpdateFactor(double Factor)
+        {
+            BorderPadding = TDHelpMain.Zoom(BorderPadding, Factor);
+            TextPadding = TDHelpMain.Zoom(TextPadding, Factor);
+            RoundSize = TDHelpMain.Zoom(RoundSize, Factor);
+            ShadowLocation = TDHelpMain.Zoom(ShadowLocation, Factor);
+            ExpandedLocation = TDHelpMain.Zoom(ExpandedLocation, Factor);
+            if (MyFontValue != null) UpdateText(TextString, TDHelpMain.Zoom(MyFontValue, Factor));
+            if (ItemDictionary != null) foreach (TDHelpDirectoryItem Item in ItemDictionary.Values) Item.UpdateFactor(Factor);
+        }
+
         /// <summary>Keeps the frame index inside the strip after the text or padding changed.</summary>
         public void UpdateSize()
         {

@@ -65,6 +65,14 @@ namespace TDDrawUser
             return Item;
         }
 
+        /// <summary>Multiplies the field sizes by Factor.</summary>
+        internal void UpdateFactor(double Factor)
+        {
+            MyFieldSize = TDHelpMain.Zoom(MyFieldSize, Factor);
+            Width = TDHelpMain.Zoom(Width, Factor);
+            Height = TDHelpMain.Zoom(Height, Factor);
+        }
+
         internal void UpdateSize(int Width, int Height, double ZoomFactor)
         {
             MyZoomFactor = ZoomFactor;

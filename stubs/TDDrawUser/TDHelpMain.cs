@@ -142,11 +142,45 @@ namespace TDDrawUser
             ZoomFactor = DisplayFactor / DocumentFactor;
         }
 
-        /// <summary>Changes the document factor; the outline strips and background images are scaled with it when asked.</summary>
+        /// <summary>
+        /// Changes the document factor: every size of the document (line heights, field widths,
+        /// paddings, borders, shadows, curves, image positions, text sizes) is multiplied by new
+        /// over old factor and rounded, so the view stays as it was; the outline strips and the
+        /// images of fields are scaled with it when asked.
+        /// </summary>
         public void UpdateDocument(bool ChangedDocumentDirectoryImages, bool ChangedDocumentFieldImages, double DocumentFactor)
         {
             double Factor = DocumentFactor / this.DocumentFactor;
             Dictionary<TDHelpImageMemory, TDHelpImageMemory> Scaled = new Dictionary<TDHelpImageMemory, TDHelpImageMemory>();
+            HashSet<object> Done = new HashSet<object>();
+            PagePadding = Zoom(PagePadding, Factor);
+            DirectoryPadding = Zoom(DirectoryPadding, Factor);
+            TextFontArgs.Font = Zoom(TextFontArgs.Font, Factor);
+            DefaultDirectory.UpdateFactor(Factor);
+            DefaultPageItem.UpdateFactor(Factor);
+            foreach (TDHelpDirectoryItem Item in GetDirectories())
+            {
+                Item.UpdateFactor(Factor);
+                if (Item.Page != null) foreach (TDHelpPageLine Line in Item.Page.ItemList) Line.Height = Zoom(Line.Height, Factor);
+            }
+            foreach (TDHelpPageItem Item in GetPageItems())
+            {
+                foreach (TDHelpPageItem Variant in Item.GetVariants()) Variant.UpdateFactor(Factor);
+                if (Item.Various != null)
+                {
+                    Item.Various.HoverX = Zoom(Item.Various.HoverX, Factor);
+                    Item.Various.HoverY = Zoom(Item.Various.HoverY, Factor);
+                }
+                foreach (object Content in Item.GetContents())
+                {
+                    if (!Done.Add(Content)) continue;
+                    TDHelpImage Image = Content as TDHelpImage;
+                    if (Image != null) Image.UpdateFactor(Factor);
+                    if (Image != null && ChangedDocumentFieldImages && Image.ImageMemory != null && Image.ImageMemory.Url == null) Image.ImageMemory = ScaleImage(Scaled, Image.ImageMemory, Factor);
+                    if (Content is TDHelpText) ((TDHelpText)Content).UpdateFactor(Factor);
+                    if (Content is TDHelpPlayerItem) ((TDHelpPlayerItem)Content).UpdateFactor(Factor);
+                }
+            }
             if (ChangedDocumentDirectoryImages)
                 foreach (TDHelpDirectoryItem Item in DirectoryImageList)
                 {
@@ -570,6 +604,13 @@ namespace TDDrawUser
             foreach (TDHelpDirectoryItem Item in GetDirectories()) if (Item.ExpandedItem != null) ShareImage(Item.ExpandedItem);
             foreach (TDHelpPageItem Item in GetPageItems()) Item.UpdateMain(this);
         }
+
+        /// <summary>A size multiplied by Factor, rounded to a whole number.</summary>
+        internal static int Zoom(int Value, double Factor) { return (int)Math.Round(Value * Factor); }
+        internal static Padding Zoom(Padding Value, double Factor) { return new Padding(Zoom(Value.Left, Factor), Zoom(Value.Top, Factor), Zoom(Value.Right, Factor), Zoom(Value.Bottom, Factor)); }
+        internal static Point Zoom(Point Value, double Factor) { return new Point(Zoom(Value.X, Factor), Zoom(Value.Y, Factor)); }
+        internal static Size Zoom(Size Value, double Factor) { return new Size(Zoom(Value.Width, Factor), Zoom(Value.Height, Factor)); }
+        internal static Font Zoom(Font Value, double Factor) { return new Font(Value.FontFamily, Math.Max(1, (float)Math.Round(Value.Size * Factor)), Value.Style, Value.Unit); }
 
         private static bool SameBytes(byte[] A, byte[] B) { return A == B || (A != null && B != null && A.SequenceEqual(B)); }
 

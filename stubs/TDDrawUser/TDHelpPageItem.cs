@@ -143,13 +143,29 @@ namespace TDDrawUser
             foreach (object Content in GetContents()) MainItem.UpdateContent(Content);
         }
 
+        /// <summary>Multiplies the field's width, paddings, border, shadow, curve and image position by Factor.</summary>
+        internal void UpdateFactor(double Factor)
+        {
+            Width = TDHelpMain.Zoom(Width, Factor);
+            BorderPadding = TDHelpMain.Zoom(BorderPadding, Factor);
+            ItemLeft = TDHelpMain.Zoom(ItemLeft, Factor);
+            ItemRight = TDHelpMain.Zoom(ItemRight, Factor);
+            ItemTop = TDHelpMain.Zoom(ItemTop, Factor);
+            ItemBottom = TDHelpMain.Zoom(ItemBottom, Factor);
+            RoundSize = TDHelpMain.Zoom(RoundSize, Factor);
+            ShadowLocation = TDHelpMain.Zoom(ShadowLocation, Factor);
+            ImagePosX = TDHelpMain.Zoom(ImagePosX, Factor);
+            ImagePosY = TDHelpMain.Zoom(ImagePosY, Factor);
+            ImageShadowLocation = TDHelpMain.Zoom(ImageShadowLocation, Factor);
+        }
+
         internal void UpdateHeight(int Height, double ZoomFactor)
         {
             int Width = this.Width - BorderPadding.Horizontal - ItemLeft - ItemRight;
             int Rest = Height - BorderPadding.Vertical - ItemTop - ItemBottom;
             if (Item is TDHelpImage) ((TDHelpImage)Item).UpdateSize(Width, Rest, ZoomFactor);
             else if (Item is TDHelpPlayer) ((TDHelpPlayer)Item).UpdateSize(Width, Rest, ZoomFactor);
-            else if (Item is TDHelpText) ((TDHelpText)Item).UpdateSize(Width, Rest);
+            else if (Item is TDHelpText) ((TDHelpText)Item).UpdateSize(Width, Rest, ZoomFactor);
             else if (Item is TDHelpEmpty) ((TDHelpEmpty)Item).UpdateSize(Width, Rest);
             int Need = BorderPadding.Horizontal + ItemLeft + ItemRight + ItemWidth;
             if (this.Width < Need) this.Width = Need;

@@ -57,6 +57,14 @@ namespace TDDrawUser
                 if (!ItemDictionary.ContainsKey(Key)) ItemDictionary[Key] = (TDHelpPlayerItem)MemberwiseClone();
         }
 
+        /// <summary>Multiplies the field sizes by Factor.</summary>
+        internal void UpdateFactor(double Factor)
+        {
+            MyFieldSize = TDHelpMain.Zoom(MyFieldSize, Factor);
+            Width = TDHelpMain.Zoom(Width, Factor);
+            Height = TDHelpMain.Zoom(Height, Factor);
+        }
+
         internal void UpdateSize(int Width, int Height)
         {
             Size Natural = PlayerMemory == null || PlayerMemory.Size.Width <= 0 ? MyFieldSize : PlayerMemory.Size;

@@ -19,6 +19,7 @@ namespace TDDrawUser
         [NonSerialized] private TDDrawLetterItem[][] MyLetterArray;
         [NonSerialized] private TDDrawLetterItem[] MySeparatorLetterArray;
         [NonSerialized] private TDDrawLetterLibrary MyLibrary;
+        [NonSerialized] private double MyZoomFactor;
         private Font[] MyFonts;
 
         public uint[] ColorArray { get; set; }
@@ -115,14 +116,28 @@ namespace TDDrawUser
             Layout(Width);
         }
 
-        internal void UpdateSize(int Width, int Height)
+        /// <summary>Multiplies the width and the font sizes by Factor and takes the letters of the new fonts.</summary>
+        internal void UpdateFactor(double Factor)
         {
+            Width = TDHelpMain.Zoom(Width, Factor);
+            Font[] Fonts = Array.ConvertAll(MakeFontArray(), f => TDHelpMain.Zoom(f, Factor));
+            TDDrawLetterLibrary Library = MyLibrary;
+            RemoveReference();
+            MyFonts = Fonts;
+            UpdateMain(Library);
+        }
+
+        /// <summary>Lays the text out for a room of Width x Height; it is drawn at ZoomFactor.</summary>
+        internal void UpdateSize(int Width, int Height, double ZoomFactor)
+        {
+            MyZoomFactor = ZoomFactor;
             Layout(UseSizeable && Width > 0 ? Width : this.Width);
         }
 
         private void Layout(int LayoutWidth)
         {
             if (MyDrawImageLetter == null) return;
+            MyDrawImageLetter.Zoom = MyZoomFactor > 0 ? (float)MyZoomFactor : 1;
             MyDrawImageLetter.Update(this, LayoutWidth);
             ItemWidth = UseSizeable ? LayoutWidth : Width;
             ItemHeight = MyDrawImageLetter.TextHeight;

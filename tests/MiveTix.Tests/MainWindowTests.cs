@@ -374,6 +374,24 @@ namespace MiveTix.Tests
         }
 
         [Fact]
+        public void DocumentSizeKeepsThePageAsShownAndIsSaved()
+        {
+            MiveTixWindow writer = Start();
+            TDScroll scroll = Drive.Get<TDScroll>(Page(writer), "MyScroll");
+            int width = scroll.MaxX, height = scroll.MaxY, line = Main(writer).Directory.Page.ItemList[0].Height;
+            Drive.Get<MiveTixSettingArgs>(writer, "MySettingArgs").DocumentFactor = 1.5;
+            Drive.Call(writer, "SettingArgs_UpdateEvent", MiveTixSettingUpdate.DocumentFactor);
+            string path = Path.Combine(Folder, "Size.tdhw");
+            Assert.Equal(0, Main(writer).Save(true, false, path, 2000000000L));
+            Assert.True(Load(writer, path));
+            Assert.Equal(1.5, Main(writer).DocumentFactor);
+            Assert.Equal((int)Math.Round(line * 1.5), Main(writer).Directory.Page.ItemList[0].Height);
+            scroll = Drive.Get<TDScroll>(Page(writer), "MyScroll");
+            Assert.InRange(scroll.MaxX - width, -2, 2);
+            Assert.InRange(scroll.MaxY - height, -2, 2);
+        }
+
+        [Fact]
         public void ClosingSavesTheWindowSettings()
         {
             MiveTixWindow writer = Start();
