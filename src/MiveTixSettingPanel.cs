@@ -305,7 +305,7 @@ namespace MiveTix
                 MyValueArray[Value_DocumentFactor].Value = (Int32)Math.Round(Main.DocumentFactor * 100.0d);
                 MyValueArray[Value_DisplayFactor].Value = (Int32)Math.Round(GetDisplayFactor() * 100.0d);
 
-                MyButtonArray[Button_BackColor].ButtonColor = Main.BackColor == 0 ? 0xFFF8F8F8 : Main.BackColor;
+                MyButtonArray[Button_BackColor].ButtonColor = Main.BackColor != 0 ? Main.BackColor : Main.WindowColor != 0 ? Main.WindowColor : 0xFFF8F8F8;
                 MyCheckedArray[Checked_BackColor].Checked = Main.BackColor != 0;
                 MyCheckedArray[Checked_WindowColor].Checked = Main.WindowColor != 0;
                 MyCheckedArray[Checked_PreviewDirectory].Checked = true;
@@ -450,6 +450,11 @@ namespace MiveTix
             {
                 MyArgs.DocumentFactor = (Int32)MyValueArray[Value_DocumentFactor].Value / 100.0d;
                 MyArgs.Update(MiveTixSettingUpdate.DocumentFactor);
+                // The borders are sizes of the document and changed with it.
+                Padding Page = MyArgs.Main.PagePadding;
+                Padding Directory = MyArgs.Main.DirectoryPadding;
+                Int32[] Values = { Page.Left,Page.Right,Page.Top,Page.Bottom,Directory.Left,Directory.Right,Directory.Top,Directory.Bottom };
+                for (Int32 i = 0;i < Values.Length;i++) MyValueArray[i].Value = Values[i];
                 MyCheckedArray[Checked_DocumentFactor].Checked = false;
                 EnabledDocumentFactor(false);
             }
