@@ -273,8 +273,7 @@ namespace MiveTix
         private void UpdateDisplay()
         {
             MyZoomFactor = MyMainItem.ZoomFactor;
-            // The indent is no size of the document: it follows the display factor alone.
-            MyIndent = TDGlobalSetting.ZoomInt32(MyMainItem.DisplayFactor,20);
+            MyIndent = TDGlobalSetting.ZoomInt32(MyZoomFactor,20);
             MyReadOnlyPadding = TDGlobalSetting.ZoomPadding(MyZoomFactor,MyMainItem.DirectoryPadding);
             if (MyReadOnly && MyReadOnlyDisplayFactor != MyMainItem.DisplayFactor)
             {
