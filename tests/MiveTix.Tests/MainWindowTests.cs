@@ -23,7 +23,7 @@ namespace MiveTix.Tests
     /// </summary>
     public class MainWindowTests : IDisposable
     {
-        static readonly string Home = Path.Combine(Path.GetTempPath(), "MiveTixMainWindowTests");
+        static readonly string Home = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MainWindowTests");
         readonly string Folder = Path.Combine(Home, Guid.NewGuid().ToString("N"));
 
         static MainWindowTests()
