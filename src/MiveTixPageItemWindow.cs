@@ -111,6 +111,7 @@ namespace MiveTix
         private const int Checked_MaxCount = 13;
 
         private static MiveTixPageItemWindow MyPageWindow;
+        private bool MyApplied;
         private TDWindowUser MyWindow;
         public TDWindowUser WindowUser
         {
@@ -2200,13 +2201,19 @@ namespace MiveTix
                 Arguments.Item.Various = null;
             }
 
-            // Shared memory is released and local image, player and text data are cleared even
-            // when the dialog stays open, so the next Install starts clean.
+            // Shared memory is released and local image, player and text data are cleared. When
+            // the dialog stays open, it is installed again from the applied field, so it shows the
+            // field as it now is and ShowDialog reports the change even if Cancel follows.
             Arguments.Main.RemoveMemory();
             Remove();
             if (UseResult)
             {
                 MyWindow.Device.SetDialogResult(DialogResult.OK);
+            }
+            else
+            {
+                MyApplied = true;
+                Install(Arguments);
             }
         }
 
@@ -3546,7 +3553,8 @@ namespace MiveTix
                 MyPageWindow.Install(Args);
             }
 
-            if (MyPageWindow.MyWindow.ShowDialog() == DialogResult.OK)
+            MyPageWindow.MyApplied = false;
+            if (MyPageWindow.MyWindow.ShowDialog() == DialogResult.OK || MyPageWindow.MyApplied)
             {
                 return true;
             }

@@ -195,6 +195,55 @@ namespace MiveTix.Tests
             Assert.Equal(File.ReadAllBytes(FilePath), Item.Item.PlayerMemory.ByteArray);
         }
 
+        /// <summary>
+        /// Shows the dialog as the page control's "Edit" button does; once it is open, Steps runs
+        /// on it (it must end with Apply or Cancel). Returns what ShowDialog returned.
+        /// </summary>
+        static bool ShowDialog(MiveTixPageItemArgs Args, Action<MiveTixPageItemWindow> Steps)
+        {
+            Exception Error = null;
+            System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer { Interval = 50 };
+            Timer.Tick += (Sender, e) =>
+            {
+                Timer.Stop();
+                MiveTixPageItemWindow Window = (MiveTixPageItemWindow)typeof(MiveTixPageItemWindow).GetField("MyPageWindow", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                try { Steps(Window); }
+                catch (Exception Caught) { Error = Caught; Window.WindowUser.Close(); }
+            };
+            Timer.Start();
+            bool Result = MiveTixPageItemWindow.ShowDialog(Args);
+            Timer.Dispose();
+            if (Error != null) throw Error;
+            return Result;
+        }
+
+        [Fact]
+        public void TitleBarApplyKeepsTheFieldForALaterApplyOrCancel()
+        {
+            string FilePath = TempFile(".png", Png(40, 30));
+            Open(out MiveTixPageItemArgs Args);
+
+            // "..." then Apply: the dialog still holds the applied image, so Apply keeps it.
+            Assert.True(ShowDialog(Args, Window =>
+            {
+                Drive.Call(Window, "ToolImage");
+                Assert.True((bool)Drive.Call(Window, "LoadImageFile", FilePath));
+                ShowImage(Window);
+                Drive.Call(Window, "MainControl_ClickEvent", false, TDWindowFieldType.Option);
+                Drive.Call(Window, "ButtonApply", true);
+            }));
+            Assert.Empty(Messages);
+            Assert.Equal(File.ReadAllBytes(FilePath), Assert.IsType<TDHelpImage>(Args.Item.Item).ImageMemory.ImageByteArray);
+
+            // "..." then Cancel: the page is told the field changed, so it shows the field again.
+            Assert.True(ShowDialog(Args, Window =>
+            {
+                Drive.Call(Window, "MainControl_ClickEvent", false, TDWindowFieldType.Option);
+                Drive.Call(Window, "ButtonCancel");
+            }));
+            Assert.Equal(File.ReadAllBytes(FilePath), Assert.IsType<TDHelpImage>(Args.Item.Item).ImageMemory.ImageByteArray);
+        }
+
         [Fact]
         public void ErrorPathsLeaveTheFieldAsItWas()
         {
