@@ -293,12 +293,7 @@ namespace MiveTix
             {
                 MyArgs = Args;
                 TDHelpMain Main = Args.Main;
-                Padding Page = Main.PagePadding;
-                Padding Directory = Main.DirectoryPadding;
-                Int32[] Values = {
-                    Page.Left,Page.Right,Page.Top,Page.Bottom,
-                    Directory.Left,Directory.Right,Directory.Top,Directory.Bottom };
-                for (Int32 i = 0;i < Values.Length;i++) MyValueArray[i].Value = Values[i];
+                InstallBorders(Main);
                 MyValueArray[Value_InfoProducer].Value = Main.InfoProducer ?? String.Empty;
                 MyValueArray[Value_InfoInternet].Value = Main.InfoInternet ?? String.Empty;
                 MyValueArray[Value_InfoEMail].Value = Main.InfoEMail ?? String.Empty;
@@ -445,16 +440,23 @@ namespace MiveTix
                     MyLanguage[MiveTixLanguage.HelpWriterSettingWindowMessageSymbolInfoPngSize] + ": " +
                     GetByteString(MyArgs.Main.IconByteArray.LongLength));
             }
+            //Page and outline borders 取付
+            private void InstallBorders(TDHelpMain Main)
+            {
+                Padding Page = Main.PagePadding;
+                Padding Directory = Main.DirectoryPadding;
+                Int32[] Values = {
+                    Page.Left,Page.Right,Page.Top,Page.Bottom,
+                    Directory.Left,Directory.Right,Directory.Top,Directory.Bottom };
+                for (Int32 i = 0;i < Values.Length;i++) MyValueArray[i].Value = Values[i];
+            }
             //DocumentFactorApply ボタン
             private void ButtonDocumentFactorApply()
             {
                 MyArgs.DocumentFactor = (Int32)MyValueArray[Value_DocumentFactor].Value / 100.0d;
                 MyArgs.Update(MiveTixSettingUpdate.DocumentFactor);
                 // The borders are sizes of the document and changed with it.
-                Padding Page = MyArgs.Main.PagePadding;
-                Padding Directory = MyArgs.Main.DirectoryPadding;
-                Int32[] Values = { Page.Left,Page.Right,Page.Top,Page.Bottom,Directory.Left,Directory.Right,Directory.Top,Directory.Bottom };
-                for (Int32 i = 0;i < Values.Length;i++) MyValueArray[i].Value = Values[i];
+                InstallBorders(MyArgs.Main);
                 MyCheckedArray[Checked_DocumentFactor].Checked = false;
                 EnabledDocumentFactor(false);
             }
