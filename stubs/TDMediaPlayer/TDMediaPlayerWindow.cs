@@ -18,16 +18,17 @@ namespace TDMediaPlayer
         /// <summary>A path or address is taken as a GIF, then as a picture animation, then as a video or sound.</summary>
         public static void ShowDialog(TDMediaPlayerArgs Args)
         {
-            foreach (TDPlayerType Type in new[] { TDPlayerType.Gif, TDPlayerType.PictureAnimation })
+            foreach (TDPlayerType Type in new[] { TDPlayerType.Gif, TDPlayerType.PictureAnimation, TDPlayerType.AviPicture })
             {
-                if (Probe(Type, Args.Url, out _, out _)) { Show(Args.Url, Type, Args.Url); return; }
+                bool Opened = Probe(Type, Args.Url, out long Duration, out Size Size);
+                if (Opened || Type == TDPlayerType.AviPicture) { Show(Args.Url, Type, Args.Url, Opened, Duration, Size); return; }
             }
-            Show(Args.Url, TDPlayerType.AviPicture, Args.Url);
         }
 
         public static void ShowDialog(TDMediaPlayerMemoryArgs MemoryArgs)
         {
-            Show(MemoryArgs.PlayerType.ToString(), MemoryArgs.PlayerType, MemoryArgs.Download);
+            bool Opened = Probe(MemoryArgs.PlayerType, MemoryArgs.Download, out long Duration, out Size Size);
+            Show(MemoryArgs.PlayerType.ToString(), MemoryArgs.PlayerType, MemoryArgs.Download, Opened, Duration, Size);
         }
 
         /// <summary>Opens the source (a path or address, or a TDDownloadMemory) with the prober of its kind.</summary>
@@ -60,9 +61,8 @@ namespace TDMediaPlayer
             return Opened;
         }
 
-        private static void Show(string Name, TDPlayerType Type, object Source)
+        private static void Show(string Name, TDPlayerType Type, object Source, bool Opened, long Duration, Size Size)
         {
-            bool Opened = Probe(Type, Source, out long Duration, out Size Size);
             string[] Text = TDMediaLanguage.MediaPlayerWindowText;
             using (Form Form = new Form { Text = Text[0], ClientSize = new Size(480, 360), StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false, MinimizeBox = false })
             {
