@@ -126,7 +126,7 @@ namespace TDDrawUser
             switch (Message.Command)
             {
                 case Cmd_Play:
-                    if (Position >= Duration) Position = 0;
+                    if (Position >= Duration && MyDownload == null) Position = 0;
                     MyPlaying = true;
                     break;
                 case Cmd_Pause: MyPlaying = false; break;
@@ -134,7 +134,9 @@ namespace TDDrawUser
                 case Cmd_Trigger: MyTrigger = (int)Message.Value; break;
                 case Cmd_Image: MyImage = (TDDrawImage)Message.Value; MySourceRect = (RectangleF)Message.Extra; break;
                 case Cmd_Position:
-                    Position = Math.Max(0, Math.Min((long)Message.Value, Duration));
+                    // While a download is still arriving, its length is found again and the position taken as sent.
+                    if (MyDownload != null) ProbeMedia();
+                    Position = Math.Max(0, MyDownload != null ? (long)Message.Value : Math.Min((long)Message.Value, Duration));
                     RaiseResult(Cmd_Position, new TDPlayerThreadMessage { Value = Position, Repeat = true });
                     break;
                 case Cmd_Paint:
@@ -177,7 +179,7 @@ namespace TDDrawUser
             long Next = Position + Elapsed;
             if (Next >= Duration && MyDownload != null)
             {
-                if (Environment.TickCount - MyProbeTime >= 1000) ProbeMedia();
+                ProbeDownload();
                 if (MyDownload != null && Next >= Duration) return false;
             }
             if (Next < Duration) { Position = Next; return false; }
@@ -197,7 +199,13 @@ namespace TDDrawUser
             return ProbeMedia();
         }
 
-        /// <summary>Copies what has arrived of the memory to MyMediaPath and probes it; the length found is kept.</summary>
+        /// <summary>While a download is still arriving, copies and probes what has arrived of it, at most once a second.</summary>
+        protected void ProbeDownload()
+        {
+            if (MyDownload != null && Environment.TickCount - MyProbeTime >= 1000) ProbeMedia();
+        }
+
+        /// <summary>Adds what has newly arrived of the memory to MyMediaPath and probes it; the length found is kept.</summary>
         private bool ProbeMedia()
         {
             MyProbeTime = Environment.TickCount;
@@ -205,7 +213,7 @@ namespace TDDrawUser
             {
                 bool Complete = MyDownload.Complete;
                 byte[] Array = MyDownload.ToArray();
-                File.WriteAllBytes(MyMediaPath, Array);
+                using (FileStream Stream = new FileStream(MyMediaPath, FileMode.Append)) Stream.Write(Array, (int)MyMediaBytes, Array.Length - (int)MyMediaBytes);
                 MyMediaBytes = Array.Length;
                 if (Complete) MyDownload = null;
             }

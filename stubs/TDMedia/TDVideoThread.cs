@@ -49,6 +49,7 @@ namespace TDMedia
         protected override void Paint(TDDrawImage Image)
         {
             if (MyMediaPath == null) return;
+            if (MyDecodeEnded) ProbeDownload();
             if (MyDecoder == null || Image.Size != MyDecodeSize || Position < MyDecodePosition - FrameTicks || Position > MyDecodePosition + 20000000L || (MyDecodeEnded && MyDecodeBytes != MyMediaBytes)) StartDecoder(Image.Size);
             while (!MyDecodeEnded && MyDecodePosition <= Position)
             {

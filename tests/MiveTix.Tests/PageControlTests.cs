@@ -306,7 +306,7 @@ namespace MiveTix.Tests
         static MiveTixPageControl StartPlayer(TDHelpPlayerType Type, byte[] Bytes, long Duration, string Url = null)
         {
             MiveTixPageControl Page = Make(1, 1, out TDHelpMain Main);
-            TDHelpPlayerItem Media = new TDHelpPlayerItem(new Size(200, 100)) { UseDownload = Url != null, Url = Url };
+            TDHelpPlayerItem Media = new TDHelpPlayerItem(new Size(200, 100)) { UseDownload = Url != null, Url = Url, UsePosition = true };
             Main.MakePlayerMemory(Media, Type, new Size(64, 48), Bytes, Duration);
             Lines(Page)[0].ItemList[0].Item = new TDHelpPlayer { Item = Media };
             Page.ReadOnly = true;
@@ -329,36 +329,50 @@ namespace MiveTix.Tests
             finally { Page.ReadOnly = false; }
         }
 
-        [Fact]
-        public void ADownloadThatStartsPlayingEarlyPlaysToItsEnd()
+        [Theory]
+        [InlineData(TDHelpPlayerType.Audio, "sine=r=8000:d=80 -c:a pcm_u8", ".wav", 520000)]
+        [InlineData(TDHelpPlayerType.Video, "color=red:s=64x48:d=6[a];color=blue:s=64x48:d=2[b];[a][b]concat[out0] -b:v 3M -minrate 3M -maxrate 3M -bufsize 1M -x264-params nal-hrd=cbr -movflags +faststart", ".mp4", 2100000)]
+        public void ADownloadThatStartsPlayingEarlyPlaysOnFromASeekToItsEnd(TDHelpPlayerType Type, string Source, string Output, int First)
         {
-            // Two seconds of sound: 520000 bytes are served at once, the rest at 100000 bytes a second.
-            byte[] Wav = Media("sine=r=96000:d=2 -ac 2", ".wav");
+            // The first bytes are served at once, all but the last 4000 once playing, and those after
+            // the seek; meanwhile 20 bytes go every 20 ms.
+            byte[] Bytes = Media(Source, Output);
+            long Duration = Type == TDHelpPlayerType.Audio ? 800000000 : 80000000;
+            int[] Limit = { First };
             System.Net.Sockets.TcpListener Server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             Server.Start();
-            string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Server.LocalEndpoint).Port + "/";
+            string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Server.LocalEndpoint).Port + "/m" + Output;
             System.Threading.Tasks.Task.Run(() =>
             {
                 using (System.Net.Sockets.TcpClient Client = Server.AcceptTcpClient())
                 using (System.Net.Sockets.NetworkStream Stream = Client.GetStream())
                 {
                     Stream.Read(new byte[4096], 0, 4096);
-                    byte[] Header = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + Wav.Length + "\r\n\r\n");
+                    byte[] Header = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + Bytes.Length + "\r\n\r\n");
                     Stream.Write(Header, 0, Header.Length);
-                    Stream.Write(Wav, 0, 520000);
-                    for (int Sent = 520000; Sent < Wav.Length; Sent += 5000)
+                    for (int Sent = 0, Piece; Sent < Bytes.Length; Sent += Piece)
                     {
-                        System.Threading.Thread.Sleep(50);
-                        Stream.Write(Wav, Sent, Math.Min(5000, Wav.Length - Sent));
+                        Piece = Math.Min(Math.Max(Limit[0] - Sent, 20), Bytes.Length - Sent);
+                        Stream.Write(Bytes, Sent, Piece);
+                        System.Threading.Thread.Sleep(20);
                     }
                 }
             });
-            MiveTixPageControl Page = StartPlayer(TDHelpPlayerType.Audio, null, 20000000, Url + "a.wav");
+            MiveTixPageControl Page = StartPlayer(Type, null, Duration, Url);
             try
             {
+                Wait(() => Drive.Get<long>(Page, "MyPlayerPosition") > 0);
+                Limit[0] = Bytes.Length - 4000;
+                Wait(() => Drive.Get<long>(Page, "MyPlayerDownloadPosition") >= Duration * Limit[0] / Bytes.Length);
+                long Seek = Drive.Get<long>(Page, "MyPlayerDownloadPosition") - 50000000L;
+                TDField Bar = Drive.Get<TDField[]>(Page, "MyPlayerFieldArray")[9];
+                Drive.Click(Page, Bar.PosX + Bar.Width * 95 / 100, Bar.PosY + Bar.Height / 2);
+                Wait(() => Drive.Get<long>(Page, "MyPlayerPosition") >= Seek);
+                Limit[0] = Bytes.Length;
                 long Last = 0;
-                Wait(() => (Last = Math.Max(Last, Drive.Get<long>(Page, "MyPlayerPosition"))) > 0 && Drive.Get<TDPlayerState>(Page, "MyPlayerState") == TDPlayerState.Stop);
-                Assert.True(Last > 18000000, "played to " + Last);
+                Wait(() => (Last = Math.Max(Last, Drive.Get<long>(Page, "MyPlayerPosition"))) > Seek && Drive.Get<TDPlayerState>(Page, "MyPlayerState") == TDPlayerState.Stop);
+                Assert.True(Last > Duration - 2000000, "played to " + Last);
+                if (Type == TDHelpPlayerType.Video) Assert.True(Drive.Get<TDDrawImage>(Page, "MyPlayerImage").Bitmap.GetPixel(30, 20).B > 200);
             }
             finally
             {
