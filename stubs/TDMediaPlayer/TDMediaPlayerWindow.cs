@@ -1,6 +1,9 @@
 // Stand-in for the TDMediaPlayer library, which can't be had: written from the calls of MiveTix.
 using System;
 using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using TDDraw;
 using TDDrawUser;
@@ -15,14 +18,40 @@ namespace TDMediaPlayer
     /// </summary>
     public static class TDMediaPlayerWindow
     {
-        /// <summary>A path or address is taken as a GIF, then as a picture animation, then as a video or sound.</summary>
+        /// <summary>
+        /// A path or address is taken as a GIF, then as a picture animation, then as a video or sound.
+        /// A GIF or picture animation at an address is fetched and played from memory.
+        /// </summary>
         public static void ShowDialog(TDMediaPlayerArgs Args)
         {
+            object Source = (object)Fetch(Args.Url) ?? Args.Url;
             foreach (TDPlayerType Type in new[] { TDPlayerType.Gif, TDPlayerType.PictureAnimation, TDPlayerType.AviPicture })
             {
-                bool Opened = Probe(Type, Args.Url, out long Duration, out Size Size);
-                if (Opened || Type == TDPlayerType.AviPicture) { Show(Args.Url, Type, Args.Url, Opened, Duration, Size); return; }
+                bool Opened = Probe(Type, Source, out long Duration, out Size Size);
+                if (Opened || Type == TDPlayerType.AviPicture) { Show(Args.Url, Type, Source, Opened, Duration, Size); return; }
             }
+        }
+
+        /// <summary>The bytes at an http, https or ftp address when they begin as a GIF or picture animation does; else null, and the rest is not read.</summary>
+        private static TDDownloadMemory Fetch(string Url)
+        {
+            if (!Uri.TryCreate(Url, UriKind.Absolute, out Uri Address) || Address.IsFile) return null;
+            WebRequest Request = WebRequest.Create(Address);
+            try
+            {
+                using (WebResponse Response = Request.GetResponse())
+                using (Stream Stream = Response.GetResponseStream())
+                {
+                    MemoryStream Memory = new MemoryStream();
+                    byte[] Buffer = new byte[65536];
+                    for (int Read; Memory.Length < 4 && (Read = Stream.Read(Buffer, 0, Buffer.Length)) > 0; ) Memory.Write(Buffer, 0, Read);
+                    string Start = Encoding.ASCII.GetString(Memory.ToArray(), 0, (int)Math.Min(4, Memory.Length));
+                    if (Start != "GIF8" && Start != "TDPA") { Request.Abort(); return null; }
+                    Stream.CopyTo(Memory);
+                    return TDDownloadMemory.FromByteArray(Memory.ToArray());
+                }
+            }
+            catch (Exception) { return null; }
         }
 
         public static void ShowDialog(TDMediaPlayerMemoryArgs MemoryArgs)

@@ -216,6 +216,15 @@ namespace MiveTix.Tests
             Drive.Call(Window, "EnabledPlayer", true);
             Drive.Call(Window, "UpdatePlayer");
             Assert.True(RunPictures(Window) > 1);
+            // Downloaded from an address, Run plays it from there.
+            using (Server Server = new Server(("anim.gif", File.ReadAllBytes(FilePath))))
+            {
+                Drive.Set(Window, "MyPlayerInternetUrl", Server.Url + "anim.gif");
+                Drive.Call(Window, "StartPlayerInternet");
+                Assert.True(Wait(() => Drive.Get<TDInternetThread>(Window, "MyPlayerInternet") == null));
+                Assert.Equal(Server.Url + "anim.gif", Drive.Get<string>(Window, "MyPlayerUrl"));
+                Assert.True(RunPictures(Window) > 1);
+            }
             Drive.Call(Window, "ButtonApply", false);
 
             TDHelpPlayer Item = Assert.IsType<TDHelpPlayer>(Args.Item.Item);
