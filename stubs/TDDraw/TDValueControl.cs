@@ -43,6 +43,7 @@ namespace TDDraw
             MyBox.BorderStyle = BorderStyle.None;
             MyBox.TextChanged += Box_TextChanged;
             MyBox.KeyDown += Box_KeyDown;
+            MyBox.MouseUp += Box_MouseUp;
             MyBox.Enter += (Sender, e) => MyEnterValue = MyValue;
             MyBox.Leave += Box_Leave;
             Controls.Add(MyBox);
@@ -262,6 +263,16 @@ namespace TDDraw
             }
             DrawControl();
             if (PaintEvent != null) PaintEvent();
+        }
+
+        /// <summary>
+        /// A click exactly at the end of a one-character text puts Mono's caret one place past the
+        /// text, where BackSpace, Delete or a typed key throws; the caret is put back at the end.
+        /// </summary>
+        private void Box_MouseUp(object Sender, MouseEventArgs e)
+        {
+            int Start = Math.Min(MyBox.SelectionStart, MyBox.TextLength);
+            if (MyBox.SelectionStart + MyBox.SelectionLength > MyBox.TextLength) MyBox.Select(Start, MyBox.TextLength - Start);
         }
 
         /// <summary>NewValue tells whether the value differs from the one the box had when it got the focus.</summary>

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 using MiveTix;
 using TDDraw;
@@ -103,6 +107,52 @@ namespace MiveTix.Tests
             Assert.Equal("Intro", Field.ID);
             Assert.Same(Other, Main.PageItemDictionary["Other"]);
             Assert.Equal("Intro", ID.Value);
+        }
+
+        [Fact]
+        public void PictureCountTakesBackSpaceAfterAClickAnywhereInIt()
+        {
+            MiveTixPageControl Page = new MiveTixPageControl(new TDMainScroll(new TDMainFrameControl(true, true, true, true, 250)));
+            ((Control)Page).SetBounds(0, 0, 1000, 700);
+            TDHelpMain Main = new TDHelpMain();
+            Main.Install(1.0, 1.0);
+            Page.InstallNew(Main);
+            TDHelpPage Item = Main.MakePage(1, 1, 300, 200);
+            Item.ItemList.Clear();
+            TDHelpPageLine Line = new TDHelpPageLine();
+            Line.Height = 100;
+            TDHelpPageItem Field = Main.MakePageItem(200, 100);
+            Line.ItemList.Add(Field);
+            Item.ItemList.Add(Line);
+            Page.InstallPage(Item);
+            Drive.Set(Page, "MySelectLine", Line);
+            Drive.Set(Page, "MySelectItem", Field);
+            MiveTixPageSettingArgs Args = Drive.Get<MiveTixPageSettingArgs>(Page, "MySettingArgs");
+            Args.Item = Field;
+            Args.Line = Line;
+            MiveTixPageSettingWindow Window = new MiveTixPageSettingWindow();
+            Drive.Call(Window, "Install", Args);
+
+            // As Open of a picture does while the window is open.
+            MemoryStream Png = new MemoryStream();
+            using (Bitmap Picture = new Bitmap(40, 20)) Picture.Save(Png, ImageFormat.Png);
+            Drive.Call(Window, "MakeImage", TDDrawMode.Copy, new Size(40, 20), Png.ToArray());
+            TDValueControl Count = Drive.Get<TDValueControl[]>(Window, "MyValueArray")[Const(Window, "Value_ImageCount")];
+            TextBox Box = Drive.Get<TextBox>(Count, "MyBox");
+            IntPtr Handle = Box.Handle;
+            Assert.True(Box.Enabled && Box.Text == "1");
+
+            // A click at every point of the box, then BackSpace; the rows alternate so that no
+            // two clicks make a double click.
+            for (int X = 0; X < Box.Width; X++)
+            {
+                Count.Value = 1;
+                MouseEventArgs Click = new MouseEventArgs(MouseButtons.Left, 1, X, X % 2 == 0 ? 2 : Box.Height - 2, 0);
+                Drive.Call(Box, "OnMouseDown", Click);
+                Drive.Call(Box, "OnMouseUp", Click);
+                Drive.Call(Box, "WndProc", Message.Create(Handle, 0x0102, (IntPtr)8, IntPtr.Zero));
+                Assert.True(Box.Text == "" || Box.Text == "1");
+            }
         }
     }
 }
