@@ -130,13 +130,12 @@ namespace TDDraw
             ShowText();
         }
 
-        // Only the frame shows an error: the text keeps its colour, because a colour change makes
-        // the text box reformat its text while it is being edited.
         protected override void OnPaint()
         {
             int W = Width, H = Height;
             MyBox.Enabled = Enabled;
             MyBox.BackColor = Enabled ? Color.FromArgb((int)(BackColor == 0 ? 0xFFFFFFFF : BackColor)) : Color.FromArgb(unchecked((int)0xFFF0F0F0));
+            MyBox.ForeColor = Error ? Color.Red : Color.Black;
             FillBackground(Enabled ? (BackColor == 0 ? 0xFFFFFFFF : BackColor) : 0xFFF0F0F0);
             if (MyButtonVisible)
             {
