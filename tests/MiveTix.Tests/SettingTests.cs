@@ -54,26 +54,24 @@ namespace MiveTix.Tests
             Assert.Equal(MiveTixSettingUpdate.BackColor, Updates[Updates.Count - 1]);
         }
 
-        [Fact]
-        public void FieldSettingChangesWidthAlignmentAndIdAndRefusesADuplicateId()
+        /// <summary>A page line of two fields, and the settings dialog of the first as its Setting button opens it.</summary>
+        static MiveTixPageSettingWindow OpenFieldSetting(out TDHelpMain Main, out TDHelpPageItem Field, out TDHelpPageItem Other)
         {
             MiveTixPageControl Page = new MiveTixPageControl(new TDMainScroll(new TDMainFrameControl(true, true, true, true, 250)));
             ((Control)Page).SetBounds(0, 0, 1000, 700);
-            TDHelpMain Main = new TDHelpMain();
+            Main = new TDHelpMain();
             Main.Install(1.0, 1.0);
             Page.InstallNew(Main);
             TDHelpPage Item = Main.MakePage(1, 1, 300, 200);
             Item.ItemList.Clear();
             TDHelpPageLine Line = new TDHelpPageLine();
             Line.Height = 100;
-            TDHelpPageItem Field = Main.MakePageItem(200, 100);
-            TDHelpPageItem Other = Main.MakePageItem(200, 100);
+            Field = Main.MakePageItem(200, 100);
+            Other = Main.MakePageItem(200, 100);
             Line.ItemList.Add(Field);
             Line.ItemList.Add(Other);
             Item.ItemList.Add(Line);
             Page.InstallPage(Item);
-            Other.ID = "Other";
-            Main.PageItemDictionary.Add("Other", Other);
 
             // As the field's Setting button does before it opens the dialog.
             Drive.Set(Page, "MySelectLine", Line);
@@ -83,6 +81,15 @@ namespace MiveTix.Tests
             Args.Line = Line;
             MiveTixPageSettingWindow Window = new MiveTixPageSettingWindow();
             Drive.Call(Window, "Install", Args);
+            return Window;
+        }
+
+        [Fact]
+        public void FieldSettingChangesWidthAlignmentAndIdAndRefusesADuplicateId()
+        {
+            MiveTixPageSettingWindow Window = OpenFieldSetting(out TDHelpMain Main, out TDHelpPageItem Field, out TDHelpPageItem Other);
+            Other.ID = "Other";
+            Main.PageItemDictionary.Add("Other", Other);
             TDValueControl[] Values = Drive.Get<TDValueControl[]>(Window, "MyValueArray");
             TDCheckedControl[] Checks = Drive.Get<TDCheckedControl[]>(Window, "MyCheckedArray");
 
@@ -112,26 +119,7 @@ namespace MiveTix.Tests
         [Fact]
         public void PictureCountTakesBackSpaceAfterAClickAnywhereInIt()
         {
-            MiveTixPageControl Page = new MiveTixPageControl(new TDMainScroll(new TDMainFrameControl(true, true, true, true, 250)));
-            ((Control)Page).SetBounds(0, 0, 1000, 700);
-            TDHelpMain Main = new TDHelpMain();
-            Main.Install(1.0, 1.0);
-            Page.InstallNew(Main);
-            TDHelpPage Item = Main.MakePage(1, 1, 300, 200);
-            Item.ItemList.Clear();
-            TDHelpPageLine Line = new TDHelpPageLine();
-            Line.Height = 100;
-            TDHelpPageItem Field = Main.MakePageItem(200, 100);
-            Line.ItemList.Add(Field);
-            Item.ItemList.Add(Line);
-            Page.InstallPage(Item);
-            Drive.Set(Page, "MySelectLine", Line);
-            Drive.Set(Page, "MySelectItem", Field);
-            MiveTixPageSettingArgs Args = Drive.Get<MiveTixPageSettingArgs>(Page, "MySettingArgs");
-            Args.Item = Field;
-            Args.Line = Line;
-            MiveTixPageSettingWindow Window = new MiveTixPageSettingWindow();
-            Drive.Call(Window, "Install", Args);
+            MiveTixPageSettingWindow Window = OpenFieldSetting(out TDHelpMain Main, out TDHelpPageItem Field, out TDHelpPageItem Other);
 
             // As Open of a picture does while the window is open.
             MemoryStream Png = new MemoryStream();
