@@ -135,7 +135,7 @@ namespace TDDrawUser
                 case Cmd_Image: MyImage = (TDDrawImage)Message.Value; MySourceRect = (RectangleF)Message.Extra; break;
                 case Cmd_Position:
                     // While a download is still arriving, its length is found again and the position taken as sent.
-                    if (MyDownload != null) ProbeMedia();
+                    ProbeDownload();
                     Position = Math.Max(0, MyDownload != null ? (long)Message.Value : Math.Min((long)Message.Value, Duration));
                     RaiseResult(Cmd_Position, new TDPlayerThreadMessage { Value = Position, Repeat = true });
                     break;
