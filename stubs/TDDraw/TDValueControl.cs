@@ -39,11 +39,10 @@ namespace TDDraw
         /// <summary>Value also sizes the box; for a string MaxValue is the longest length. P10 is the step.</summary>
         public TDValueControl(bool P1, bool P2, bool P3, bool P4, TypeCode ValueType, object Value, object MinValue, object MaxValue, object P9, object P10)
         {
-            MyBox = new TextBox();
+            MyBox = new ValueBox();
             MyBox.BorderStyle = BorderStyle.None;
             MyBox.TextChanged += Box_TextChanged;
             MyBox.KeyDown += Box_KeyDown;
-            MyBox.MouseUp += Box_MouseUp;
             MyBox.Enter += (Sender, e) => MyEnterValue = MyValue;
             MyBox.Leave += Box_Leave;
             Controls.Add(MyBox);
@@ -264,16 +263,6 @@ namespace TDDraw
             if (PaintEvent != null) PaintEvent();
         }
 
-        /// <summary>
-        /// A click exactly at the end of a one-character text puts Mono's caret one place past the
-        /// text, where BackSpace, Delete or a typed key throws; the caret is put back at the end.
-        /// </summary>
-        private void Box_MouseUp(object Sender, MouseEventArgs e)
-        {
-            int Start = Math.Min(MyBox.SelectionStart, MyBox.TextLength);
-            if (MyBox.SelectionStart + MyBox.SelectionLength > MyBox.TextLength) MyBox.Select(Start, MyBox.TextLength - Start);
-        }
-
         /// <summary>NewValue tells whether the value differs from the one the box had when it got the focus.</summary>
         private void Box_Leave(object Sender, EventArgs e)
         {
@@ -287,6 +276,29 @@ namespace TDDraw
             ShowText();
             DrawControl();
             if (LostFocusEvent != null) LostFocusEvent(!object.Equals(MyValue, MyEnterValue), MyValue);
+        }
+
+        /// <summary>
+        /// A press or a drag exactly where a one-character text ends puts Mono's caret one place
+        /// past the text, where a double click, BackSpace, Delete or a typed key throws; such a
+        /// point is handed on one pixel further, where the caret goes to the end of the text.
+        /// </summary>
+        private class ValueBox : TextBox
+        {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                base.OnMouseDown(PastTheEnd(e));
+            }
+
+            protected override void OnMouseMove(MouseEventArgs e)
+            {
+                base.OnMouseMove(PastTheEnd(e));
+            }
+
+            private MouseEventArgs PastTheEnd(MouseEventArgs e)
+            {
+                return e.X == GetPositionFromCharIndex(TextLength).X ? new MouseEventArgs(e.Button, e.Clicks, e.X + 1, e.Y, e.Delta) : e;
+            }
         }
     }
 }

@@ -130,16 +130,23 @@ namespace MiveTix.Tests
             IntPtr Handle = Box.Handle;
             Assert.True(Box.Enabled && Box.Text == "1");
 
-            // A click at every point of the box, then BackSpace; the rows alternate so that no
-            // two clicks make a double click.
+            // At every point of the box: a click then BackSpace, BackSpace while the button is held,
+            // a double click then BackSpace, and a drag from the start then BackSpace; no two
+            // presses of one row follow each other, so that only the double click is one.
             for (int X = 0; X < Box.Width; X++)
             {
-                Count.Value = 1;
-                MouseEventArgs Click = new MouseEventArgs(MouseButtons.Left, 1, X, X % 2 == 0 ? 2 : Box.Height - 2, 0);
-                Drive.Call(Box, "OnMouseDown", Click);
-                Drive.Call(Box, "OnMouseUp", Click);
-                Drive.Call(Box, "WndProc", Message.Create(Handle, 0x0102, (IntPtr)8, IntPtr.Zero));
-                Assert.True(Box.Text == "" || Box.Text == "1");
+                for (int Way = 0; Way < 4; Way++)
+                {
+                    Count.Value = 1;
+                    MouseEventArgs Press = new MouseEventArgs(MouseButtons.Left, 1, X, new[] { 2, Box.Height / 2, Box.Height - 2, Box.Height / 2 }[Way], 0);
+                    Drive.Call(Box, "OnMouseDown", Way == 3 ? new MouseEventArgs(MouseButtons.Left, 1, 0, Press.Y, 0) : Press);
+                    if (Way == 3) { Box.Capture = true; Drive.Call(Box, "OnMouseMove", Press); Box.Capture = false; }
+                    if (Way == 2) { Drive.Call(Box, "OnMouseUp", Press); Drive.Call(Box, "OnMouseDown", Press); }
+                    if (Way != 1) Drive.Call(Box, "OnMouseUp", Press);
+                    Drive.Call(Box, "WndProc", Message.Create(Handle, 0x0102, (IntPtr)8, IntPtr.Zero));
+                    if (Way == 1) Drive.Call(Box, "OnMouseUp", Press);
+                    Assert.True(Box.Text == "" || Box.Text == "1");
+                }
             }
         }
     }
