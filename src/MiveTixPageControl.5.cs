@@ -911,9 +911,9 @@ namespace MiveTix
                     ItemH -= MyPlayerPositionPadding.Vertical;
 
                     // The download progress is scaled to the inner width. With 250 of 1000 bytes
-                    // and a 200-pixel inner width, 50 pixels are filled. A Size of zero is not
-                    // guarded against here.
-                    int Position = (int)(MyPlayerDownload.Position *
+                    // and a 200-pixel inner width, 50 pixels are filled. A download of unknown
+                    // size (Size zero) shows an empty bar.
+                    int Position = MyPlayerDownload.Size == 0 ? 0 : (int)(MyPlayerDownload.Position *
                         ItemW / MyPlayerDownload.Size);
 
                     FillRectangle(

@@ -15,9 +15,13 @@ namespace MiveTix {
         /// and while playing it tracks how far the download has reached. Position is the number of
         /// bytes received so far and must be greater than zero before the division below. Each case
         /// returns early until a minimum number of bytes has arrived: 500000 for Audio, 1000000
-        /// for AudioImage and 2000000 for both video types.
+        /// for AudioImage and 2000000 for both video types. A download of unknown size gives
+        /// nothing to estimate or map, so its media starts when the download has ended.
         /// </summary>
         private void PlayerInternetMessageTrigger(long Position) {
+            if (MyPlayerDownload.Size == 0)
+                return;
+
             switch (MyPlayerItem.PlayerMemory.Type) {
                 case TDHelpPlayerType.Audio:
                     if (Position < 500000)
@@ -589,13 +593,16 @@ namespace MiveTix {
         }
 
         /// <summary>
-        /// Only an upper bound is applied to the width here, so a drag far to the right can produce
-        /// a zero or negative width.
+        /// The width is clamped to the range 0 to 200000, as in the field's setting dialog, so a
+        /// drag far to the right gives no negative width.
         /// </summary>
         private void MouseMoveDownItemSizeLeft() {
             int VWidth = MyMouseDownValue - (int) ((MyMouseLocation.X - MyMouseDownLocation.X) / MyWriteableZoomFactor);
             if(VWidth > 200000)
                 VWidth = 200000;
+
+            if(VWidth < 0)
+                VWidth = 0;
 
             MySelectItem.Width = VWidth;
             MySelectLine.UpdateSize(MyWriteableZoomFactor);
@@ -612,6 +619,9 @@ namespace MiveTix {
             int VWidth = MyMouseDownValue + (int) ((MyMouseLocation.X - MyMouseDownLocation.X) / MyWriteableZoomFactor);
             if(VWidth > 200000)
                 VWidth = 200000;
+
+            if(VWidth < 0)
+                VWidth = 0;
 
             MySelectItem.Width = VWidth;
             MySelectLine.UpdateSize(MyWriteableZoomFactor);

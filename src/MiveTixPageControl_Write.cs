@@ -340,7 +340,7 @@ namespace MiveTix
                         if (TDMessageLineWindow.ShowQuestion(MyLanguage[26] + " " + str, null) != DialogResult.Yes) return;
                         System.Diagnostics.Process.Start(str);
                     }
-                    catch (Exception) { }
+                    catch (Exception Error) { TDMessageLineWindow.ShowError(Error.Message); }
                 }
 
                 MyHoverPageItem = p;

@@ -20,12 +20,12 @@ namespace MiveTix.Tests
     /// </summary>
     public class PageControlTests
     {
-        static MiveTixPageControl Make(int Lines, int Fields, out TDHelpMain Main)
+        static MiveTixPageControl Make(int Lines, int Fields, out TDHelpMain Main, double Zoom = 1.0)
         {
             MiveTixPageControl Page = new MiveTixPageControl(new TDMainScroll(new TDMainFrameControl(true, true, true, true, 250)));
             ((Control)Page).SetBounds(0, 0, 1000, 700);
             Main = new TDHelpMain();
-            Main.Install(1.0, 1.0);
+            Main.Install(Zoom, 1.0);
             Page.InstallNew(Main);
             TDHelpPage Item = Main.MakePage(1, 1, 300, 200);
             Item.ItemList.Clear();
@@ -172,13 +172,16 @@ namespace MiveTix.Tests
             Assert.Single(Lines(Page));
         }
 
-        [Fact]
-        public void DraggingALineHeaderMovesTheLine()
+        /// <summary>At zoom 2 the lines are 200 pixels high, so y 400 is the lower half of the second.</summary>
+        [Theory]
+        [InlineData(1.0, 300, new[] { 1, 2, 0 })]
+        [InlineData(2.0, 400, new[] { 1, 0, 2 })]
+        public void DraggingALineHeaderMovesTheLine(double Zoom, int Y, int[] Order)
         {
-            MiveTixPageControl Page = Make(3, 1, out TDHelpMain Main);
+            MiveTixPageControl Page = Make(3, 1, out TDHelpMain Main, Zoom);
             TDHelpPageLine[] Old = Lines(Page).ToArray();
-            Drag(Page, 20, 90, 20, 300);
-            Assert.Equal(new[] { Old[1], Old[2], Old[0] }, Lines(Page));
+            Drag(Page, 20, 90, 20, Y);
+            Assert.Equal(Array.ConvertAll(Order, i => Old[i]), Lines(Page));
         }
 
         [Fact]
@@ -220,13 +223,16 @@ namespace MiveTix.Tests
             Assert.Same(Old, Lines(Page)[0].ItemList[1]);
         }
 
-        [Fact]
-        public void DraggingAFieldMovesItBehindAnother()
+        /// <summary>At zoom 2 the fields are 400 pixels wide, so x 700 is the right half of the second.</summary>
+        [Theory]
+        [InlineData(1.0, 400, new[] { 1, 0, 2 })]
+        [InlineData(2.0, 700, new[] { 1, 0, 2 })]
+        public void DraggingAFieldMovesItBehindAnother(double Zoom, int X, int[] Order)
         {
-            MiveTixPageControl Page = Make(1, 2, out TDHelpMain Main);
+            MiveTixPageControl Page = Make(1, 3, out TDHelpMain Main, Zoom);
             TDHelpPageItem[] Old = Lines(Page)[0].ItemList.ToArray();
-            Drag(Page, 140, 90, 400, 110);
-            Assert.Equal(new[] { Old[1], Old[0] }, Lines(Page)[0].ItemList);
+            Drag(Page, 140, 90, X, 110);
+            Assert.Equal(Array.ConvertAll(Order, i => Old[i]), Lines(Page)[0].ItemList);
         }
 
         [Fact]
@@ -329,26 +335,20 @@ namespace MiveTix.Tests
             finally { Page.ReadOnly = false; }
         }
 
-        [Theory]
-        [InlineData(TDHelpPlayerType.Audio, "sine=r=8000:d=80 -c:a pcm_u8", ".wav", 520000)]
-        [InlineData(TDHelpPlayerType.Video, "color=red:s=64x48:d=6[a];color=blue:s=64x48:d=2[b];[a][b]concat[out0] -b:v 3M -minrate 3M -maxrate 3M -bufsize 1M -x264-params nal-hrd=cbr -movflags +faststart", ".mp4", 2100000)]
-        public void ADownloadThatStartsPlayingEarlyPlaysOnFromASeekToItsEnd(TDHelpPlayerType Type, string Source, string Output, int First)
+        /// <summary>
+        /// Serves the bytes once over HTTP 1.0, with their length or without: those up to Limit[0]
+        /// at once, and meanwhile 20 bytes every 20 ms.
+        /// </summary>
+        static string Serve(System.Net.Sockets.TcpListener Server, byte[] Bytes, string Output, int[] Limit, bool Length)
         {
-            // The first bytes are served at once, all but the last 4000 once playing, and those after
-            // the seek; meanwhile 20 bytes go every 20 ms.
-            byte[] Bytes = Media(Source, Output);
-            long Duration = Type == TDHelpPlayerType.Audio ? 800000000 : 80000000;
-            int[] Limit = { First };
-            System.Net.Sockets.TcpListener Server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             Server.Start();
-            string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Server.LocalEndpoint).Port + "/m" + Output;
             System.Threading.Tasks.Task.Run(() =>
             {
                 using (System.Net.Sockets.TcpClient Client = Server.AcceptTcpClient())
                 using (System.Net.Sockets.NetworkStream Stream = Client.GetStream())
                 {
                     Stream.Read(new byte[4096], 0, 4096);
-                    byte[] Header = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + Bytes.Length + "\r\n\r\n");
+                    byte[] Header = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\n" + (Length ? "Content-Length: " + Bytes.Length + "\r\n" : "") + "\r\n");
                     Stream.Write(Header, 0, Header.Length);
                     for (int Sent = 0, Piece; Sent < Bytes.Length; Sent += Piece)
                     {
@@ -358,7 +358,21 @@ namespace MiveTix.Tests
                     }
                 }
             });
-            MiveTixPageControl Page = StartPlayer(Type, null, Duration, Url);
+            return "http://127.0.0.1:" + ((System.Net.IPEndPoint)Server.LocalEndpoint).Port + "/m" + Output;
+        }
+
+        [Theory]
+        [InlineData(TDHelpPlayerType.Audio, "sine=r=8000:d=80 -c:a pcm_u8", ".wav", 520000)]
+        [InlineData(TDHelpPlayerType.Video, "color=red:s=64x48:d=6[a];color=blue:s=64x48:d=2[b];[a][b]concat[out0] -b:v 3M -minrate 3M -maxrate 3M -bufsize 1M -x264-params nal-hrd=cbr -movflags +faststart", ".mp4", 2100000)]
+        public void ADownloadThatStartsPlayingEarlyPlaysOnFromASeekToItsEnd(TDHelpPlayerType Type, string Source, string Output, int First)
+        {
+            // The first bytes are served at once, all but the last 4000 once playing, and those after
+            // the seek.
+            byte[] Bytes = Media(Source, Output);
+            long Duration = Type == TDHelpPlayerType.Audio ? 800000000 : 80000000;
+            int[] Limit = { First };
+            System.Net.Sockets.TcpListener Server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            MiveTixPageControl Page = StartPlayer(Type, null, Duration, Serve(Server, Bytes, Output, Limit, true));
             try
             {
                 Wait(() => Drive.Get<long>(Page, "MyPlayerPosition") > 0);
@@ -373,6 +387,31 @@ namespace MiveTix.Tests
                 Wait(() => (Last = Math.Max(Last, Drive.Get<long>(Page, "MyPlayerPosition"))) > Seek && Drive.Get<TDPlayerState>(Page, "MyPlayerState") == TDPlayerState.Stop);
                 Assert.True(Last > Duration - 2000000, "played to " + Last);
                 if (Type == TDHelpPlayerType.Video) Assert.True(Drive.Get<TDDrawImage>(Page, "MyPlayerImage").Bitmap.GetPixel(30, 20).B > 200);
+            }
+            finally
+            {
+                Page.ReadOnly = false;
+                Server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ADownloadOfUnknownLengthShowsItsWaitBarAndPlaysOnceItHasArrived()
+        {
+            // With no length to estimate from, past the 500000 bytes that a start needs, the page
+            // keeps waiting and drawing its bar until the rest has arrived.
+            byte[] Bytes = Media("sine=r=8000:d=80 -c:a pcm_u8", ".wav");
+            int[] Limit = { 520000 };
+            System.Net.Sockets.TcpListener Server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            MiveTixPageControl Page = StartPlayer(TDHelpPlayerType.Audio, null, 800000000, Serve(Server, Bytes, ".wav", Limit, false));
+            try
+            {
+                Wait(() => Drive.Get<TDDownloadMemory>(Page, "MyPlayerDownload")?.Position >= Limit[0]);
+                DateTime Until = DateTime.Now.AddSeconds(1.2);
+                Wait(() => DateTime.Now > Until);
+                Assert.Equal(0, Drive.Get<long>(Page, "MyPlayerPosition"));
+                Limit[0] = Bytes.Length;
+                Wait(() => Drive.Get<long>(Page, "MyPlayerPosition") > 0);
             }
             finally
             {
