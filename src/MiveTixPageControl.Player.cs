@@ -25,9 +25,9 @@ namespace MiveTix
 			{
 				MyTipItem = new TDTipItem();
 			}
-			TDField localTDField1 = MyPlayerFieldArray[Index];
-			MyTipItem.ScreenPoint = MyDevice.PointToScreen(MyDisplayRect.X + localTDField1.PosX, MyDisplayRect.Y + localTDField1.PosY);
-			MyTipItem.ScreenSize = localTDField1.Size;
+			TDField Field = MyPlayerFieldArray[Index];
+			MyTipItem.ScreenPoint = MyDevice.PointToScreen(MyDisplayRect.X + Field.PosX, MyDisplayRect.Y + Field.PosY);
+			MyTipItem.ScreenSize = Field.Size;
 			MyTipItem.Text = Text;
 			TDTipWindow.ShowTip(MyTipItem, 1000);
 			MyDevice.Cursor = Cursor;
@@ -61,20 +61,20 @@ namespace MiveTix
 
 		/// <summary>
 		/// Index 1 selects the install list, and any other value selects the main list. The list is
-		/// sorted and its size recomputed only when it changes or Allways is set. For example, 4
+		/// sorted and its size recomputed only when it changes or Always is set. For example, 4
 		/// rows of 20 plus padding 10 give a height of 90.
 		/// </summary>
-		private void UpdateLanguageList(bool Allways, bool UpdateList, int Index)
+		private void UpdateLanguageList(bool Always, bool UpdateList, int Index)
 		{
 			MyLanguageSelectButtonIndex = Index;
-			List<MiveTixLanguageItem> localList = MyLanguageMainList;
+			List<MiveTixLanguageItem> LanguageList = MyLanguageMainList;
 			if (Index == 1)
 			{
-				localList = MyLanguageInstallList;
+				LanguageList = MyLanguageInstallList;
 			}
-			if (Allways || MyLanguageList != localList)
+			if (Always || MyLanguageList != LanguageList)
 			{
-				MyLanguageList = localList;
+				MyLanguageList = LanguageList;
 				MyLanguageList.Sort();
 				MyLanguageSize = new Size(MyLanguageListPadding.Horizontal + MyLanguageListWidth, MyLanguageListPadding.Vertical + MyLanguageList.Count * MyLanguageRowHeight);
 				if (UpdateList)
@@ -112,10 +112,10 @@ namespace MiveTix
 				{
 					while (enumerator.MoveNext())
 					{
-						MiveTixLanguageItem localMiveTixLanguageItem1 = enumerator.Current;
-						if (MyMainItem.LanguageDictionary.ContainsKey(localMiveTixLanguageItem1.Letter))
+						MiveTixLanguageItem LanguageItem = enumerator.Current;
+						if (MyMainItem.LanguageDictionary.ContainsKey(LanguageItem.Letter))
 						{
-							MyLanguageMainList.Add(localMiveTixLanguageItem1);
+							MyLanguageMainList.Add(LanguageItem);
 						}
 					}
 				}
@@ -125,30 +125,30 @@ namespace MiveTix
 				}
 				// Items are removed in a second pass, because the install list cannot change while
 				// it is being enumerated.
-				var localEnumerator1 = MyLanguageMainList.GetEnumerator();
+				var mainEnumerator = MyLanguageMainList.GetEnumerator();
 				try
 				{
-					while (localEnumerator1.MoveNext())
+					while (mainEnumerator.MoveNext())
 					{
-						MiveTixLanguageItem localMiveTixLanguageItem2 = localEnumerator1.Current;
-						MyLanguageInstallList.Remove(localMiveTixLanguageItem2);
-						if (localMiveTixLanguageItem2.Letter == MyMainItem.LanguageLetter)
+						MiveTixLanguageItem LanguageItem = mainEnumerator.Current;
+						MyLanguageInstallList.Remove(LanguageItem);
+						if (LanguageItem.Letter == MyMainItem.LanguageLetter)
 						{
-							MyLanguageSelectItem = localMiveTixLanguageItem2;
+							MyLanguageSelectItem = LanguageItem;
 							if (LanguageDisplayEvent != null)
 							{
-								LanguageDisplayEvent(localMiveTixLanguageItem2);
+								LanguageDisplayEvent(LanguageItem);
 							}
 						}
-						if (localMiveTixLanguageItem2.Letter == MyMainItem.LanguageDefaultLetter)
+						if (LanguageItem.Letter == MyMainItem.LanguageDefaultLetter)
 						{
-							MyLanguageDefaultItem = localMiveTixLanguageItem2;
+							MyLanguageDefaultItem = LanguageItem;
 						}
 					}
 				}
 				finally
 				{
-					localEnumerator1.Dispose();
+					mainEnumerator.Dispose();
 				}
 			}
 		}
@@ -162,8 +162,8 @@ namespace MiveTix
 			switch (Item.Item.Type)
 			{
 				case TDHelpPageType.Image:
-					TDHelpImage localTDHelpImage = (TDHelpImage)Item.Item;
-					if ((localTDHelpImage.UseDownload) && (localTDHelpImage.Image == null))
+					TDHelpImage ImageItem = (TDHelpImage)Item.Item;
+					if ((ImageItem.UseDownload) && (ImageItem.Image == null))
 					{
 						return;
 					}
@@ -171,23 +171,23 @@ namespace MiveTix
 					MyFullScreenImage = null;
 					// A downloaded image without bytes in memory is loaded from the cached file,
 					// if the URL is in the cache.
-					if ((localTDHelpImage.UseDownload) && (localTDHelpImage.ImageMemory.ImageByteArray == null))
+					if ((ImageItem.UseDownload) && (ImageItem.ImageMemory.ImageByteArray == null))
 					{
-						if (MyPlayerInternetDictionary.ContainsKey(localTDHelpImage.ImageMemory.Url))
+						if (MyPlayerInternetDictionary.ContainsKey(ImageItem.ImageMemory.Url))
 						{
-							MyFullScreenImage = TDDrawImage.FromFile(false, MyPlayerInternetDictionary[localTDHelpImage.ImageMemory.Url]);
+							MyFullScreenImage = TDDrawImage.FromFile(false, MyPlayerInternetDictionary[ImageItem.ImageMemory.Url]);
 						}
 					}
 					else
 					{
-						MyFullScreenImage = TDDrawImage.FromStream(false, new MemoryStream(localTDHelpImage.ImageMemory.ImageByteArray, false));
+						MyFullScreenImage = TDDrawImage.FromStream(false, new MemoryStream(ImageItem.ImageMemory.ImageByteArray, false));
 					}
 					if (MyFullScreenImage == null)
 					{
 						MyDevice.Cursor = Cursors.Hand;
 						return;
 					}
-					MyFullScreenMode = localTDHelpImage.ImageMemory.ImageMode;
+					MyFullScreenMode = ImageItem.ImageMemory.ImageMode;
 					break;
 				case TDHelpPageType.Player:
 					// The player rectangles are backed up here so that FullScreenEnd can restore
@@ -250,138 +250,138 @@ namespace MiveTix
 		{
 			// The full-screen button sits at the right edge, but never further left than one
 			// button distance.
-			int localNum1 = MyWidth - MyReadOnlyButtonSize.Width - MyPlayerButtonDistanceX;
-			if (localNum1 < MyPlayerButtonDistanceX)
+			int ButtonX = MyWidth - MyReadOnlyButtonSize.Width - MyPlayerButtonDistanceX;
+			if (ButtonX < MyPlayerButtonDistanceX)
 			{
-				localNum1 = MyPlayerButtonDistanceX;
+				ButtonX = MyPlayerButtonDistanceX;
 			}
-			PlayerVisibleField(4, true, localNum1, MyPlayerButtonLocation.Y);
-			int localNum2 = MyWidth - MyFullScreenPadding.Horizontal;
-			int localNum3 = MyHeight - MyFullScreenPadding.Vertical;
-			int localNum4 = MyFullScreenImage.Width;
-			int localNum5 = MyFullScreenImage.Height;
+			PlayerVisibleField(4, true, ButtonX, MyPlayerButtonLocation.Y);
+			int AreaWidth = MyWidth - MyFullScreenPadding.Horizontal;
+			int AreaHeight = MyHeight - MyFullScreenPadding.Vertical;
+			int ImageWidth = MyFullScreenImage.Width;
+			int ImageHeight = MyFullScreenImage.Height;
 			// Zoom shows the image at its native size, centred when smaller than the area or
 			// pinned to the padding when larger. Its size is not changed here.
 			if (MyFullScreenZoom)
 			{
-				if (localNum4 >= localNum2)
+				if (ImageWidth >= AreaWidth)
 				{
 					MyFullScreenRect.X = MyFullScreenPadding.Left;
 				}
 				else
 				{
-					MyFullScreenRect.X = (MyWidth - localNum4) / 2;
+					MyFullScreenRect.X = (MyWidth - ImageWidth) / 2;
 				}
-				if (localNum5 >= localNum3)
+				if (ImageHeight >= AreaHeight)
 				{
 					MyFullScreenRect.Y = MyFullScreenPadding.Top;
 				}
 				else
 				{
-					MyFullScreenRect.Y = (MyHeight - localNum5) / 2;
+					MyFullScreenRect.Y = (MyHeight - ImageHeight) / 2;
 				}
 			}
 			else
 			{
 				// The target area is kept at least the player's minimum size before fitting.
-				if (localNum2 < MyPlayerMinSize.Width)
+				if (AreaWidth < MyPlayerMinSize.Width)
 				{
-					localNum2 = MyPlayerMinSize.Width;
+					AreaWidth = MyPlayerMinSize.Width;
 				}
-				if (localNum3 < MyPlayerMinSize.Height)
+				if (AreaHeight < MyPlayerMinSize.Height)
 				{
-					localNum3 = MyPlayerMinSize.Height;
+					AreaHeight = MyPlayerMinSize.Height;
 				}
-				var localSize1 = GetImageSize(localNum4, localNum5, localNum2, localNum3);
+				var FitSize = GetImageSize(ImageWidth, ImageHeight, AreaWidth, AreaHeight);
 				// Without UseExpanded, a fit that would enlarge the image falls back to its native
 				// size, so images are only shrunk.
 				if (!((TDHelpImage)MyFullScreenPageItem).UseExpanded)
 				{
-					if ((localSize1.Width > localNum4) || (localSize1.Height > localNum5))
+					if ((FitSize.Width > ImageWidth) || (FitSize.Height > ImageHeight))
 					{
-						localSize1.Width = localNum4;
-						localSize1.Height = localNum5;
+						FitSize.Width = ImageWidth;
+						FitSize.Height = ImageHeight;
 					}
 				}
-				if (localSize1.Width >= localNum2)
+				if (FitSize.Width >= AreaWidth)
 				{
 					MyFullScreenRect.X = MyFullScreenPadding.Left;
 				}
 				else
 				{
-					MyFullScreenRect.X = (MyWidth - localSize1.Width) / 2;
+					MyFullScreenRect.X = (MyWidth - FitSize.Width) / 2;
 				}
-				if (localSize1.Height >= localNum3)
+				if (FitSize.Height >= AreaHeight)
 				{
 					MyFullScreenRect.Y = MyFullScreenPadding.Top;
 				}
 				else
 				{
-					MyFullScreenRect.Y = (MyHeight - localSize1.Height) / 2;
+					MyFullScreenRect.Y = (MyHeight - FitSize.Height) / 2;
 				}
-				MyFullScreenRect.Size = localSize1;
+				MyFullScreenRect.Size = FitSize;
 			}
 		}
 
 		private void FullScreenResizePlayer()
 		{
-			int localNum1 = MyWidth - MyFullScreenPadding.Horizontal;
-			int localNum2 = MyHeight - MyFullScreenPadding.Vertical;
-			int localNum3 = MyPlayerItem.PlayerMemory.Size.Width;
-			int localNum4 = MyPlayerItem.PlayerMemory.Size.Height;
+			int AreaWidth = MyWidth - MyFullScreenPadding.Horizontal;
+			int AreaHeight = MyHeight - MyFullScreenPadding.Vertical;
+			int MediaWidth = MyPlayerItem.PlayerMemory.Size.Width;
+			int MediaHeight = MyPlayerItem.PlayerMemory.Size.Height;
 			// The minimum area is three buttons plus their gaps in each direction, so the controls
 			// still fit.
-			int localNum5 = (MyReadOnlyButtonSize.Width + MyPlayerButtonDistanceX) * 3 + MyPlayerButtonDistanceX;
-			int localNum6 = (MyReadOnlyButtonSize.Height + MyPlayerButtonDistanceX) * 3 + MyPlayerButtonDistanceX;
-			if (localNum1 < localNum5)
+			int MinWidth = (MyReadOnlyButtonSize.Width + MyPlayerButtonDistanceX) * 3 + MyPlayerButtonDistanceX;
+			int MinHeight = (MyReadOnlyButtonSize.Height + MyPlayerButtonDistanceX) * 3 + MyPlayerButtonDistanceX;
+			if (AreaWidth < MinWidth)
 			{
-				localNum1 = localNum5;
+				AreaWidth = MinWidth;
 			}
-			if (localNum2 < localNum6)
+			if (AreaHeight < MinHeight)
 			{
-				localNum2 = localNum6;
+				AreaHeight = MinHeight;
 			}
-			if ((localNum3 == 0) || (localNum4 == 0))
+			if ((MediaWidth == 0) || (MediaHeight == 0))
 			{
-				localNum3 = localNum1;
-				localNum4 = localNum2;
-				var localTDHelpImage1 = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
-				if (localTDHelpImage1 != null)
+				MediaWidth = AreaWidth;
+				MediaHeight = AreaHeight;
+				var CoverImage = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
+				if (CoverImage != null)
 				{
-					localNum3 = localTDHelpImage1.ImageMemory.ImageSize.Width;
-					localNum4 = localTDHelpImage1.ImageMemory.ImageSize.Height;
+					MediaWidth = CoverImage.ImageMemory.ImageSize.Width;
+					MediaHeight = CoverImage.ImageMemory.ImageSize.Height;
 				}
 			}
 			// The strip is rebuilt after the field rectangle changes, because its positions depend
 			// on it.
-			MyPlayerFieldRect = new Rectangle(MyFullScreenPadding.Left, MyFullScreenPadding.Top, localNum1, localNum2);
+			MyPlayerFieldRect = new Rectangle(MyFullScreenPadding.Left, MyFullScreenPadding.Top, AreaWidth, AreaHeight);
 			PlayerMakeStrip();
-			var localSize1 = GetImageSize(localNum3, localNum4, localNum1, localNum2);
+			var FitSize = GetImageSize(MediaWidth, MediaHeight, AreaWidth, AreaHeight);
 			if (!((TDHelpPlayer)MyFullScreenPageItem).Item.UseExpanded)
 			{
-				if ((localSize1.Width > localNum3) || (localSize1.Height > localNum4))
+				if ((FitSize.Width > MediaWidth) || (FitSize.Height > MediaHeight))
 				{
-					localSize1.Width = localNum3;
-					localSize1.Height = localNum4;
+					FitSize.Width = MediaWidth;
+					FitSize.Height = MediaHeight;
 				}
 			}
-			if (localSize1.Width >= localNum1)
+			if (FitSize.Width >= AreaWidth)
 			{
 				MyPlayerRect.X = MyFullScreenPadding.Left;
 			}
 			else
 			{
-				MyPlayerRect.X = (MyWidth - localSize1.Width) / 2;
+				MyPlayerRect.X = (MyWidth - FitSize.Width) / 2;
 			}
-			if (localSize1.Height >= localNum2)
+			if (FitSize.Height >= AreaHeight)
 			{
 				MyPlayerRect.Y = MyFullScreenPadding.Top;
 			}
 			else
 			{
-				MyPlayerRect.Y = (MyHeight - localSize1.Height) / 2;
+				MyPlayerRect.Y = (MyHeight - FitSize.Height) / 2;
 			}
-			MyPlayerRect.Size = localSize1;
+			MyPlayerRect.Size = FitSize;
 			PlayerResize();
 		}
 
@@ -400,53 +400,52 @@ namespace MiveTix
 
 		private int GetPlayerSymbol(int Index)
 		{
-			int result = MyPlayerFieldArray[Index].Symbol;
-			return result;
+			return MyPlayerFieldArray[Index].Symbol;
 		}
 
 		private long GetPlayerPosition()
 		{
-			TDField localTDField1 = MyPlayerFieldArray[9];
-			int localNum2 = localTDField1.PosX + MyPlayerPositionDistance + MyPlayerPositionPadding.Left;
-			int localNum3 = localTDField1.Width;
+			TDField Field = MyPlayerFieldArray[9];
+			int TrackX = Field.PosX + MyPlayerPositionDistance + MyPlayerPositionPadding.Left;
+			int TrackWidth = Field.Width;
 			// The usable track is the field width minus the distance and padding on both sides. If
 			// the field is narrower than that, the divisor becomes zero or negative.
-			localNum3 = localNum3 - (MyPlayerPositionDistance * 2 + MyPlayerPositionPadding.Horizontal);
-			long localNum4 = MyMouseLocation.X - localNum2;
-			if (localNum4 < 0L)
+			TrackWidth = TrackWidth - (MyPlayerPositionDistance * 2 + MyPlayerPositionPadding.Horizontal);
+			long Offset = MyMouseLocation.X - TrackX;
+			if (Offset < 0L)
 			{
-				localNum4 = 0L;
+				Offset = 0L;
 			}
 			// The far edge is pulled back by the border size, so the offset stays strictly below
 			// the track width.
-			if (localNum4 >= localNum3)
+			if (Offset >= TrackWidth)
 			{
-				localNum4 = localNum3 - MyReadOnlyBorderSize;
+				Offset = TrackWidth - MyReadOnlyBorderSize;
 			}
 			// Maps the mouse offset to a media position. For example, with a track 360 pixels wide
 			// and the mouse 180 pixels in, the result is half of MyPlayerDuration. The offset is
 			// multiplied before dividing, in long arithmetic, so the fraction is not lost to
 			// integer division.
-			var localNum5 = localNum4 * MyPlayerDuration / localNum3;
+			var Position = Offset * MyPlayerDuration / TrackWidth;
 			// While media is still downloading, seeking is held a fixed margin behind the
 			// downloaded position, so playback never jumps past the received data. The result can
 			// go negative here, and the final clamp brings it back to 0.
-			if (this.MyPlayerInternet != null && localNum5 + 50000000L > this.MyPlayerDownloadPosition)
+			if (this.MyPlayerInternet != null && Position + 50000000L > this.MyPlayerDownloadPosition)
 			{
-				localNum5 = this.MyPlayerDownloadPosition - 50000000L;
+				Position = this.MyPlayerDownloadPosition - 50000000L;
 			}
 			// Keeps the target a fixed margin short of the end, so a seek onto the last pixel
 			// still lands inside the media.
-			if (localNum5 + 320000L > MyPlayerDuration)
+			if (Position + 320000L > MyPlayerDuration)
 			{
-				localNum5 = MyPlayerDuration - 320000L;
+				Position = MyPlayerDuration - 320000L;
 			}
 			// Applied last because both margins above can push short media below zero.
-			if (localNum5 < 0L)
+			if (Position < 0L)
 			{
-				localNum5 = 0L;
+				Position = 0L;
 			}
-			return localNum5;
+			return Position;
 		}
 
 		/// <summary>
@@ -455,25 +454,23 @@ namespace MiveTix
 		/// </summary>
 		private string GetPlayerFileName()
 		{
-			var localStringBuilder = "";
-			for (int localNum1 = 0; localNum1 < 10; localNum1++)
+			var FileName = "";
+			for (int i = 0; i < 10; i++)
 			{
-				localStringBuilder += MyPlayerInternetLetter[MyPlayerInternetRandom.Next(MyPlayerInternetLetter.Length)];
+				FileName += MyPlayerInternetLetter[MyPlayerInternetRandom.Next(MyPlayerInternetLetter.Length)];
 			}
-			localStringBuilder += ".dat";
-			var Letter = localStringBuilder.ToString();
-			return Letter;
+			FileName += ".dat";
+			return FileName;
 		}
 
 		private string GetPlayerFolder()
 		{
-			var localStringBuilder = "";
-			for (int localNum1 = 0; localNum1 < 10; localNum1++)
+			var FolderName = "";
+			for (int i = 0; i < 10; i++)
 			{
-				localStringBuilder += MyPlayerInternetLetter[MyPlayerInternetRandom.Next(MyPlayerInternetLetter.Length)];
+				FolderName += MyPlayerInternetLetter[MyPlayerInternetRandom.Next(MyPlayerInternetLetter.Length)];
 			}
-			var Letter = localStringBuilder.ToString();
-			return Letter;
+			return FolderName;
 		}
 
 		private void PlayerChangedSymbol(int Index, int Symbol)
@@ -505,8 +502,7 @@ namespace MiveTix
 
 		private void PlayerMakeFieldButton(int Index, int Symbol)
 		{
-			ref var Field1 = ref MyPlayerFieldArray[Index];
-			Field1 = new TDField(false, false, false, Index, 0, 0, MyReadOnlyButtonSize.Width, MyReadOnlyButtonSize.Height, Symbol);
+			MyPlayerFieldArray[Index] = new TDField(false, false, false, Index, 0, 0, MyReadOnlyButtonSize.Width, MyReadOnlyButtonSize.Height, Symbol);
 		}
 
 		/// <summary>
@@ -516,18 +512,18 @@ namespace MiveTix
 		/// </summary>
 		private void PlayerMakeStrip()
 		{
-			int localNum1 = MyPlayerButtonLocation.X;
-			int localNum2 = MyPlayerButtonLocation.Y;
-			int localNum3 = MyWidth;
-			int localNum4 = MyReadOnlyButtonSize.Width + MyPlayerButtonDistanceX;
-			PlayerVisibleField(5, true, localNum1, localNum2);
-			localNum1 = localNum1 + localNum4;
-			PlayerVisibleField(6, true, localNum1, localNum2);
-			localNum1 = localNum1 + localNum4;
+			int PosX = MyPlayerButtonLocation.X;
+			int PosY = MyPlayerButtonLocation.Y;
+			int PositionWidth = MyWidth;
+			int ButtonStep = MyReadOnlyButtonSize.Width + MyPlayerButtonDistanceX;
+			PlayerVisibleField(5, true, PosX, PosY);
+			PosX = PosX + ButtonStep;
+			PlayerVisibleField(6, true, PosX, PosY);
+			PosX = PosX + ButtonStep;
 			if (MyPlayerItem.UseFullscreen)
 			{
-				PlayerVisibleField(7, true, localNum1, localNum2);
-				localNum1 = localNum1 + localNum4;
+				PlayerVisibleField(7, true, PosX, PosY);
+				PosX = PosX + ButtonStep;
 			}
 			else
 			{
@@ -535,28 +531,28 @@ namespace MiveTix
 			}
 			if (MyPlayerItem.UseVolume)
 			{
-				localNum1 = localNum1 + MyPlayerButtonDistanceX * 2;
-				PlayerVisibleField(8, true, localNum1, localNum2);
-				localNum1 = localNum1 + localNum4;
-				int localNum5 = MyPlayerVolumeItemWidth * 5 + MyPlayerVolumePadding.Horizontal - MyReadOnlyBorderSize;
-				PlayerVisibleField(10, true, localNum1, localNum2, localNum5, MyReadOnlyButtonSize.Height);
-				localNum1 = localNum1 + localNum5;
+				PosX = PosX + MyPlayerButtonDistanceX * 2;
+				PlayerVisibleField(8, true, PosX, PosY);
+				PosX = PosX + ButtonStep;
+				int VolumeWidth = MyPlayerVolumeItemWidth * 5 + MyPlayerVolumePadding.Horizontal - MyReadOnlyBorderSize;
+				PlayerVisibleField(10, true, PosX, PosY, VolumeWidth, MyReadOnlyButtonSize.Height);
+				PosX = PosX + VolumeWidth;
 			}
 			else
 			{
 				PlayerVisibleField(8, false);
 				PlayerVisibleField(10, false);
 			}
-			localNum1 = localNum1 + MyPlayerButtonDistanceX * 2;
-			MyPlayerStripEndX = localNum1;
+			PosX = PosX + MyPlayerButtonDistanceX * 2;
+			MyPlayerStripEndX = PosX;
 			// The position bar spans the control's width, but never less than MyPlayerPositionMin.
-			if (localNum3 < MyPlayerPositionMin)
+			if (PositionWidth < MyPlayerPositionMin)
 			{
-				localNum3 = MyPlayerPositionMin;
+				PositionWidth = MyPlayerPositionMin;
 			}
 			if (MyPlayerItem.UsePosition)
 			{
-				PlayerVisibleField(9, true, 0, MyHeight - MyPlayerPositionY, localNum3, MyPlayerPositionHeight);
+				PlayerVisibleField(9, true, 0, MyHeight - MyPlayerPositionY, PositionWidth, MyPlayerPositionHeight);
 			}
 			else
 			{
@@ -670,11 +666,11 @@ namespace MiveTix
 				MyPlayerThreadRun = false;
 				// Fields 0 to 3 are left as they are; only the player's own fields from index 4
 				// upward are hidden.
-				var localNum1 = 4;
-				while (localNum1 < MyPlayerFieldArray.Length)
+				var i = 4;
+				while (i < MyPlayerFieldArray.Length)
 				{
-					MyPlayerFieldArray[localNum1].Visible = false;
-					localNum1++;
+					MyPlayerFieldArray[i].Visible = false;
+					i++;
 				}
 			}
 		}
@@ -686,43 +682,43 @@ namespace MiveTix
 		/// </summary>
 		private void PlayerStart()
 		{
-			int localNum1 = MyHoverRect.X + MyScroll.PosX + (int)(MyPlayerPageItem.ItemLeft * MyReadOnlyZoomFactor);
-			int localNum2 = MyHoverRect.Y + MyScroll.PosY + (int)(MyPlayerPageItem.ItemTop * MyReadOnlyZoomFactor);
-			int localNum3 = (int)(MyPlayerPageItem.Item.ItemWidth * MyReadOnlyZoomFactor);
-			int localNum4 = (int)(MyPlayerPageItem.Item.ItemHeight * MyReadOnlyZoomFactor);
+			int PosX = MyHoverRect.X + MyScroll.PosX + (int)(MyPlayerPageItem.ItemLeft * MyReadOnlyZoomFactor);
+			int PosY = MyHoverRect.Y + MyScroll.PosY + (int)(MyPlayerPageItem.ItemTop * MyReadOnlyZoomFactor);
+			int ItemWidth = (int)(MyPlayerPageItem.Item.ItemWidth * MyReadOnlyZoomFactor);
+			int ItemHeight = (int)(MyPlayerPageItem.Item.ItemHeight * MyReadOnlyZoomFactor);
 			MyPlayerMode = TDDrawMode.Copy;
-			MyPlayerFieldRect = new Rectangle(localNum1, localNum2, localNum3, localNum4);
-			int localNum5 = MyPlayerItem.PlayerMemory.Size.Width;
-			int localNum6 = MyPlayerItem.PlayerMemory.Size.Height;
+			MyPlayerFieldRect = new Rectangle(PosX, PosY, ItemWidth, ItemHeight);
+			int MediaWidth = MyPlayerItem.PlayerMemory.Size.Width;
+			int MediaHeight = MyPlayerItem.PlayerMemory.Size.Height;
 			// A zero width or height in the player memory means no media size is known. The cover
 			// image size is used instead, or else the item's own size.
-			if ((localNum5 == 0) || (localNum6 == 0))
+			if ((MediaWidth == 0) || (MediaHeight == 0))
 			{
-				localNum5 = localNum3;
-				localNum6 = localNum4;
-				var localTDHelpImage1 = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
-				if (localTDHelpImage1 != null)
+				MediaWidth = ItemWidth;
+				MediaHeight = ItemHeight;
+				var CoverImage = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
+				if (CoverImage != null)
 				{
-					localNum5 = localTDHelpImage1.ImageMemory.ImageSize.Width;
-					localNum6 = localTDHelpImage1.ImageMemory.ImageSize.Height;
-					MyPlayerMode = localTDHelpImage1.ImageMode;
-					MyPlayerImage = localTDHelpImage1.Image;
+					MediaWidth = CoverImage.ImageMemory.ImageSize.Width;
+					MediaHeight = CoverImage.ImageMemory.ImageSize.Height;
+					MyPlayerMode = CoverImage.ImageMode;
+					MyPlayerImage = CoverImage.Image;
 				}
 			}
-			var localSize4 = GetImageSize(localNum5, localNum6, localNum3, localNum4);
-			if (localNum3 > localSize4.Width)
+			var FitSize = GetImageSize(MediaWidth, MediaHeight, ItemWidth, ItemHeight);
+			if (ItemWidth > FitSize.Width)
 			{
-				localNum1 = localNum1 + (localNum3 - localSize4.Width) / 2;
+				PosX = PosX + (ItemWidth - FitSize.Width) / 2;
 			}
-			if (localNum4 > localSize4.Height)
+			if (ItemHeight > FitSize.Height)
 			{
-				localNum2 = localNum2 + (localNum4 - localSize4.Height) / 2;
+				PosY = PosY + (ItemHeight - FitSize.Height) / 2;
 			}
 			MyPlayerThreadRun = false;
 			MyPlayerInternetWait = false;
 			MyPlayerError = false;
-			MyPlayerRect = new Rectangle(localNum1, localNum2, localSize4.Width, localSize4.Height);
-			MyPlayerSourceRect = new RectangleF(0.0F, 0.0F, (float)localNum5, (float)localNum6);
+			MyPlayerRect = new Rectangle(PosX, PosY, FitSize.Width, FitSize.Height);
+			MyPlayerSourceRect = new RectangleF(0.0F, 0.0F, MediaWidth, MediaHeight);
 			MyPlayerBackColor = MyPlayerItem.Color;
 			MyPlayerRepeat = MyPlayerItem.UseRepeat;
 			MyPlayerPosition = 0L;
@@ -872,18 +868,18 @@ namespace MiveTix
 					// prefers the decoded image and falls back to the stored bytes.
 					if (((TDHelpPlayer)MyPlayerPageItem.Item).Image != null)
 					{
-						TDHelpImage localTDHelpImage1 = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
-						if ((localTDHelpImage1.Image != null) || (localTDHelpImage1.ImageMemory.ImageByteArray != null))
+						TDHelpImage CoverImage = ((TDHelpPlayer)MyPlayerPageItem.Item).Image;
+						if ((CoverImage.Image != null) || (CoverImage.ImageMemory.ImageByteArray != null))
 						{
 							MyPlayerImage = PlayerCreateImage();
-							TDDrawSurface localTDDrawSurface1 = new TDDrawSurface(MyPlayerImage);
-							if (localTDHelpImage1.Image != null)
+							TDDrawSurface Surface = new TDDrawSurface(MyPlayerImage);
+							if (CoverImage.Image != null)
 							{
-								localTDDrawSurface1.DrawImageQuality(TDDrawMode.Stretch, localTDHelpImage1.Image);
+								Surface.DrawImageQuality(TDDrawMode.Stretch, CoverImage.Image);
 							}
-							else if (localTDHelpImage1.ImageMemory.ImageByteArray != null)
+							else if (CoverImage.ImageMemory.ImageByteArray != null)
 							{
-								localTDDrawSurface1.DrawImageQuality(TDDrawMode.Stretch, TDDrawImage.FromStream(new MemoryStream(localTDHelpImage1.ImageMemory.ImageByteArray, false)));
+								Surface.DrawImageQuality(TDDrawMode.Stretch, TDDrawImage.FromStream(new MemoryStream(CoverImage.ImageMemory.ImageByteArray, false)));
 							}
 						}
 					}
@@ -944,11 +940,11 @@ namespace MiveTix
 		{
 			if ((MyPlayerDownload != null) && (MyPlayerDownload.Complete))
 			{
-				var localObject1 = System.IO.Path.Combine(MyPlayerInternetFolder, GetPlayerFileName());
-				if (MyPlayerDownload.SaveToFile(localObject1))
+				var FilePath = System.IO.Path.Combine(MyPlayerInternetFolder, GetPlayerFileName());
+				if (MyPlayerDownload.SaveToFile(FilePath))
 				{
-					MyPlayerItem.FilePath = localObject1;
-					MyPlayerInternetDictionary[MyPlayerItem.Url] = localObject1;
+					MyPlayerItem.FilePath = FilePath;
+					MyPlayerInternetDictionary[MyPlayerItem.Url] = FilePath;
 				}
 			}
 		}
@@ -985,21 +981,21 @@ namespace MiveTix
 
 		private void PlayerVolume()
 		{
-			var localTDField1 = MyPlayerFieldArray[10];
-			int localNum1 = localTDField1.PosX + MyPlayerVolumePadding.Left;
+			var Field = MyPlayerFieldArray[10];
+			int StartX = Field.PosX + MyPlayerVolumePadding.Left;
 			// The volume has five steps, counted from the left edge after padding. For example, an
 			// offset of 2.5 item widths gives step 3, which is a volume of 0.6. The result is
 			// clamped to 1 to 5, so the volume never reaches zero this way.
-			var localNum2 = (MyMouseLocation.X - localNum1) / MyPlayerVolumeItemWidth + 1;
-			if (localNum2 < 1)
+			var Step = (MyMouseLocation.X - StartX) / MyPlayerVolumeItemWidth + 1;
+			if (Step < 1)
 			{
-				localNum2 = 1;
+				Step = 1;
 			}
-			if (localNum2 > 5)
+			if (Step > 5)
 			{
-				localNum2 = 5;
+				Step = 5;
 			}
-			MyPlayerVolume = localNum2 / 5.0d;
+			MyPlayerVolume = Step / 5.0d;
 			PlayerChangedSymbol(8, 10);
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
@@ -1080,26 +1076,26 @@ namespace MiveTix
 
 		private void PlayerPosition()
 		{
-			var localNum1 = GetPlayerPosition();
+			var Position = GetPlayerPosition();
 			switch (MyPlayerItem.PlayerMemory.Type)
 			{
 				case TDHelpPlayerType.Audio:
-					MySoundThread.SendPosition(localNum1);
+					MySoundThread.SendPosition(Position);
 					break;
 				case TDHelpPlayerType.AudioImage:
-					MySoundThread.SendPosition(localNum1);
+					MySoundThread.SendPosition(Position);
 					break;
 				case TDHelpPlayerType.Video:
-					MyVideoThread.SendPosition(localNum1);
+					MyVideoThread.SendPosition(Position);
 					break;
 				case TDHelpPlayerType.VideoAudio:
-					MyVideoThread.SendPosition(localNum1);
+					MyVideoThread.SendPosition(Position);
 					break;
 				case TDHelpPlayerType.Gif:
-					MyGifThread.SendPosition(localNum1);
+					MyGifThread.SendPosition(Position);
 					break;
 				case TDHelpPlayerType.PictureAnimation:
-					MyPictureAnimationThread.SendPosition(localNum1);
+					MyPictureAnimationThread.SendPosition(Position);
 					break;
 			}
 		}
