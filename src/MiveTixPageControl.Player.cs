@@ -885,7 +885,7 @@ namespace MiveTix
 					}
 					break;
 				case TDHelpPlayerType.AudioImage:
-					if (MySoundThread.HasSend(Item_InsertLeft))
+					if (MySoundThread.HasSend(15))
 					{
 						return;
 					}
@@ -896,7 +896,7 @@ namespace MiveTix
 					{
 						return;
 					}
-					if (MyVideoThread.HasSend(Item_InsertLeft))
+					if (MyVideoThread.HasSend(15))
 					{
 						return;
 					}
@@ -907,14 +907,14 @@ namespace MiveTix
 					{
 						return;
 					}
-					if (MyVideoThread.HasSend(Item_InsertLeft))
+					if (MyVideoThread.HasSend(15))
 					{
 						return;
 					}
 					MyVideoThread.SendPaint(PlayerCreateImage(), MyPlayerSourceRect);
 					break;
 				case TDHelpPlayerType.Gif:
-					if (MyGifThread.HasSend(Item_InsertLeft))
+					if (MyGifThread.HasSend(15))
 					{
 						return;
 					}
@@ -922,7 +922,7 @@ namespace MiveTix
 					MyGifThread.SendPaint();
 					break;
 				case TDHelpPlayerType.PictureAnimation:
-					if (MyPictureAnimationThread.HasSend(Item_InsertRight))
+					if (MyPictureAnimationThread.HasSend(16))
 					{
 						return;
 					}
