@@ -658,97 +658,97 @@ namespace MiveTix
             MyLineY = MyPadding.Top;
             // The numbers passed as LanguageIndex or TipLanguageIndex index the MyLanguage text
             // table. Changing the table order changes every caption and tip that uses it.
-            MyLineY = SetGroupTop(0,Group_Text);
-            MyLineX += SetButtonImage(Button_TextFont,Image_Font,10).Width;
-            MyLineX += SetButtonColor(Button_TextColor,21).Width + DistanceX;
-            MyLineX += SetButtonImage(Button_TextLanguage,Image_Language,11).Width + DistanceX;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupText,Group_Text);
+            MyLineX += SetButtonImage(Button_TextFont,Image_Font,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipTextFont).Width;
+            MyLineX += SetButtonColor(Button_TextColor,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipTextColor).Width + DistanceX;
+            MyLineX += SetButtonImage(Button_TextLanguage,Image_Language,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipTextLanguage).Width + DistanceX;
             MyLineY += SetLabelRightSize(Label_Text,"12345678901234567890").Height + DistanceY;
             MyLineX = MyPadding.Left;
             MyLineY += SetValueText(Value_Text,"1234567890123456789012345678901234567890").Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(1,Group_Page);
-            MyLineX += SetButtonImage(Button_PageNew,Image_PageNew,12).Width + DistanceX;
-            MyLineX += SetButtonImage(Button_PageOpen,Image_PageOpen,13).Width + DistanceX*2;
-            MyLineY += SetButtonImageRight(Button_PageRemove,Image_Remove,14).Height + DistanceY;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupPage,Group_Page);
+            MyLineX += SetButtonImage(Button_PageNew,Image_PageNew,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipPageNew).Width + DistanceX;
+            MyLineX += SetButtonImage(Button_PageOpen,Image_PageOpen,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipPageOpen).Width + DistanceX*2;
+            MyLineY += SetButtonImageRight(Button_PageRemove,Image_Remove,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipPageRemove).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(2,Group_Setting);
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupSetting,Group_Setting);
             // Indents this row by DistanceX, which the other button rows do not use.
             MyLineX += DistanceX;
-            MyLineX += SetButtonImage(Button_SettingInsert,Image_SettingInsert,15).Width;
-            MyLineY += SetButtonImage(Button_SettingCopy,Image_SettingCopy,16).Height + DistanceY;
+            MyLineX += SetButtonImage(Button_SettingInsert,Image_SettingInsert,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipSettingInsert).Width;
+            MyLineY += SetButtonImage(Button_SettingCopy,Image_SettingCopy,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipSettingCopy).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
             // The Distance and Frame groups start their content below the whole group header, not
             // just its top border, so the value rows begin DistanceY under the header.
-            MyLineY = SetGroupBottom(3,Group_Distance) + DistanceY;
+            MyLineY = SetGroupBottom(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupDistance,Group_Distance) + DistanceY;
             MyLineX = MyPadding.Left;
             // Each paired row puts a left value in the left half and a right value in the right
             // half. The left call only advances X, and the right call advances Y by the row
             // height.
-            MyLineX += SetValueLeft(Value_DistanceLeft,32,0,10000,1).Width + DistanceX;
-            MyLineY += SetValueRight(Value_DistanceRight,33,0,10000,1).Height + DistanceY;
+            MyLineX += SetValueLeft(Value_DistanceLeft,MiveTixLanguage.HelpWriterDirectorySettingWindowValueLeft,0,10000,1).Width + DistanceX;
+            MyLineY += SetValueRight(Value_DistanceRight,MiveTixLanguage.HelpWriterDirectorySettingWindowValueRight,0,10000,1).Height + DistanceY;
             MyLineX = MyPadding.Left;
-            MyLineX += SetValueLeft(Value_DistanceTop,34,0,10000,1).Width + DistanceX;
-            MyLineY += SetValueRight(Value_DistanceBottom,35,0,10000,1).Height + DistanceY;
+            MyLineX += SetValueLeft(Value_DistanceTop,MiveTixLanguage.HelpWriterDirectorySettingWindowValueTop,0,10000,1).Width + DistanceX;
+            MyLineY += SetValueRight(Value_DistanceBottom,MiveTixLanguage.HelpWriterDirectorySettingWindowValueBottom,0,10000,1).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupBottom(4,Group_Frame) + DistanceY;
+            MyLineY = SetGroupBottom(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupFrame,Group_Frame) + DistanceY;
             MyLineX = MyPadding.Left;
-            MyLineX += SetValueLeft(Value_TextLeft,32,0,1000,1).Width + DistanceX;
-            MyLineY += SetValueRight(Value_TextRight,33,0,1000,1).Height + DistanceY;
+            MyLineX += SetValueLeft(Value_TextLeft,MiveTixLanguage.HelpWriterDirectorySettingWindowValueLeft,0,1000,1).Width + DistanceX;
+            MyLineY += SetValueRight(Value_TextRight,MiveTixLanguage.HelpWriterDirectorySettingWindowValueRight,0,1000,1).Height + DistanceY;
             MyLineX = MyPadding.Left;
-            MyLineX += SetValueLeft(Value_TextTop,34,0,1000,1).Width + DistanceX;
-            MyLineY += SetValueRight(Value_TextBottom,35,0,1000,1).Height + DistanceY;
+            MyLineX += SetValueLeft(Value_TextTop,MiveTixLanguage.HelpWriterDirectorySettingWindowValueTop,0,1000,1).Width + DistanceX;
+            MyLineY += SetValueRight(Value_TextBottom,MiveTixLanguage.HelpWriterDirectorySettingWindowValueBottom,0,1000,1).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(5,Group_Curve);
-            MyLineY += SetChecked(Checked_Round,27).Height + DistanceY;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupRound,Group_Curve);
+            MyLineY += SetChecked(Checked_Round,MiveTixLanguage.HelpWriterDirectorySettingWindowCheckedRound).Height + DistanceY;
             MyLineX = MyPadding.Left;
             MyLineX += SetValueLeft(Value_RoundWidth,"X",0,100,1).Width + DistanceX;
             MyLineY += SetValueRight(Value_RoundHeight,"Y",0,100,1).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(6,Group_Border);
-            MyLineX += SetChecked(Checked_Border,28).Width;
-            MyLineY += SetButtonColorRight(Button_ColorBorder,22).Height + DistanceY;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupBorder,Group_Border);
+            MyLineX += SetChecked(Checked_Border,MiveTixLanguage.HelpWriterDirectorySettingWindowCheckedBorder).Width;
+            MyLineY += SetButtonColorRight(Button_ColorBorder,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipBorderColor).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(7,Group_Background);
-            MyLineX += SetChecked(Checked_Background,29).Width;
-            MyLineY += SetButtonColorRight(Button_ColorBackMiddle,23).Height + DistanceY;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupBackground,Group_Background);
+            MyLineX += SetChecked(Checked_Background,MiveTixLanguage.HelpWriterDirectorySettingWindowCheckedBackground).Width;
+            MyLineY += SetButtonColorRight(Button_ColorBackMiddle,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipBackgroundColorMiddle).Height + DistanceY;
             MyLineX = MyPadding.Left;
-            MyLineX += SetChecked(Checked_BackgroundStyle,30).Width + DistanceX;
-            MyLineX += SetButtonColor(Button_ColorBackBegin,24).Width + DistanceX;
-            MyLineY += SetButtonColor(Button_ColorBackEnd,25).Height + DistanceY;
+            MyLineX += SetChecked(Checked_BackgroundStyle,MiveTixLanguage.HelpWriterDirectorySettingWindowCheckedBackgroundStyle).Width + DistanceX;
+            MyLineX += SetButtonColor(Button_ColorBackBegin,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipBackgroundColorBegin).Width + DistanceX;
+            MyLineY += SetButtonColor(Button_ColorBackEnd,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipBackgroundColorEnd).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(8,Group_Shadow);
-            MyLineX += SetChecked(Checked_Shadow,31).Width;
-            MyLineY += SetButtonColorRight(Button_ColorShadow,26).Height + DistanceY;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupShadow,Group_Shadow);
+            MyLineX += SetChecked(Checked_Shadow,MiveTixLanguage.HelpWriterDirectorySettingWindowCheckedShadow).Width;
+            MyLineY += SetButtonColorRight(Button_ColorShadow,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipShadowColor).Height + DistanceY;
             MyLineX = MyPadding.Left;
             MyLineX += SetValueLeft(Value_ShadowX,"X",0,1000,1).Width + DistanceX;
             MyLineY += SetValueRight(Value_ShadowY,"Y",0,1000,1).Height + DistanceY;
             MyLineY = SetGroupEnd(DistanceY);
 
             MyLineX = MyPadding.Left;
-            MyLineY = SetGroupTop(9,Group_Expanded);
-            MyLineX += SetButtonImage(Button_ExpandedEdit,Image_Edit,17).Width;
-            MyLineX += SetButtonImage(Button_ExpandedRefresh,Image_Refresh,18).Width;
-            MyLineX += SetButtonImage(Button_ExpandedInfo,Image_Info,19).Width;
-            MyLineX += SetButtonImage(Button_ExpandedPlay,Image_Play,20).Width + DistanceX;
+            MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupExpanded,Group_Expanded);
+            MyLineX += SetButtonImage(Button_ExpandedEdit,Image_Edit,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipExpandedEdit).Width;
+            MyLineX += SetButtonImage(Button_ExpandedRefresh,Image_Refresh,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipExpandedRefresh).Width;
+            MyLineX += SetButtonImage(Button_ExpandedInfo,Image_Info,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipExpandedInfo).Width;
+            MyLineX += SetButtonImage(Button_ExpandedPlay,Image_Play,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipExpandedPlay).Width + DistanceX;
             // The frame-count spinner allows 2 to 999, which matches the search limits used when a
             // strip is split.
-            MyLineY += SetValueRightSize(Value_ExpandedCount,36,37,2,999).Height + DistanceY;
+            MyLineY += SetValueRightSize(Value_ExpandedCount,MiveTixLanguage.HelpWriterDirectorySettingWindowValueExpandedCount,MiveTixLanguage.HelpWriterDirectorySettingWindowValueTipExpandedCount,2,999).Height + DistanceY;
             MyLineX = MyPadding.Left;
             MyLineX += SetValueLeft(Value_ExpandedX,"X",0,10000,1).Width + DistanceX;
             MyLineY += SetValueRight(Value_ExpandedY,"Y",0,10000,1).Height + DistanceY;
@@ -929,7 +929,7 @@ namespace MiveTix
                 // restores both the button and the flag, so nothing is lost.
                 if (Arguments.Item.ItemDictionary != null)
                 {
-                    var Result = TDMessageLineWindow.ShowQuestion(MyLanguage[38]);
+                    var Result = TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageQuestionTextLanguage]);
                     if (Result != DialogResult.Yes)
                     {
                         Sender.Selected = true;
@@ -1086,7 +1086,7 @@ namespace MiveTix
                         MyValueArray[Value_ExpandedCount].Error = true;
                         MyValueArray[Value_ExpandedCount].DrawControl();
 
-                        TDMessageLineWindow.ShowError(MyLanguage[43]);
+                        TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageErrorAnimationsCount]);
 
                         MyValueArray[Value_ExpandedCount].Error = false;
                         MyValueArray[Value_ExpandedCount].DrawControl();
@@ -1147,15 +1147,15 @@ namespace MiveTix
             // The frame size is ItemWidth by the full strip height. The play time assumes 15 ms
             // per frame, so 10 frames show as 150ms.
             String Text =
-                MyLanguage[39] + ": " +
+                MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageInfoImageSize] + ": " +
                 Item.ImageSize.Width.ToString() + " x " +
                 Item.ImageSize.Height.ToString() + "     " +
-                MyLanguage[40] + ": " +
+                MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageInfoDisplaySize] + ": " +
                 Item.ItemWidth.ToString() + " x " +
                 Item.ImageSize.Height.ToString() + "     " +
-                MyLanguage[41] + ": " +
+                MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageInfoMemorySize] + ": " +
                 this.GetByteString(Item.ImageByteArray.LongLength) + "     " +
-                MyLanguage[42] + ": " +
+                MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageInfoAnimationsTime] + ": " +
                 (Item.ItemCount * 15).ToString() + "ms";
 
             TDMessageLineWindow.ShowInformation(Text);
