@@ -191,13 +191,13 @@ namespace MiveTix
             }
             if (ByteSize < (1024L*1024L))
             {
-                return ((Double)ByteSize/1024.0d).ToString("#,#.#") + " KB";
+                return (ByteSize/1024.0d).ToString("#,#.#") + " KB";
             }
             if (ByteSize < (1024L*1024L*1024L))
             {
-                return ((Double)ByteSize/1048576.0d).ToString("#,#.#") + " MB";
+                return (ByteSize/1048576.0d).ToString("#,#.#") + " MB";
             }
-            return ((Double)ByteSize/1073741824.0d).ToString("#,#.#") + " GB";
+            return (ByteSize/1073741824.0d).ToString("#,#.#") + " GB";
         }
         //#####
         //作成
@@ -929,8 +929,7 @@ namespace MiveTix
                 // restores both the button and the flag, so nothing is lost.
                 if (Arguments.Item.ItemDictionary != null)
                 {
-                    var Result = TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageQuestionTextLanguage]);
-                    if (Result != DialogResult.Yes)
+                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterDirectorySettingWindowMessageQuestionTextLanguage]) != DialogResult.Yes)
                     {
                         Sender.Selected = true;
                         Arguments.Item.UseLanguage = true;
