@@ -156,9 +156,9 @@ namespace MiveTix
         {
             if (ByteSize <= 0) return "0 Byte";
             if (ByteSize < 1024L) return ByteSize.ToString() + " Bytes";
-            if (ByteSize < (1024L*1024L)) return ((Double)ByteSize/1024.0d).ToString("#,#.#") + " KB";
-            if (ByteSize < (1024L*1024L*1024L)) return ((Double)ByteSize/1048576.0d).ToString("#,#.#") + " MB";
-            return ((Double)ByteSize/1073741824.0d).ToString("#,#.#") + " GB";
+            if (ByteSize < (1024L*1024L)) return (ByteSize/1024.0d).ToString("#,#.#") + " KB";
+            if (ByteSize < (1024L*1024L*1024L)) return (ByteSize/1048576.0d).ToString("#,#.#") + " MB";
+            return (ByteSize/1073741824.0d).ToString("#,#.#") + " GB";
         }
         //#####
         //作成
@@ -662,9 +662,9 @@ namespace MiveTix
             if (FileArray == null || FileArray.Length == 0) return;
             MyOpenPath = FileArray[0];
 
-            byte[] Array = new byte[0];
+            byte[] ImageByteArray = new byte[0];
             TDDrawImageFormat Format = TDDrawImageFormat.Unknow;
-            TDDrawImage Image = TDDrawImage.FromFile(MyOpenPath,ref Array,ref Format);
+            TDDrawImage Image = TDDrawImage.FromFile(MyOpenPath,ref ImageByteArray,ref Format);
             if (Image == null)
             {
                 TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageSettingWindowMessageErrorImageOpen],MyOpenPath);
@@ -680,7 +680,7 @@ namespace MiveTix
                 TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageSettingWindowMessageErrorImageMaxMemory],MyOpenPath);
                 return;
             }
-            MakeImage(Image.GetDrawMode(),Image.Size,Array);
+            MakeImage(Image.GetDrawMode(),Image.Size,ImageByteArray);
         }
         //ImageEdit ボタン
         private void ButtonImageEdit()
