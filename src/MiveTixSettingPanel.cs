@@ -83,8 +83,8 @@ namespace MiveTix
             {
                 if (ByteSize <= 0) return "0 Byte";
                 if (ByteSize < 1024L) return ByteSize.ToString() + " Bytes";
-                if (ByteSize < (1024L*1024L)) return ((Double)ByteSize/1024.0d).ToString("#,#.#") + " KB";
-                return ((Double)ByteSize/1048576.0d).ToString("#,#.#") + " MB";
+                if (ByteSize < (1024L*1024L)) return (ByteSize/1024.0d).ToString("#,#.#") + " KB";
+                return (ByteSize/1048576.0d).ToString("#,#.#") + " MB";
             }
             //#####
             //作成
