@@ -81,7 +81,7 @@ namespace MiveTix
         private Size MyReadOnlyImageItemSize;
         private Size MyButtonSize;
         private Point MyButtonSymbolLocation;
-        private Point MyButtonRundLocation;
+        private Point MyButtonRoundLocation;
         private Point MyButtonShadowLocation;
         private int MyButtonDistance;
         private int MyBorderSize;
@@ -146,7 +146,7 @@ namespace MiveTix
             MyImageItemSize = TDGlobalSetting.ZoomSize(20,20);
             MyButtonSize = TDGlobalSetting.ZoomSize(26,26);
             MyButtonSymbolLocation = TDGlobalSetting.ZoomPoint(3,3);
-            MyButtonRundLocation = TDGlobalSetting.ZoomPoint(5,5);
+            MyButtonRoundLocation = TDGlobalSetting.ZoomPoint(5,5);
             MyButtonShadowLocation = TDGlobalSetting.ZoomPoint(3,3);
             MyButtonDistance = TDGlobalSetting.ZoomInt32(4);
             MyBorderSize = TDGlobalSetting.ZoomInt32(1);
@@ -525,9 +525,9 @@ namespace MiveTix
             int Width = MyButtonSize.Width;
             int Height = MyButtonSize.Height;
             TDDrawColor DrawColor = MyHoverIndex != HoverIndex ? MyButtonDrawColor : MyMouseDown ? MyButtonDrawColorPress : MyButtonDrawColorHover;
-            FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X,PosY + MyButtonShadowLocation.Y,Width,Height,MyButtonRundLocation.X,MyButtonRundLocation.Y,0x20000000);
-            FillRectangleRoundXColorArray(PosX,PosY,Width,Height,MyButtonRundLocation.X,MyButtonRundLocation.Y,DrawColor.ColorArray);
-            DrawRectangleRoundSize(PosX,PosY,Width,Height,MyButtonRundLocation.X,MyButtonRundLocation.Y,MyBorderSize,DrawColor.End);
+            FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X,PosY + MyButtonShadowLocation.Y,Width,Height,MyButtonRoundLocation.X,MyButtonRoundLocation.Y,0x20000000);
+            FillRectangleRoundXColorArray(PosX,PosY,Width,Height,MyButtonRoundLocation.X,MyButtonRoundLocation.Y,DrawColor.ColorArray);
+            DrawRectangleRoundSize(PosX,PosY,Width,Height,MyButtonRoundLocation.X,MyButtonRoundLocation.Y,MyBorderSize,DrawColor.End);
             DrawImageAlpha(PosX + MyButtonSymbolLocation.X,PosY + MyButtonSymbolLocation.Y,MyImageItemSize.Width,MyImageItemSize.Height,MyImageStrip,MyImageItemSize.Width * Symbol,0);
         }
 
