@@ -67,7 +67,7 @@ namespace MiveTix
         private const int Label_ImageOriginalByteSize = 5;
         private const int Label_PlayerUrl = 6;
         private const int Label_PlayerImageSize = 7;
-        private const int Label_PlayerOrginalSize = 8;
+        private const int Label_PlayerOriginalSize = 8;
         private const int Label_PlayerOperation = 9;
         private const int Label_PlayerInfo = 10;
         private const int Label_VariousHover = 11;
@@ -450,7 +450,7 @@ namespace MiveTix
 
         private void EnabledPlayerSize(bool Enabled)
         {
-            EnabledLabel(Label_PlayerOrginalSize, Enabled);
+            EnabledLabel(Label_PlayerOriginalSize, Enabled);
             EnabledValue(3, Enabled);
             EnabledValue(4, Enabled);
         }
@@ -525,7 +525,7 @@ namespace MiveTix
             {
                 EnabledPlayer(false);
                 UpdateLabel(Label_PlayerUrl, "");
-                UpdateLabel(Label_PlayerOrginalSize, "");
+                UpdateLabel(Label_PlayerOriginalSize, "");
                 UpdateLabel(Label_PlayerInfo, "");
 
                 UpdateValueInt32(Value_PlayerImageWidth, 0);
@@ -534,7 +534,7 @@ namespace MiveTix
             else
             {
                 UpdateLabel(Label_PlayerUrl, MyPlayerUrl);
-                UpdateLabel(Label_PlayerOrginalSize, MyPlayerSize.Width + " x " + MyPlayerSize.Height);
+                UpdateLabel(Label_PlayerOriginalSize, MyPlayerSize.Width + " x " + MyPlayerSize.Height);
                 UpdateLabel(Label_PlayerInfo, GetPlayerInfo());
             }
         }
@@ -1410,7 +1410,7 @@ namespace MiveTix
             MyLineX += SetChecked(true, Checked_PlayerImageResize, 48).Width;
             MyLineX += SetValueInt32(Value_PlayerImageWidth, 1, 10000).Width;
             MyLineX += SetValueInt32(Value_PlayerImageHeight, 1, 10000).Width;
-            MyLineX += SetLabel(Label_PlayerOrginalSize, "16000 x 16000", 29).Width + WidthMargin;
+            MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", 29).Width + WidthMargin;
             MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, 56).Height + HeightMargin2;
 
             // 3
@@ -1505,7 +1505,7 @@ namespace MiveTix
             UpdateButtonColor(Button_PlayerColor, 0xFF000000u);
             UpdateButtonSelect(Button_TextLanguage, false);
 
-            UpdateToolToogleSelect(Tool_Empty);
+            UpdateToolToggleSelect(Tool_Empty);
         }
 
         /// <summary>
@@ -1554,7 +1554,7 @@ namespace MiveTix
             MyValueArray[Value_ImageQuality].Value = Item.Quality;
             UpdateImageSize();
 
-            UpdateToolToogleSelect(Tool_Image);
+            UpdateToolToggleSelect(Tool_Image);
         }
 
         /// <summary>
@@ -1597,7 +1597,7 @@ namespace MiveTix
 
             UpdateValueInt32(Value_PlayerImageWidth, Player.Width);
             UpdateValueInt32(Value_PlayerImageHeight, Player.Height);
-            UpdateToolToogleSelect(Tool_Player);
+            UpdateToolToggleSelect(Tool_Player);
         }
 
         private void InstallText(TDHelpText Item)
@@ -1624,7 +1624,7 @@ namespace MiveTix
             MyTextArgs.RestoreList = null;
             UpdateChecked(Checked_TextResize, Item.UseSizeable);
             UpdateButtonSelect(Button_TextLanguage, Item.UseLanguage);
-            UpdateToolToogleSelect(Tool_Text);
+            UpdateToolToggleSelect(Tool_Text);
         }
 
         /// <summary>
@@ -1866,7 +1866,7 @@ namespace MiveTix
         /// Only the first four tool items, Empty, Image, Player and Text, form the toggle group.
         /// The field-size items after them are left alone.
         /// </summary>
-        private void UpdateToolToogleSelect(int Index)
+        private void UpdateToolToggleSelect(int Index)
         {
             for (int i = 0; i < 4; i++)
             {
@@ -2055,7 +2055,7 @@ namespace MiveTix
             MyButtonArray[Index].Selected = Selected;
         }
 
-        private void SelectToogleButton(int Index)
+        private void SelectToggleButton(int Index)
         {
             MyButtonArray[Index].Selected = !MyButtonArray[Index].Selected;
         }
@@ -2367,7 +2367,7 @@ namespace MiveTix
 
         private void ButtonImageLanguage()
         {
-            SelectToogleButton(Button_ImageLanguage);
+            SelectToggleButton(Button_ImageLanguage);
         }
 
         private void ButtonImageRefresh()
@@ -2609,12 +2609,12 @@ namespace MiveTix
 
         private void ButtonPlayerLanguage()
         {
-            SelectToogleButton(Button_PlayerLanguage);
+            SelectToggleButton(Button_PlayerLanguage);
         }
 
         private void ButtonPlayerPreview()
         {
-            SelectToogleButton(Button_PlayerPreview);
+            SelectToggleButton(Button_PlayerPreview);
 
             bool Enabled = GetButtonSelect(Button_PlayerPreview);
             EnabledImageGroup(Enabled);
@@ -2695,7 +2695,7 @@ namespace MiveTix
 
         private void ButtonTextLanguage()
         {
-            SelectToogleButton(Button_TextLanguage);
+            SelectToggleButton(Button_TextLanguage);
         }
 
         private void ButtonVariousDelete()
@@ -2705,12 +2705,12 @@ namespace MiveTix
 
         private void ButtonVariousTipTextLanguage()
         {
-            SelectToogleButton(Button_VariousTipTextLanguage);
+            SelectToggleButton(Button_VariousTipTextLanguage);
         }
 
         private void ButtonVariousLinkPathLanguage()
         {
-            SelectToogleButton(Button_VariousLinkPathLanguage);
+            SelectToggleButton(Button_VariousLinkPathLanguage);
         }
 
         private Size SetValueString(bool UseStringEmpty, int Index, string Text, int MaxLength)
