@@ -451,8 +451,8 @@ namespace MiveTix
         private void EnabledPlayerSize(bool Enabled)
         {
             EnabledLabel(Label_PlayerOriginalSize, Enabled);
-            EnabledValue(3, Enabled);
-            EnabledValue(4, Enabled);
+            EnabledValue(Value_PlayerImageWidth, Enabled);
+            EnabledValue(Value_PlayerImageHeight, Enabled);
         }
 
         private void EnabledTextGroup(bool Enabled)
@@ -1360,7 +1360,7 @@ namespace MiveTix
             MyLineY = SetTool() + HeightMargin2;
 
             // Image
-            MyLineY = SetGroup(0, 0);
+            MyLineY = SetGroup(Group_Image, 0);
 
             // 1
             MyLineX += SetButtonImage(Button_ImageOpen, Image_Open, 4).Width;
@@ -1389,10 +1389,10 @@ namespace MiveTix
             MyLineX += SetValueInt32(Value_ImageQuality, 20, 100).Width + WidthMargin;
             MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", 26).Width;
             MyLineY += SetLabelSize(Label_ImageByteSize, "1234 Bytes", 42).Height + HeightMargin2;
-            MyLineY = SetGroupEnd(0);
+            MyLineY = SetGroupEnd(Group_Image);
 
             // Player
-            MyLineY = SetGroup(1, 1);
+            MyLineY = SetGroup(Group_Player, 1);
 
             // 1
             MyLineX += SetButtonImage(Button_PlayerOpen, Image_Open, 9).Width;
@@ -1420,19 +1420,19 @@ namespace MiveTix
             MyLineX += SetChecked(true, Checked_PlayerPosition, 50).Width;
             MyLineX += SetChecked(true, Checked_PlayerVolume, 51).Width + WidthMargin;
             MyLineY += SetLabelSize(Label_PlayerInfo, "Picture Animation     00:00:00", 44).Height + HeightMargin2;
-            MyLineY = SetGroupEnd(1);
+            MyLineY = SetGroupEnd(Group_Player);
 
             // Text
-            MyLineY = SetGroup(2, 2);
+            MyLineY = SetGroup(Group_Text, 2);
 
             // 1
             MyLineX += SetButtonImage(Button_TextEdit, Image_TextFont, 14).Width;
             MyLineX += SetButtonImage(Button_TextLanguage, Image_Language, 15).Width + HeightMargin;
             MyLineY += SetChecked(true, Checked_TextResize, 52, 53).Height + HeightMargin2;
-            MyLineY = SetGroupEnd(2);
+            MyLineY = SetGroupEnd(Group_Text);
 
             // Various
-            MyLineY = SetGroup(3, 3);
+            MyLineY = SetGroup(Group_Various, 3);
 
             // 1
             MyLineX += SetButtonImage(Button_VariousDelete, Image_Delete, 16).Width + WidthMargin;
@@ -1457,11 +1457,10 @@ namespace MiveTix
             // 4
             MyLineX = MyPadding.Left;
             MyLineX += SetLabel(Label_VariousFieldID, 39, 40).Width;
-            // Index 7 is Value_VariousFieldID.
-            MyLineX += SetValueString(true, 7, "1234567890123456789012345678901234567890", 200).Width;
+            MyLineX += SetValueString(true, Value_VariousFieldID, "1234567890123456789012345678901234567890", 200).Width;
             MyLineX += SetChecked(true, Checked_VariousShowHorizontal, 54).Width;
             MyLineY += SetCheckedSize(true, Checked_VariousShowVertical, 58).Height + HeightMargin2;
-            MyLineY = SetGroupEnd(3);
+            MyLineY = SetGroupEnd(Group_Various);
 
             MyLineX = MyPadding.Left;
             // Button
@@ -1663,8 +1662,8 @@ namespace MiveTix
             EnabledTool(Tool_FieldWidth, false);
             EnabledTool(Tool_FieldHeight, false);
 
-            MyTool.UpdateValue(MyToolArray[5], MyFieldSize.Width);
-            MyTool.UpdateValue(MyToolArray[6], MyFieldSize.Height);
+            MyTool.UpdateValue(MyToolArray[Tool_FieldWidth], MyFieldSize.Width);
+            MyTool.UpdateValue(MyToolArray[Tool_FieldHeight], MyFieldSize.Height);
             MyTool.UpdateList();
         }
 
@@ -3280,10 +3279,10 @@ namespace MiveTix
         {
             switch (Sender.Index)
             {
-                case 0: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldImage"); break;
-                case 1: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldPlayer"); break;
-                case 2: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldText"); break;
-                case 3: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldVarious"); break;
+                case Group_Image: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldImage"); break;
+                case Group_Player: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldPlayer"); break;
+                case Group_Text: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldText"); break;
+                case Group_Various: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldVarious"); break;
             }
         }
 
