@@ -553,7 +553,7 @@ namespace MiveTix
             if (Image == null)
             {
                 MyWindow.Device.Cursor = Cursors.Default;
-                TDMessageLineWindow.ShowError(MyLanguage[67], FilePath);
+                TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorImageLoad], FilePath);
                 return false;
             }
 
@@ -617,7 +617,7 @@ namespace MiveTix
             if (Array == null)
             {
                 TDProgressWindow.Hide();
-                TDMessageLineWindow.ShowError(MyLanguage[67], MyImageInternetUrl);
+                TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorImageLoad], MyImageInternetUrl);
                 return false;
             }
 
@@ -626,7 +626,7 @@ namespace MiveTix
             if (Image == null)
             {
                 TDProgressWindow.Hide();
-                TDMessageLineWindow.ShowError(MyLanguage[68], MyImageInternetUrl);
+                TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorImageFormat], MyImageInternetUrl);
                 return false;
             }
 
@@ -752,7 +752,7 @@ namespace MiveTix
             }
             catch (Exception)
             {
-                TDMessageLineWindow.ShowError(MyLanguage[70], FilePath);
+                TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerLoad], FilePath);
                 return false;
             }
             MyPlayerByteArray = Array;
@@ -822,7 +822,7 @@ namespace MiveTix
                 if (GifPlayer.FrameCount == 1)
                 {
                     GifPlayer.Release();
-                    TDMessageLineWindow.ShowError(MyLanguage[71], FilePath);
+                    TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerFormat], FilePath);
                     return false;
                 }
                 MyPlayerType = TDHelpPlayerType.Gif;
@@ -834,7 +834,7 @@ namespace MiveTix
             }
 
             GifPlayer.Release();
-            TDMessageLineWindow.ShowError(MyLanguage[71], FilePath);
+            TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerFormat], FilePath);
             return false;
         }
 
@@ -902,7 +902,7 @@ namespace MiveTix
                     GifPlayer.Release();
                     if (ShowMessage)
                     {
-                        TDMessageLineWindow.ShowError(MyLanguage[71], MyPlayerInternetUrl);
+                        TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerFormat], MyPlayerInternetUrl);
                     }
                     return false;
                 }
@@ -917,7 +917,7 @@ namespace MiveTix
             GifPlayer.Release();
             if (ShowMessage)
             {
-                TDMessageLineWindow.ShowError(MyLanguage[71], MyPlayerInternetUrl);
+                TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerFormat], MyPlayerInternetUrl);
             }
             return false;
         }
@@ -996,7 +996,7 @@ namespace MiveTix
             {
                 return Item;
             }
-            if (TDMessageLineWindow.ShowQuestion(MyLanguage[73], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
+            if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionImage], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
             {
                 Item.RemoveLanguage(null);
                 Arguments.Main.RemoveFieldImage();
@@ -1051,7 +1051,7 @@ namespace MiveTix
             {
                 return Item;
             }
-            if (TDMessageLineWindow.ShowQuestion(MyLanguage[74], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
+            if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionPlayer], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
             {
                 Item.RemoveLanguage(null);
                 Arguments.Main.RemovePlayerMemory();
@@ -1166,7 +1166,7 @@ namespace MiveTix
             {
                 return Item;
             }
-            if (TDMessageLineWindow.ShowQuestion(MyLanguage[75], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
+            if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionText], Item.ItemDictionary.Count.ToString()) == DialogResult.Yes)
             {
                 Item.RemoveLanguage(null);
                 return Item;
@@ -1193,7 +1193,7 @@ namespace MiveTix
                 {
                     return null;
                 }
-                if (TDMessageLineWindow.ShowQuestion(MyLanguage[76]) == DialogResult.Yes)
+                if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionVarious]) == DialogResult.Yes)
                 {
                     return null;
                 }
@@ -1245,7 +1245,7 @@ namespace MiveTix
                 // stored text instead of the typed one.
                 if (Item.TipTextDictionary != null)
                 {
-                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[77]) == DialogResult.Yes)
+                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionVariousInfo]) == DialogResult.Yes)
                     {
                         Item.TipTextDictionary = null;
                     }
@@ -1280,7 +1280,7 @@ namespace MiveTix
             {
                 if (Item.LinkPathDictionary != null)
                 {
-                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[78]) == DialogResult.Yes)
+                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionVariousUrl]) == DialogResult.Yes)
                     {
                         Item.LinkPathDictionary = null;
                     }
@@ -1360,112 +1360,112 @@ namespace MiveTix
             MyLineY = SetTool() + HeightMargin2;
 
             // Image
-            MyLineY = SetGroup(Group_Image, 0);
+            MyLineY = SetGroup(Group_Image, MiveTixLanguage.HelpWriterPageItemWindowGroupImage);
 
             // 1
-            MyLineX += SetButtonImage(Button_ImageOpen, Image_Open, 4).Width;
-            MyLineX += SetButtonImage(Button_ImageEdit, Image_Setting, 5).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_ImageLanguage, Image_Language, 6).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_ImageRefresh, Image_Refresh, 7).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_ImageOpen, Image_Open, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageOpen).Width;
+            MyLineX += SetButtonImage(Button_ImageEdit, Image_Setting, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageEdit).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_ImageLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageLanguage).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_ImageRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageRefresh).Width + HeightMargin;
             // The sample strings only size the labels. The real text is set later.
-            MyLineY += SetLabelSize(Label_ImageUrl, "12345678901234567890", 41).Height + HeightMargin2;
+            MyLineY += SetLabelSize(Label_ImageUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageUrl).Height + HeightMargin2;
 
             // 2
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_ImageSize, 22, 23).Width;
-            MyLineX += SetChecked(true, Checked_ImageResize, 45).Width;
+            MyLineX += SetLabel(Label_ImageSize, MiveTixLanguage.HelpWriterPageItemWindowLabelImageSize, MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageSize).Width;
+            MyLineX += SetChecked(true, Checked_ImageResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedImageResize).Width;
             MyLineX += SetValueInt32(Value_ImageWidth, 1, 20000).Width;
             MyLineX += SetValueInt32(Value_ImageHeight, 1, 20000).Width + WidthMargin;
             MyLineX += SetLabel(Label_ImageOriginalByteSize, "1234 Bytes", 24).Width + WidthMargin;
-            MyLineY += SetCheckedSize(true, Checked_ImageExpanded, 55).Height + HeightMargin2;
+            MyLineY += SetCheckedSize(true, Checked_ImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedImageExpanded).Height + HeightMargin2;
 
             // 3
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_ImageCompress, 25).Width;
-            MyLineX += SetChecked(false, Checked_ImagePng, 46).Width;
-            MyLineX += SetChecked(false, Checked_ImageJpeg, 47).Width;
-            MyLineX += SetButtonImage(Button_ImagePreview, Image_ImagePreview, 8).Width;
-            MyLineX += SetImageSlider(60, 20, 100, TDGlobalSetting.ZoomInt32(80), 59).Width;
+            MyLineX += SetLabel(Label_ImageCompress, MiveTixLanguage.HelpWriterPageItemWindowLabelImageCompress).Width;
+            MyLineX += SetChecked(false, Checked_ImagePng, MiveTixLanguage.HelpWriterPageItemWindowCheckedImagePng).Width;
+            MyLineX += SetChecked(false, Checked_ImageJpeg, MiveTixLanguage.HelpWriterPageItemWindowCheckedImageJpeg).Width;
+            MyLineX += SetButtonImage(Button_ImagePreview, Image_ImagePreview, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImagePreview).Width;
+            MyLineX += SetImageSlider(60, 20, 100, TDGlobalSetting.ZoomInt32(80), MiveTixLanguage.HelpWriterPageItemWindowSliderTipImageJpeg).Width;
             MyLineX += SetValueInt32(Value_ImageQuality, 20, 100).Width + WidthMargin;
-            MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", 26).Width;
+            MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageOrginalSize).Width;
             MyLineY += SetLabelSize(Label_ImageByteSize, "1234 Bytes", 42).Height + HeightMargin2;
             MyLineY = SetGroupEnd(Group_Image);
 
             // Player
-            MyLineY = SetGroup(Group_Player, 1);
+            MyLineY = SetGroup(Group_Player, MiveTixLanguage.HelpWriterPageItemWindowGroupPlayer);
 
             // 1
-            MyLineX += SetButtonImage(Button_PlayerOpen, Image_Open, 9).Width;
+            MyLineX += SetButtonImage(Button_PlayerOpen, Image_Open, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerOpen).Width;
             MyLineX += SetButtonImage(Button_PlayerEdit, Image_Setting, 5).Width;
-            MyLineX += SetButtonImage(Button_PlayerRun, Image_Play, 10).Width;
-            MyLineX += SetButtonColor(Button_PlayerColor, 19).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_PlayerLanguage, Image_Language, 11).Width;
-            MyLineX += SetButtonImage(Button_PlayerPreview, Image_Image, 12).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_PlayerRefresh, Image_Refresh, 13).Width + HeightMargin;
-            MyLineY += SetLabelSize(Label_PlayerUrl, "12345678901234567890", 43).Height + HeightMargin2;
+            MyLineX += SetButtonImage(Button_PlayerRun, Image_Play, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerRun).Width;
+            MyLineX += SetButtonColor(Button_PlayerColor, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerColor).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_PlayerLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerLanguage).Width;
+            MyLineX += SetButtonImage(Button_PlayerPreview, Image_Image, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerPreview).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_PlayerRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerRefresh).Width + HeightMargin;
+            MyLineY += SetLabelSize(Label_PlayerUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerUrl).Height + HeightMargin2;
 
             // 2
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_PlayerImageSize, 27, 28).Width;
-            MyLineX += SetChecked(true, Checked_PlayerImageResize, 48).Width;
+            MyLineX += SetLabel(Label_PlayerImageSize, MiveTixLanguage.HelpWriterPageItemWindowLabelPlayerImageSize, MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerImageSize).Width;
+            MyLineX += SetChecked(true, Checked_PlayerImageResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageResize).Width;
             MyLineX += SetValueInt32(Value_PlayerImageWidth, 1, 10000).Width;
             MyLineX += SetValueInt32(Value_PlayerImageHeight, 1, 10000).Width;
-            MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", 29).Width + WidthMargin;
-            MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, 56).Height + HeightMargin2;
+            MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerOrginalSize).Width + WidthMargin;
+            MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageExpanded).Height + HeightMargin2;
 
             // 3
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_PlayerOperation, 30).Width + WidthMargin;
-            MyLineX += SetChecked(true, Checked_PlayerRepeat, 49).Width;
-            MyLineX += SetChecked(true, Checked_PlayerPosition, 50).Width;
-            MyLineX += SetChecked(true, Checked_PlayerVolume, 51).Width + WidthMargin;
-            MyLineY += SetLabelSize(Label_PlayerInfo, "Picture Animation     00:00:00", 44).Height + HeightMargin2;
+            MyLineX += SetLabel(Label_PlayerOperation, MiveTixLanguage.HelpWriterPageItemWindowLabelPlayerOperation).Width + WidthMargin;
+            MyLineX += SetChecked(true, Checked_PlayerRepeat, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerRepeat).Width;
+            MyLineX += SetChecked(true, Checked_PlayerPosition, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerPosition).Width;
+            MyLineX += SetChecked(true, Checked_PlayerVolume, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerVolume).Width + WidthMargin;
+            MyLineY += SetLabelSize(Label_PlayerInfo, "Picture Animation     00:00:00", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerInfo).Height + HeightMargin2;
             MyLineY = SetGroupEnd(Group_Player);
 
             // Text
-            MyLineY = SetGroup(Group_Text, 2);
+            MyLineY = SetGroup(Group_Text, MiveTixLanguage.HelpWriterPageItemWindowGroupText);
 
             // 1
-            MyLineX += SetButtonImage(Button_TextEdit, Image_TextFont, 14).Width;
-            MyLineX += SetButtonImage(Button_TextLanguage, Image_Language, 15).Width + HeightMargin;
-            MyLineY += SetChecked(true, Checked_TextResize, 52, 53).Height + HeightMargin2;
+            MyLineX += SetButtonImage(Button_TextEdit, Image_TextFont, MiveTixLanguage.HelpWriterPageItemWindowButtonTipTextEdit).Width;
+            MyLineX += SetButtonImage(Button_TextLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipTextLanguage).Width + HeightMargin;
+            MyLineY += SetChecked(true, Checked_TextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTipTextResize).Height + HeightMargin2;
             MyLineY = SetGroupEnd(Group_Text);
 
             // Various
-            MyLineY = SetGroup(Group_Various, 3);
+            MyLineY = SetGroup(Group_Various, MiveTixLanguage.HelpWriterPageItemWindowGroupVarious);
 
             // 1
-            MyLineX += SetButtonImage(Button_VariousDelete, Image_Delete, 16).Width + WidthMargin;
-            MyLineX += SetLabel(Label_VariousHover, 31, 32).Width;
+            MyLineX += SetButtonImage(Button_VariousDelete, Image_Delete, MiveTixLanguage.HelpWriterPageItemWindowButtonTipVariousDelete).Width + WidthMargin;
+            MyLineX += SetLabel(Label_VariousHover, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousHover, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousHover).Width;
             MyLineX += SetValueInt32(Value_VariousHoverX, 0, 127).Width;
             MyLineX += SetValueInt32(Value_VariousHoverY, 0, 127).Width + WidthMargin;
-            MyLineX += SetLabel(Label_VariousFullscreen, 33, 34).Width;
-            MyLineY += SetCheckedSize(true, Checked_VariousFullscreen, 57).Height + HeightMargin2;
+            MyLineX += SetLabel(Label_VariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousFullscreen).Width;
+            MyLineY += SetCheckedSize(true, Checked_VariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousFullscreen).Height + HeightMargin2;
 
             // 2
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_VariousTipText, 35, 36).Width;
-            MyLineX += SetButtonImage(Button_VariousTipTextLanguage, Image_Language, Button_VariousTipTextLanguage).Width;
+            MyLineX += SetLabel(Label_VariousTipText, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousTip, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousTip).Width;
+            MyLineX += SetButtonImage(Button_VariousTipTextLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipVariousTip).Width;
             MyLineY += SetValueStringSize(true, Value_VariousTipText, 200).Height + HeightMargin2;
 
             // 3
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_VariousLink, 37, 38).Width;
-            MyLineX += SetButtonImage(Button_VariousLinkPathLanguage, Image_Language, Button_VariousLinkPathLanguage).Width;
+            MyLineX += SetLabel(Label_VariousLink, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousLink, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousLink).Width;
+            MyLineX += SetButtonImage(Button_VariousLinkPathLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipVariousLink).Width;
             MyLineY += SetValueStringSize(true, Value_VariousLinkPath, 10000).Height + HeightMargin2;
 
             // 4
             MyLineX = MyPadding.Left;
-            MyLineX += SetLabel(Label_VariousFieldID, 39, 40).Width;
+            MyLineX += SetLabel(Label_VariousFieldID, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousFieldID, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousFieldID).Width;
             MyLineX += SetValueString(true, Value_VariousFieldID, "1234567890123456789012345678901234567890", 200).Width;
-            MyLineX += SetChecked(true, Checked_VariousShowHorizontal, 54).Width;
-            MyLineY += SetCheckedSize(true, Checked_VariousShowVertical, 58).Height + HeightMargin2;
+            MyLineX += SetChecked(true, Checked_VariousShowHorizontal, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousShowHorizontal).Width;
+            MyLineY += SetCheckedSize(true, Checked_VariousShowVertical, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousShowVertical).Height + HeightMargin2;
             MyLineY = SetGroupEnd(Group_Various);
 
             MyLineX = MyPadding.Left;
             // Button
-            SetButtonText(true, true, Button_Apply, 20);
-            MyLineY += SetButtonText(true, false, Button_Cancel, 21).Height;
+            SetButtonText(true, true, Button_Apply, MiveTixLanguage.HelpWriterPageItemWindowButtonApply);
+            MyLineY += SetButtonText(true, false, Button_Cancel, MiveTixLanguage.HelpWriterPageItemWindowButtonCancel).Height;
 
             MyWindowSize = new Size(MyLineWidth + MyPadding.Right, MyLineY + MyPadding.Bottom);
         }
@@ -1841,15 +1841,15 @@ namespace MiveTix
             MyTool.ItemGroupSelect += Tool_ItemGroupSelect;
             MyTool.ItemValueChanged += Tool_ItemValueChanged;
 
-            SetToolButton(Tool_Empty, Image_Empty, 60);
-            SetToolButton(Tool_Image, Image_Image, 61);
-            SetToolButton(Tool_Player, Image_Player, 62);
-            SetToolButton(Tool_Text, Image_Text, 63);
+            SetToolButton(Tool_Empty, Image_Empty, MiveTixLanguage.HelpWriterPageItemWindowToolButtonTipEmpty);
+            SetToolButton(Tool_Image, Image_Image, MiveTixLanguage.HelpWriterPageItemWindowToolButtonTipImage);
+            SetToolButton(Tool_Player, Image_Player, MiveTixLanguage.HelpWriterPageItemWindowToolButtonTipPlayer);
+            SetToolButton(Tool_Text, Image_Text, MiveTixLanguage.HelpWriterPageItemWindowToolButtonTipText);
 
             MyTool.AddEmptyField(true, TDGlobalSetting.ZoomInt32(29));
-            SetToolTextImage(Tool_FieldSize, Image_FieldSize, 64);
-            SetToolValueInt32(Tool_FieldWidth, 65);
-            SetToolValueInt32(Tool_FieldHeight, 66);
+            SetToolTextImage(Tool_FieldSize, Image_FieldSize, MiveTixLanguage.HelpWriterPageItemWindowToolButtonTipFieldSize);
+            SetToolValueInt32(Tool_FieldWidth, MiveTixLanguage.HelpWriterPageItemWindowToolValueTipFieldWidth);
+            SetToolValueInt32(Tool_FieldHeight, MiveTixLanguage.HelpWriterPageItemWindowToolValueTipFieldHeight);
 
             MyTool.UpdateList();
             MyPanel.AddControl(true, 0, MyTool, new Point(0, MyPadding.Top), MyTool.Height);
@@ -2106,7 +2106,7 @@ namespace MiveTix
                             {
                                 if (Arguments.Item.Item.Type == MyPageType)
                                 {
-                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[79]) != DialogResult.Yes)
+                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionDelete]) != DialogResult.Yes)
                                     {
                                         return;
                                     }
@@ -2129,7 +2129,7 @@ namespace MiveTix
                             {
                                 if (Arguments.Item.Item.Type == MyPageType)
                                 {
-                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[79]) != DialogResult.Yes)
+                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionDelete]) != DialogResult.Yes)
                                     {
                                         return;
                                     }
@@ -2152,7 +2152,7 @@ namespace MiveTix
                             {
                                 if (Arguments.Item.Item.Type == MyPageType)
                                 {
-                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[79]) != DialogResult.Yes)
+                                    if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageQuestionDelete]) != DialogResult.Yes)
                                     {
                                         return;
                                     }
@@ -2647,7 +2647,7 @@ namespace MiveTix
                 }
                 else
                 {
-                    TDMessageLineWindow.ShowError(MyLanguage[70], MyPlayerUrl);
+                    TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorPlayerLoad], MyPlayerUrl);
                     return;
                 }
             }
@@ -3023,7 +3023,7 @@ namespace MiveTix
                     {
                         CloseWaitImageInternet();
                         MyWindow.Device.Cursor = Cursors.Default;
-                        TDMessageLineWindow.ShowError(MyLanguage[69], MyImageInternetUrl);
+                        TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorImageDownload], MyImageInternetUrl);
                     }
                     break;
             }
@@ -3079,7 +3079,7 @@ namespace MiveTix
         {
             CloseWaitImageInternet();
             TDProgressWindow.Hide();
-            TDMessageLineWindow.ShowError(MyLanguage[69], MyImageInternetUrl);
+            TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorImageDownload], MyImageInternetUrl);
             MyImageDownload = null;
             MyImageInternetUrl = null;
         }
@@ -3150,7 +3150,7 @@ namespace MiveTix
                     {
                         CloseWaitPlayerInternet();
                         MyWindow.Device.Cursor = Cursors.Default;
-                        TDMessageLineWindow.ShowError(MyLanguage[72], MyPlayerInternetUrl);
+                        TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorDownload], MyPlayerInternetUrl);
                     }
                     break;
             }
@@ -3239,7 +3239,7 @@ namespace MiveTix
         {
             CloseWaitPlayerInternet();
             TDProgressWindow.Hide();
-            TDMessageLineWindow.ShowError(MyLanguage[72], MyPlayerInternetUrl);
+            TDMessageLineWindow.ShowError(MyLanguage[MiveTixLanguage.HelpWriterPageItemWindowMessageErrorDownload], MyPlayerInternetUrl);
             MyPlayerDownload = null;
             MyPlayerInternetUrl = null;
         }
