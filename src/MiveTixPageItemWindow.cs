@@ -580,7 +580,7 @@ namespace MiveTix
                         MyImageJpegQuality = 100;
                         MyImageSlider.Value = 100;
                         MyImageSlider.DrawControl();
-                        MyValueArray[Value_ImageQuality].Value = (int)100;
+                        MyValueArray[Value_ImageQuality].Value = 100;
                         MyValueArray[Value_ImageQuality].DrawControl();
                     }
                     break;
@@ -651,7 +651,7 @@ namespace MiveTix
                     MyImageJpegQuality = 100;
                     MyImageSlider.Value = 100;
                     MyImageSlider.DrawControl();
-                    MyValueArray[Value_ImageQuality].Value = (int)100;
+                    MyValueArray[Value_ImageQuality].Value = 100;
                     MyValueArray[Value_ImageQuality].DrawControl();
                 }
                 break;
@@ -2326,7 +2326,7 @@ namespace MiveTix
                         MyImageJpegQuality = 100;
                         MyImageSlider.Value = 100;
                         MyImageSlider.DrawControl();
-                        MyValueArray[Value_ImageQuality].Value = (int)100;
+                        MyValueArray[Value_ImageQuality].Value = 100;
                         MyValueArray[Value_ImageQuality].DrawControl();
                     }
                     break;
@@ -3268,10 +3268,10 @@ namespace MiveTix
                 return;
             }
 
-            switch ((int)Type)
+            switch (Type)
             {
-                case (int)TDWindowFieldType.Option: ButtonApply(false); break;
-                case (int)TDWindowFieldType.Help: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldEdit"); break;
+                case TDWindowFieldType.Option: ButtonApply(false); break;
+                case TDWindowFieldType.Help: TDHelpReaderWindow.ShowDialog("HelpWriter", "HelpWriter.tdhr", "FieldEdit"); break;
             }
         }
 
