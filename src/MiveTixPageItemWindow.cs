@@ -293,21 +293,21 @@ namespace MiveTix
         /// </summary>
         private string GetPlayerInfo()
         {
-            string Extra = string.Empty;
+            string Info = string.Empty;
 
             switch (MyPlayerType)
             {
-                case TDHelpPlayerType.Audio: Extra = "Sound"; break;
-                case TDHelpPlayerType.AudioImage: Extra = "Sound / Image"; break;
-                case TDHelpPlayerType.Video: Extra = "Video"; break;
-                case TDHelpPlayerType.VideoAudio: Extra = "Video / Audio"; break;
-                case TDHelpPlayerType.Gif: Extra = "Gif"; break;
-                case TDHelpPlayerType.PictureAnimation: Extra = "Picture Animation"; break;
+                case TDHelpPlayerType.Audio: Info = "Sound"; break;
+                case TDHelpPlayerType.AudioImage: Info = "Sound / Image"; break;
+                case TDHelpPlayerType.Video: Info = "Video"; break;
+                case TDHelpPlayerType.VideoAudio: Info = "Video / Audio"; break;
+                case TDHelpPlayerType.Gif: Info = "Gif"; break;
+                case TDHelpPlayerType.PictureAnimation: Info = "Picture Animation"; break;
             }
-            Extra = Extra + "     " + MyPlayerTimeSpan.Hours.ToString("D2") + ":" + MyPlayerTimeSpan.Minutes.ToString("D2") + ":"
+            Info = Info + "     " + MyPlayerTimeSpan.Hours.ToString("D2") + ":" + MyPlayerTimeSpan.Minutes.ToString("D2") + ":"
                 + MyPlayerTimeSpan.Seconds.ToString("D2");
 
-            return Extra;
+            return Info;
         }
 
         private void EnabledImageGroup(bool Enabled)
