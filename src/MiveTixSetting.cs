@@ -18,7 +18,7 @@ namespace MiveTix
     /// <summary>
     /// The kind of change a page-setting event reports.
     /// </summary>
-    public enum MiveTixPageSettingUpdate      // Add 9
+    public enum MiveTixPageSettingUpdate
     {
         Paint, Size, SizeEnd, Horizontal, Vertical, Image, ImageTimer
     }
@@ -26,7 +26,7 @@ namespace MiveTix
     /// <summary>
     /// The kind of change a directory-setting event reports.
     /// </summary>
-    public enum MiveTixDirectorySettingUpdate      // Add 9
+    public enum MiveTixDirectorySettingUpdate
     {
         Paint, Size, Play, Stop, PageNew, PageOpen, PageRemove, ExpandedImage
     }
@@ -34,7 +34,7 @@ namespace MiveTix
     /// <summary>
     /// The memory category to be refreshed.
     /// </summary>
-    public enum MiveTixMemoryUpdate      // Add 9
+    public enum MiveTixMemoryUpdate
     {
         Image, Player, Page, FieldID
     }
