@@ -13,22 +13,22 @@ namespace MiveTix
         {
             // ThreadObject must be the MiveTixVideo passed by RunItem; any other object makes
             // the cast throw.
-            MiveTixVideo Type = (MiveTixVideo)this.ThreadObject;
+            MiveTixVideo Item = (MiveTixVideo)this.ThreadObject;
             TDVideoPlayer Video = new TDVideoPlayer();
-            if(Video.OpenSource(Type.Memory))
+            if(Video.OpenSource(Item.Memory))
             {
-                Type.Duration = Video.Duration;
+                Item.Duration = Video.Duration;
                 if(Video.HasVideo)
                 {
                     if(Video.HasAudio)
                     {
-                        Type.Type = TDHelpPlayerType.VideoAudio;
+                        Item.Type = TDHelpPlayerType.VideoAudio;
                     }
                     else
                     {
-                        Type.Type = TDHelpPlayerType.Video;
+                        Item.Type = TDHelpPlayerType.Video;
                     }
-                    Type.Size = Video.Size;
+                    Item.Size = Video.Size;
                     Video.Release();
                 }
                 else
@@ -37,16 +37,16 @@ namespace MiveTix
                     // check.
                     Video.Release();
                     TDAudioThumbnail Audio = new TDAudioThumbnail();
-                    if(Audio.OpenSource(Type.Memory) && Audio.Image != null)
+                    if(Audio.OpenSource(Item.Memory) && Audio.Image != null)
                     {
-                        Type.Type = TDHelpPlayerType.AudioImage;
-                        Type.Size = Audio.Image.Size;
+                        Item.Type = TDHelpPlayerType.AudioImage;
+                        Item.Size = Audio.Image.Size;
                         Audio.Release();
                     }
                     else
                     {
-                        Type.Type = TDHelpPlayerType.Audio;
-                        Type.Size = new System.Drawing.Size();
+                        Item.Type = TDHelpPlayerType.Audio;
+                        Item.Size = new System.Drawing.Size();
                         Audio.Release();
                     }
                 }
@@ -55,7 +55,7 @@ namespace MiveTix
             {
                 Video.Release();
                 // Duration, Type and Size keep their default values when opening fails.
-                Type.Error = true;
+                Item.Error = true;
             }
         }
 
