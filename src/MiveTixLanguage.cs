@@ -93,10 +93,10 @@ namespace MiveTix
 		public const int HelpWriterPageItemWindowLabelTipImageSize = 23;
 		public const int HelpWriterPageItemWindowLabelTipImageByteSize = 24;
 		public const int HelpWriterPageItemWindowLabelImageCompress = 25;
-		public const int HelpWriterPageItemWindowLabelTipImageOrginalSize = 26;
+		public const int HelpWriterPageItemWindowLabelTipImageOriginalSize = 26;
 		public const int HelpWriterPageItemWindowLabelPlayerImageSize = 27;
 		public const int HelpWriterPageItemWindowLabelTipPlayerImageSize = 28;
-		public const int HelpWriterPageItemWindowLabelTipPlayerOrginalSize = 29;
+		public const int HelpWriterPageItemWindowLabelTipPlayerOriginalSize = 29;
 		public const int HelpWriterPageItemWindowLabelPlayerOperation = 30;
 		public const int HelpWriterPageItemWindowLabelVariousHover = 31;
 		public const int HelpWriterPageItemWindowLabelTipVariousHover = 32;
@@ -109,7 +109,7 @@ namespace MiveTix
 		public const int HelpWriterPageItemWindowLabelVariousFieldID = 39;
 		public const int HelpWriterPageItemWindowLabelTipVariousFieldID = 40;
 		public const int HelpWriterPageItemWindowLabelTipImageUrl = 41;
-		public const int HelpWriterPageItemWindowLabelTipImageOrginalByteSize = 42;
+		public const int HelpWriterPageItemWindowLabelTipImageOriginalByteSize = 42;
 		public const int HelpWriterPageItemWindowLabelTipPlayerUrl = 43;
 		public const int HelpWriterPageItemWindowLabelTipPlayerInfo = 44;
 		public const int HelpWriterPageItemWindowCheckedImageResize = 45;
@@ -658,11 +658,11 @@ namespace MiveTix
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageSize] = "Darstellungsgröße in Breite und Höhe mit einem Maximum von 6000 x 6000."; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageByteSize] = "Speichergröße in Bytes"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelImageCompress] = "Komprimierung"; /* Beschriftungsfeld */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOrginalSize] = "Bildgröße in Breite und Höhe"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOriginalSize] = "Bildgröße in Breite und Höhe"; /* Punktinformation */
 					
 					StringArrayInUse[HelpWriterPageItemWindowLabelPlayerImageSize] = "Größe"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerImageSize] = "Darstellungsgröße in Breite und Höhe mit einem Maximum von 6000 x 6000."; /* Punktinformation */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerOrginalSize] = "Bildgröße in Breite und Höhe"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerOriginalSize] = "Bildgröße in Breite und Höhe"; /* Punktinformation */
 
 					StringArrayInUse[HelpWriterPageItemWindowLabelPlayerOperation] = "Steuerung"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelVariousHover] = "Feld hervorheben"; /* Beschriftungsfeld */
@@ -676,7 +676,7 @@ namespace MiveTix
 					StringArrayInUse[HelpWriterPageItemWindowLabelVariousFieldID] = "Feld ID"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipVariousFieldID] = "Beim Drücken auf das Feld wird das angegebenen Feld horizontal und vertikal zentriert anzeigt."; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageUrl] = "Dateipfad oder Internetadresse"; /* Punktinformation */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOrginalByteSize] = "Speichergröße in Bytes"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOriginalByteSize] = "Speichergröße in Bytes"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerUrl] = "Dateipfad oder Internetadresse"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerInfo] = "Format, Abspieldauer in Stunden, Minuten und Sekunden"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowCheckedImageResize] = "einstellen"; /* Kontrollkästchen */
@@ -744,11 +744,11 @@ namespace MiveTix
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageSize] = "Display size in width and height with a maximum of 6000 x 6000."; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageByteSize] = "Memory size in bytes"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelImageCompress] = "Compression"; /* Beschriftungsfeld */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOrginalSize] = "Image size in width and height"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOriginalSize] = "Image size in width and height"; /* Punktinformation */
 					
 					StringArrayInUse[HelpWriterPageItemWindowLabelPlayerImageSize] = "Size"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerImageSize] = "Display size in width and height with a maximum of 6000 x 6000."; /* Punktinformation */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerOrginalSize] = "Image size in width and height"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerOriginalSize] = "Image size in width and height"; /* Punktinformation */
 
 					StringArrayInUse[HelpWriterPageItemWindowLabelPlayerOperation] = "Operation"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelVariousHover] = "Hover field"; /* Beschriftungsfeld */
@@ -762,7 +762,7 @@ namespace MiveTix
 					StringArrayInUse[HelpWriterPageItemWindowLabelVariousFieldID] = "Field ID"; /* Beschriftungsfeld */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipVariousFieldID] = "Pressing on the field, the specified field is centered horizontally and vertically displays."; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageUrl] = "File path or internet address"; /* Punktinformation */
-					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOrginalByteSize] = "Memory size in bytes"; /* Punktinformation */
+					StringArrayInUse[HelpWriterPageItemWindowLabelTipImageOriginalByteSize] = "Memory size in bytes"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerUrl] = "File path or internet address"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowLabelTipPlayerInfo] = "Format, playing time in hours, minutes and seconds"; /* Punktinformation */
 					StringArrayInUse[HelpWriterPageItemWindowCheckedImageResize] = "set to"; /* Kontrollkästchen */

@@ -1387,7 +1387,7 @@ namespace MiveTix
             MyLineX += SetButtonImage(Button_ImagePreview, Image_ImagePreview, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImagePreview).Width;
             MyLineX += SetImageSlider(60, 20, 100, TDGlobalSetting.ZoomInt32(80), MiveTixLanguage.HelpWriterPageItemWindowSliderTipImageJpeg).Width;
             MyLineX += SetValueInt32(Value_ImageQuality, 20, 100).Width + WidthMargin;
-            MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageOrginalSize).Width;
+            MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageOriginalSize).Width;
             MyLineY += SetLabelSize(Label_ImageByteSize, "1234 Bytes", 42).Height + HeightMargin2;
             MyLineY = SetGroupEnd(Group_Image);
 
@@ -1410,7 +1410,7 @@ namespace MiveTix
             MyLineX += SetChecked(true, Checked_PlayerImageResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageResize).Width;
             MyLineX += SetValueInt32(Value_PlayerImageWidth, 1, 10000).Width;
             MyLineX += SetValueInt32(Value_PlayerImageHeight, 1, 10000).Width;
-            MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerOrginalSize).Width + WidthMargin;
+            MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerOriginalSize).Width + WidthMargin;
             MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageExpanded).Height + HeightMargin2;
 
             // 3
