@@ -231,12 +231,12 @@ namespace TDDraw
                 }
                 Pixels[i] = unchecked((int)Pixel);
             }
-            Bitmap Result2 = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
-            BitmapData Out = Result2.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            Bitmap Filtered = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
+            BitmapData Out = Filtered.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
             for (int y = 0; y < Height; y++) Marshal.Copy(Pixels, y * Width, Out.Scan0 + y * Out.Stride, Width);
-            Result2.UnlockBits(Out);
+            Filtered.UnlockBits(Out);
             Source = new Rectangle(0, 0, Width, Height);
-            return Result2;
+            return Filtered;
         }
 
         private void Blit(TDDrawImage Image, int PosX, int PosY, Filter Mode, uint Color, bool Copy)
