@@ -356,10 +356,10 @@ namespace TDDrawUser
         /// <summary>
         /// Writes the document to SavePath (writer format when Writer_Support, else reader format
         /// without originals and without the bytes of downloaded or streamed media), in parts of
-        /// Writer_Density bytes when it is larger. With P2 and no path only FileSize and
+        /// SplitSize bytes when it is larger. With P2 and no path only FileSize and
         /// PreviewFilePosition are worked out. 0 = done, 9 = the file cannot be made, 1 = writing failed.
         /// </summary>
-        public int Save(bool Writer_Support, bool P2, string SavePath, long Writer_Density)
+        public int Save(bool Writer_Support, bool P2, string SavePath, long SplitSize)
         {
             if (LanguageDictionary.Count > 0) MakeLanguage(LanguageLetter);
             byte[] Preview = (Writer_Support ? PreviewLoadByteArray : PreviewByteArray) ?? new byte[0];
@@ -395,7 +395,7 @@ namespace TDDrawUser
             }
             FileSize = Data.LongLength;
             if (P2 && SavePath == null) return 0;
-            long Part = Writer_Density > 0 ? Writer_Density : Data.LongLength;
+            long Part = SplitSize > 0 ? SplitSize : Data.LongLength;
             for (int Index = 0; Index * Part < Data.LongLength || Index == 0; Index++)
             {
                 string Path = Index == 0 ? SavePath : SavePath + "." + Index;
