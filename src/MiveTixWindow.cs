@@ -35,7 +35,7 @@ namespace MiveTix
         private TDMainToolItem MyToolMemory;
         private TDMainToolItem MyToolReadOnly;
         private TDMainToolItem MyToolJumpBack;
-        private TDMainToolItem MyToolLanugage;
+        private TDMainToolItem MyToolLanguage;
 
         private TDSetting MySetting;
 
@@ -136,7 +136,7 @@ namespace MiveTix
             MyMainControl.AddToolEmpty();
             MyToolReadOnly = MyMainControl.AddToolImageButton(true , true , 5 , 5 , MyLanguage[10]);
             MyToolJumpBack = MyMainControl.AddToolImageButton(true , false , 9 , 9 , MyLanguage[12]);
-            MyToolLanugage = MyMainControl.AddToolImageTextButton(true , true , 8 , 8 , MyLanguageNeutral , 4292106004u , MyLanguage[11]);
+            MyToolLanguage = MyMainControl.AddToolImageTextButton(true , true , 8 , 8 , MyLanguageNeutral , 4292106004u , MyLanguage[11]);
 
             MyDirectory = new MiveTixDirectoryControl(new TDSpliterScroll(MyMainControl));
             MyDirectory.SelectEvent += new MiveTixDirectoryControl.SelectHandle(Directory_SelectEvent);
@@ -792,7 +792,7 @@ namespace MiveTix
 
         private void ToolUpdateLanguage(string Text)
         {
-            MyMainControl.UpdateToolImageText(MyToolLanugage , Text);
+            MyMainControl.UpdateToolImageText(MyToolLanguage , Text);
             MyMainControl.UpdateToolWidth();
             MyMainControl.UpdatePaint(false);
             MyMainControl.UpdateToolClip();
@@ -1151,7 +1151,7 @@ namespace MiveTix
 
         private void Page_LanguageChooseEvent(MiveTixLanguageItem Item)
         {
-            MyToolLanugage.Select = false;
+            MyToolLanguage.Select = false;
 
             ToolUpdateLanguage(Item.Name);
             MyDirectory.RemoveSelect(false);

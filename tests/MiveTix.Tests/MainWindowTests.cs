@@ -55,7 +55,7 @@ namespace MiveTix.Tests
         {
             var item = Drive.Get<TDMainToolItem>(Writer, Tool);
             Drive.Call(Writer, "MainControl_ToolClickEvent", true, item, ID);
-            if (Tool == "MyToolReadOnly" || Tool == "MyToolLanugage") item.Select = !item.Select;
+            if (Tool == "MyToolReadOnly" || Tool == "MyToolLanguage") item.Select = !item.Select;
             Drive.Call(Writer, "MainControl_ToolClickEvent", false, item, ID);
         }
 
@@ -340,9 +340,9 @@ namespace MiveTix.Tests
         public void LanguageToggleShowsTheLanguageTable()
         {
             MiveTixWindow writer = Start();
-            Click(writer, "MyToolLanugage", 8);
+            Click(writer, "MyToolLanguage", 8);
             Assert.True(Page(writer).UseLanguage);
-            Click(writer, "MyToolLanugage", 8);
+            Click(writer, "MyToolLanguage", 8);
             Assert.False(Page(writer).UseLanguage);
         }
 
