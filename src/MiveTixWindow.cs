@@ -125,18 +125,18 @@ namespace MiveTix
             MyMainControl.InfoArgs.AddFileExtension("Two Dimensional Help Writer" , ".tdhw" , MyLanguage[1]);
             MyMainControl.InfoArgs.AddFileExtension("Two Dimensional Help Reader" , ".tdhr" , MyLanguage[2]);
 
-            MyToolNew = MyMainControl.AddToolImageButton(true , false , 0 , 0 , MyLanguage[3]);
-            MyToolOpen = MyMainControl.AddToolImageButton(true , false , 1 , 1 , MyLanguage[4]);
-            MyToolSave = MyMainControl.AddToolImageButton(true , false , 2 , 2 , MyLanguage[5]);
+            MyToolNew = MyMainControl.AddToolImageButton(true , false , Symbol_New , Symbol_New , MyLanguage[3]);
+            MyToolOpen = MyMainControl.AddToolImageButton(true , false , Symbol_Open , Symbol_Open , MyLanguage[4]);
+            MyToolSave = MyMainControl.AddToolImageButton(true , false , Symbol_Save , Symbol_Save , MyLanguage[5]);
             MyMainControl.AddToolEmpty();
-            MyToolCopy = MyMainControl.AddToolImageButton(true , false , 3 , 3 , MyLanguage[6]);
-            MyToolInsert = MyMainControl.AddToolImageButton(true , false , 4 , 4 , MyLanguage[7]);
-            MyToolSetting = MyMainControl.AddToolImageButton(true , false , 6 , 6 , MyLanguage[8]);
-            MyToolMemory = MyMainControl.AddToolImageButton(true , false , 7 , 7 , MyLanguage[9]);
+            MyToolCopy = MyMainControl.AddToolImageButton(true , false , Symbol_Copy , Symbol_Copy , MyLanguage[6]);
+            MyToolInsert = MyMainControl.AddToolImageButton(true , false , Symbol_Insert , Symbol_Insert , MyLanguage[7]);
+            MyToolSetting = MyMainControl.AddToolImageButton(true , false , Symbol_Setting , Symbol_Setting , MyLanguage[8]);
+            MyToolMemory = MyMainControl.AddToolImageButton(true , false , Symbol_Memory , Symbol_Memory , MyLanguage[9]);
             MyMainControl.AddToolEmpty();
-            MyToolReadOnly = MyMainControl.AddToolImageButton(true , true , 5 , 5 , MyLanguage[10]);
-            MyToolJumpBack = MyMainControl.AddToolImageButton(true , false , 9 , 9 , MyLanguage[12]);
-            MyToolLanguage = MyMainControl.AddToolImageTextButton(true , true , 8 , 8 , MyLanguageNeutral , 4292106004u , MyLanguage[11]);
+            MyToolReadOnly = MyMainControl.AddToolImageButton(true , true , Symbol_ReadOnly , Symbol_ReadOnly , MyLanguage[10]);
+            MyToolJumpBack = MyMainControl.AddToolImageButton(true , false , Symbol_JumpBack , Symbol_JumpBack , MyLanguage[12]);
+            MyToolLanguage = MyMainControl.AddToolImageTextButton(true , true , Symbol_Language , Symbol_Language , MyLanguageNeutral , 4292106004u , MyLanguage[11]);
 
             MyDirectory = new MiveTixDirectoryControl(new TDSpliterScroll(MyMainControl));
             MyDirectory.SelectEvent += new MiveTixDirectoryControl.SelectHandle(Directory_SelectEvent);
@@ -1012,52 +1012,52 @@ namespace MiveTix
 
             switch (ID)
             {
-                case 0:
+                case Symbol_New:
                     {
                         ToolNew();
                         break;
                     }
-                case 1:
+                case Symbol_Open:
                     {
                         ToolOpen();
                         break;
                     }
-                case 2:
+                case Symbol_Save:
                     {
                         ToolSave();
                         break;
                     }
-                case 3:
+                case Symbol_Copy:
                     {
                         ToolCopy();
                         break;
                     }
-                case 4:
+                case Symbol_Insert:
                     {
                         ToolInsert();
                         break;
                     }
-                case 6:
+                case Symbol_Setting:
                     {
                         ToolSetting();
                         break;
                     }
-                case 7:
+                case Symbol_Memory:
                     {
                         ToolMemory();
                         break;
                     }
-                case 5:
+                case Symbol_ReadOnly:
                     {
                         ToolReadOnly(Item.Select);
                         break;
                     }
-                case 8:
+                case Symbol_Language:
                     {
                         ToolLanguage(Item.Select);
                         break;
                     }
-                case 9:
+                case Symbol_JumpBack:
                     {
                         ToolJumpBack();
                         break;
