@@ -616,26 +616,26 @@ namespace MiveTix
 
             MyWindow.Cursor = Cursors.WaitCursor;
 
-            bool Writer_Support;
+            bool UseWriter;
 
             if (MySaveArgs.FormatIndex == 0)
             {
-                Writer_Support = true;
+                UseWriter = true;
             }
             else
             {
-                Writer_Support = false;
+                UseWriter = false;
             }
 
-            long Writer_Density;
+            long SplitSize;
 
             if (MySaveArgs.UseSplitSize == true)
             {
-                Writer_Density = MySaveArgs.SplitSize;
+                SplitSize = MySaveArgs.SplitSize;
             }
             else
             {
-                Writer_Density = 2000000000L;
+                SplitSize = 2000000000L;
             }
 
             string SavePath = MySaveArgs.FilePath;
@@ -645,7 +645,7 @@ namespace MiveTix
             MySetting.SetBoolean("BackupSelect" , MySaveArgs.BackupSelect);
             MySetting.SetBoolean("SplitSelect" , MySaveArgs.SplitSelect);
 
-            int Result = MyMainItem.Save(Writer_Support , false , SavePath , Writer_Density);
+            int Result = MyMainItem.Save(UseWriter , false , SavePath , SplitSize);
 
             MyWindow.Cursor = Cursors.Hand;
 
@@ -1320,18 +1320,18 @@ namespace MiveTix
                 return;
             }
 
-            bool Writer_Support;
+            bool UseWriter;
 
             if (Args.FormatIndex == 0)
             {
-                Writer_Support = true;
+                UseWriter = true;
             }
             else
             {
-                Writer_Support = false;
+                UseWriter = false;
             }
 
-            if (MyMainItem.Save(Writer_Support , true , null , 0) != 0)
+            if (MyMainItem.Save(UseWriter , true , null , 0) != 0)
             {
                 Args.UseFileSize = false;
                 Args.UseSplitSize = false;
