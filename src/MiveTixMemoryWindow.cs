@@ -543,7 +543,7 @@ namespace MiveTix
             MyWriterByteSize += MyPreviewImageWriterByteSize;
             Row.AddRowSelectableEmpty();
             Row.AddEmpty();
-            Row.ItemList[4].Tag = (long)MyPreviewImageWriterByteSize;
+            Row.ItemList[4].Tag = MyPreviewImageWriterByteSize;
 
             return Row;
         }
@@ -689,7 +689,7 @@ namespace MiveTix
             Row.AddRowSelectableText(MyPreviewImageSize.Width + " x " + MyPreviewImageSize.Height);
             Row.AddRowSelectableText(GetByteString(MyPreviewImageReaderByteSize));
             MyReaderByteSize += MyPreviewImageReaderByteSize;
-            Row.ItemList[4].Tag = (long)MyPreviewImageReaderByteSize;
+            Row.ItemList[4].Tag = MyPreviewImageReaderByteSize;
             Row.AddEmpty();
 
             return Row;
