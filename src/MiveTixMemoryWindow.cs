@@ -872,10 +872,10 @@ namespace MiveTix
         /// </summary>
         private int SortWriterByteSize(TDRowItem X, TDRowItem Y)
         {
-            long _X = (long)X.ItemList[4].Tag;
-            long _Y = (long)Y.ItemList[4].Tag;
+            long ByteSizeX = (long)X.ItemList[4].Tag;
+            long ByteSizeY = (long)Y.ItemList[4].Tag;
 
-            return _Y.CompareTo(_X);
+            return ByteSizeY.CompareTo(ByteSizeX);
         }
 
         private int SortReaderName(TDRowItem X, TDRowItem Y)
@@ -885,10 +885,10 @@ namespace MiveTix
 
         private int SortReaderByteSize(TDRowItem X, TDRowItem Y)
         {
-            long _X = (long)X.ItemList[4].Tag;
-            long _Y = (long)Y.ItemList[4].Tag;
+            long ByteSizeX = (long)X.ItemList[4].Tag;
+            long ByteSizeY = (long)Y.ItemList[4].Tag;
 
-            return _Y.CompareTo(_X);
+            return ByteSizeY.CompareTo(ByteSizeX);
         }
 
         private int SortMemoryName(TDRowItem X, TDRowItem Y)
@@ -902,10 +902,10 @@ namespace MiveTix
         /// </summary>
         private int SortMemoryByteSize(TDRowItem X, TDRowItem Y)
         {
-            long _X = (long)X.ItemList[7].Tag;
-            long _Y = (long)Y.ItemList[7].Tag;
+            long ByteSizeX = (long)X.ItemList[7].Tag;
+            long ByteSizeY = (long)Y.ItemList[7].Tag;
 
-            return _Y.CompareTo(_X);
+            return ByteSizeY.CompareTo(ByteSizeX);
         }
 
         /// <summary>
