@@ -15,7 +15,6 @@ namespace MiveTix
         public delegate void ShowFieldHandle( bool UseHorizontal, bool UseVertical, string ID );
         public delegate void SelectHandle( bool Select );
 
-        //// Add 8
         public bool InsertItem( TDHelpPageItem Item )
         {
             if ( MyPage == null ) {
@@ -160,7 +159,6 @@ namespace MiveTix
             return true;
         }
 
-        //// Add 8
         public void InstallNew( TDHelpMain MainItem )
         {
             // 페이지 편집
@@ -204,7 +202,6 @@ namespace MiveTix
             MyScroll.PosY = 0;
         }
 
-        //// Add 8
         public void InstallMain( TDHelpMain MainItem )
         {
             MyMainItem = MainItem;
@@ -236,7 +233,6 @@ namespace MiveTix
             }
         }
 
-        // Add 8
         public void InstallPage( TDHelpPage PageItem )
         {
             RemoveSelect( false );
@@ -287,7 +283,6 @@ namespace MiveTix
             StartImageDownload();
         }
 
-        //// Add 8
         public void UpdateList()
         {
             if ( MyUseLanguage ) {
@@ -330,7 +325,6 @@ namespace MiveTix
             }
         }
 
-        //// Add 8
         public void UpdateDisplay()
         {
             if ( MyReadOnly ) {
@@ -371,7 +365,6 @@ namespace MiveTix
             }
         }
 
-        //// Add 8
         public void UpdateDisplayFactor()
         {
             if ( MyPage == null ) {
@@ -401,7 +394,6 @@ namespace MiveTix
             RunPageImageThread( false, MyPage.GetPageImageList() );
         }
 
-        //// Add 9
         public int UpdateLineHeight( int Height )
         {
             if ( MySelectLine == null ) {
@@ -521,7 +513,6 @@ namespace MiveTix
             MyScroll.PosY = top;
         }
 
-        //// Add 9
         protected override void OnResize()
         {
             MyWidth = MyDisplayRect.Width;
@@ -538,7 +529,6 @@ namespace MiveTix
             }
         }
 
-        //// Add 8
         protected override void OnPaint()
         {
             if ( UseLanguage ) {
@@ -560,7 +550,6 @@ namespace MiveTix
             DrawPageWriteable();
         }
 
-        //// Add 8
         protected override void OnMouseMove( bool Activated )
         {
             if ( MyUseLanguage ) {
@@ -578,7 +567,6 @@ namespace MiveTix
             MouseMoveWriteable( Activated );
         }
 
-        //// Add 8
         protected override void OnMouseLeave()
         {
             if ( MyUseLanguage ) {
@@ -596,7 +584,6 @@ namespace MiveTix
             MouseLeaveWriteable();
         }
 
-        //// Add 8
         protected override void OnMouseMoveDown()
         {
             // Dragging is handled only while the left button is held, as OnMouseDown sets the flag
@@ -618,7 +605,6 @@ namespace MiveTix
             MouseMoveDownWriteable();
         }
 
-        //// Add 8
         protected override void OnMouseDown( MouseButtons Button )
         {
             if ( Button != MouseButtons.Left ) {
@@ -642,7 +628,6 @@ namespace MiveTix
             MouseDownWriteable();
         }
 
-        //// Add 8
         protected override void OnMouseUp( MouseButtons Button )
         {
             if ( Button != MouseButtons.Left ) {
@@ -666,7 +651,6 @@ namespace MiveTix
             MouseUpWriteable();
         }
 
-        //// Add 8
         protected override void OnMouseWheelX()
         {
             // The horizontal wheel moves 10 pixels per step, while the vertical wheel moves
@@ -675,14 +659,12 @@ namespace MiveTix
             UpdatePaint( false );
         }
 
-        //// Add 8
         protected override void OnMouseWheelY()
         {
             MyScroll.PosY += MyMouseWheelYDelta * Item_BorderRight;
             UpdatePaint( false );
         }
 
-        //// Add 8
         protected override void OnAutoScroll()
         {
             // While an item or line is being dragged, auto-scroll moves the content under the
@@ -723,7 +705,6 @@ namespace MiveTix
             return Image;
         }
 
-        //// Add 8
         public void RemoveSelect( bool Paint )
         {
             if ( MySelectLine == null ) {
