@@ -174,10 +174,10 @@ namespace MiveTix
             if ( MyUseLanguage ) {
                 // The third argument is 1 for an empty language list and 2 otherwise.
                 if ( MyLanguageMainList.Count == 0 ) {
-                    UpdateLanguageList( true, false, 1 );
+                    UpdateLanguageList( true, false, HOVERLANGUAGEINSTALL );
                 }
                 else {
-                    UpdateLanguageList( true, false, 2 );
+                    UpdateLanguageList( true, false, HOVERLANGUAGEITEMCHOOSE );
                 }
             }
             // With no directory there is no page to show; the scroll range is reset and the view
@@ -334,8 +334,8 @@ namespace MiveTix
                     MyReadOnlyDisplayFactor = MyMainItem.DisplayFactor;
                     MyReadOnlyBorderSize = TDGlobalSetting.ZoomInt32Min( MyReadOnlyDisplayFactor, 1 );
                     MyReadOnlyActionLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 8, 8 );
-                    MyReadOnlyImageItemStrip = TDGlobalSetting.ZoomImage( MyReadOnlyDisplayFactor, Properties.Resources.ImagePageItemSmall, Properties.Resources.ImagePageItemMiddle, Properties.Resources.ImagePageItemLarge, Item_BorderRight, Item_BorderRight );
-                    MyReadOnlyImageItemSize = TDGlobalSetting.ZoomSize( MyReadOnlyDisplayFactor, Item_BorderRight, Item_BorderRight );
+                    MyReadOnlyImageItemStrip = TDGlobalSetting.ZoomImage( MyReadOnlyDisplayFactor, Properties.Resources.ImagePageItemSmall, Properties.Resources.ImagePageItemMiddle, Properties.Resources.ImagePageItemLarge, 20, 20 );
+                    MyReadOnlyImageItemSize = TDGlobalSetting.ZoomSize( MyReadOnlyDisplayFactor, 20, 20 );
                     MyReadOnlyWaitImage = TDGlobalSetting.ZoomImage( MyReadOnlyDisplayFactor, Properties.Resources.ImageDownloadSmall, Properties.Resources.ImageDownloadMiddle, Properties.Resources.ImageDownloadLarge, 30, 30 );
                     MyReadOnlyWaitImageSize = TDGlobalSetting.ZoomSize( MyReadOnlyDisplayFactor, 30, 30 );
                     MyReadOnlyWaitShadowLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 5, 5 );
@@ -654,14 +654,14 @@ namespace MiveTix
         protected override void OnMouseWheelX()
         {
             // The horizontal wheel moves 10 pixels per step, while the vertical wheel moves
-            // Item_BorderRight pixels per step.
+            // 20 pixels per step.
             MyScroll.PosX += MyMouseWheelXDelta * 10;
             UpdatePaint( false );
         }
 
         protected override void OnMouseWheelY()
         {
-            MyScroll.PosY += MyMouseWheelYDelta * Item_BorderRight;
+            MyScroll.PosY += MyMouseWheelYDelta * 20;
             UpdatePaint( false );
         }
 
