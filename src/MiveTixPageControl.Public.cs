@@ -53,14 +53,14 @@ namespace MiveTix
             
             // No line is selected, so the item gets a new line of height 300, placed first on the
             // page and selected at the top-left padding.
-            TDHelpPageLine m = new TDHelpPageLine();
-            m.Height = 300;
-            m.ItemList.Add( Item );
-            MySelectLine = m;
+            TDHelpPageLine line = new TDHelpPageLine();
+            line.Height = 300;
+            line.ItemList.Add( Item );
+            MySelectLine = line;
             MySelectItem = Item;
             MySelectPosX = MyPagePadding.Left;
             MySelectPosY = MyPagePadding.Top;
-            MyPage.ItemList.Insert( 0, m );
+            MyPage.ItemList.Insert( 0, line );
 
             UpdateList();
             MakeItemFields();
@@ -137,8 +137,8 @@ namespace MiveTix
 
                 UpdateList();
                 MakeLineFields();
-                foreach ( TDHelpPageLine n in Item.ItemList ) {
-                    RunFieldImageThread( false, n );
+                foreach ( TDHelpPageLine line in Item.ItemList ) {
+                    RunFieldImageThread( false, line );
                 }
                 
                 if ( SelectEvent != null ) {        
@@ -151,8 +151,8 @@ namespace MiveTix
             MyPage.ItemList.AddRange( Item.ItemList );
 
             UpdateList();
-            foreach ( TDHelpPageLine n in Item.ItemList ) {
-                RunFieldImageThread( false, n );
+            foreach ( TDHelpPageLine line in Item.ItemList ) {
+                RunFieldImageThread( false, line );
             }
 
             RemoveSelect( false );
@@ -301,14 +301,14 @@ namespace MiveTix
             }
             
             if ( MyReadOnly ) {
-                Size n = MyPage.UpdateSize( MyReadOnlyZoomFactor );
-                MyScroll.MaxX = n.Width + MyReadOnlyPagePadding.Horizontal;
-                MyScroll.MaxY = n.Height + MyReadOnlyPagePadding.Vertical;
+                Size size = MyPage.UpdateSize( MyReadOnlyZoomFactor );
+                MyScroll.MaxX = size.Width + MyReadOnlyPagePadding.Horizontal;
+                MyScroll.MaxY = size.Height + MyReadOnlyPagePadding.Vertical;
             }
             else {
-                Size n = MyPage.UpdateSize( MyWriteableZoomFactor );
-                MyScroll.MaxX = n.Width + MyPagePadding.Horizontal;
-                MyScroll.MaxY = n.Height + MyPagePadding.Vertical;
+                Size size = MyPage.UpdateSize( MyWriteableZoomFactor );
+                MyScroll.MaxX = size.Width + MyPagePadding.Horizontal;
+                MyScroll.MaxY = size.Height + MyPagePadding.Vertical;
             }
             OnResize();            
         }
@@ -372,11 +372,11 @@ namespace MiveTix
                 return;
             }
 
-            int i = MyScroll.PosX;
-            int h = MyScroll.PosY;
+            int posx = MyScroll.PosX;
+            int posy = MyScroll.PosY;
 
             // The old factor must be read before UpdateDisplay overwrites it.
-            double n = MyReadOnly ? MyReadOnlyDisplayFactor : MyWriteableDisplayFactor;
+            double oldFactor = MyReadOnly ? MyReadOnlyDisplayFactor : MyWriteableDisplayFactor;
             
             MyFieldImageThread.Clear();
             MyPageImageThread.Clear();
@@ -385,10 +385,10 @@ namespace MiveTix
             UpdateList();
 
             // Example: old factor 1.0, new factor 1.5 and PosX 200 give a new PosX of 300.
-            double g = MyReadOnly ? MyReadOnlyDisplayFactor / n : MyWriteableDisplayFactor / n;
+            double scale = MyReadOnly ? MyReadOnlyDisplayFactor / oldFactor : MyWriteableDisplayFactor / oldFactor;
 
-            MyScroll.PosX = (int) ( i * g );
-            MyScroll.PosY = (int) ( h * g );
+            MyScroll.PosX = (int) ( posx * scale );
+            MyScroll.PosY = (int) ( posy * scale );
 
             RunFieldImageThread( false, MyPage.GetImageList() );
             RunPageImageThread( false, MyPage.GetPageImageList() );
@@ -422,18 +422,18 @@ namespace MiveTix
             }
 
             TDHelpPageLine l = null;
-            int posy = 0;
+            int left = 0;
             int top = 0;
             foreach ( TDHelpPageLine line in MyPage.ItemList ) {
-                posy = 0;
+                left = 0;
                 foreach ( TDHelpPageItem item in line.ItemList ) {
                     if ( item == Item ) {
                         l = line;
                         break;
                     }
-                    // posy is the item's x offset in its line and top is the line's y offset, both
+                    // left is the item's x offset in its line and top is the line's y offset, both
                     // scaled by the writer zoom.
-                    posy += (int) ( item.Width * MyWriteableZoomFactor );
+                    left += (int) ( item.Width * MyWriteableZoomFactor );
                 }
                 if ( l != null ) {
                     break;
@@ -443,13 +443,13 @@ namespace MiveTix
             if ( l == null ) {
                 return;
             }
-            posy += MyPagePadding.Left;
+            left += MyPagePadding.Left;
             top += MyPagePadding.Top;
 
             if ( Select ) {
                 MySelectLine = l;        
                 MySelectItem = Item;        
-                MySelectPosX = posy;        
+                MySelectPosX = left;        
                 MySelectPosY = top;        
             }
             else {
@@ -457,7 +457,7 @@ namespace MiveTix
             }
 
             if ( !MyUseLanguage ) {
-                MyScroll.PosX = posy - ( MyWidth - (int) ( Item.Width * MyWriteableZoomFactor ) ) / 2;
+                MyScroll.PosX = left - ( MyWidth - (int) ( Item.Width * MyWriteableZoomFactor ) ) / 2;
                 MyScroll.PosY = top - ( MyHeight - (int) ( l.Height * MyWriteableZoomFactor ) ) / 2;
             }
 
@@ -477,16 +477,16 @@ namespace MiveTix
             }
 
             TDHelpPageLine l = null;
-            int posy = 0;
+            int left = 0;
             int top = 0;
             foreach ( TDHelpPageLine line in MyPage.ItemList ) {
-                posy = 0;
+                left = 0;
                 foreach ( TDHelpPageItem item in line.ItemList ) {
                     if ( item == Item ) {
                         l = line;
                         break;
                     }
-                    posy += (int) ( item.Width * MyReadOnlyZoomFactor );
+                    left += (int) ( item.Width * MyReadOnlyZoomFactor );
                 }
                 if ( l != null ) {
                     break;
@@ -496,7 +496,7 @@ namespace MiveTix
             if ( l == null ) {
                 return;
             }
-            posy += MyReadOnlyPagePadding.Left;
+            left += MyReadOnlyPagePadding.Left;
             top += MyReadOnlyPagePadding.Top;
             RemoveSelect( false );
 
@@ -504,12 +504,12 @@ namespace MiveTix
                 return;
             }
             if ( UseHorizontal ) {
-                posy -= ( MyWidth - (int) ( Item.Width * MyReadOnlyZoomFactor ) ) / 2;
+                left -= ( MyWidth - (int) ( Item.Width * MyReadOnlyZoomFactor ) ) / 2;
             }
             if ( UseVertical ) {
                 top -= ( MyHeight - (int) ( l.Height * MyReadOnlyZoomFactor ) ) / 2;
             }
-            MyScroll.PosX = posy;
+            MyScroll.PosX = left;
             MyScroll.PosY = top;
         }
 
