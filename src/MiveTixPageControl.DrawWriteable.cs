@@ -325,7 +325,7 @@ DrawBorderLine(LocX + ShadowLocX, LocY + ShadowLocY, TotalWidth, TotalHeight, My
 }
 }
 //DRAW HOVER
-if (MySelectItem != Item && MyHoverItem == Item && MyHoverIndex == 9)
+if (MySelectItem != Item && MyHoverItem == Item && MyHoverIndex == HOVERITEM)
 {
 //HOVER
 FillRectangleAlpha(PosX, PosY, Width, Height, MyHoverAlphaColor);
@@ -392,7 +392,7 @@ int TotalWidth = Width - BorderPadLeft - BorderPadRight;
 int TotalHeight = Height - BorderPadTop - BorderPadBottom;
 switch (MyHoverIndex)
 {
-case 9:
+case HOVERITEM:
 if (MyHoverItem == Item)
 {
 DrawLineLeftSelect(PosX);
@@ -414,7 +414,7 @@ DrawLineYSelect(LocX);
 DrawLineYSelect(LocX + TotalWidth - 1);
 }
 break;
-case 17:
+case HOVERITEMSIZELEFT:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineRightSelect(PosX + Width - 1);
 DrawLineXSelect(LocY);
@@ -423,7 +423,7 @@ DrawLineYSelect(LocX);
 DrawLineYSelect(LocX + TotalWidth - 1);
 DrawLineLeftSelectHover(PosX);
 break;
-case 18:
+case HOVERITEMSIZERIGHT:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineLeftSelect(PosX);
 DrawLineXSelect(LocY);
@@ -432,7 +432,7 @@ DrawLineYSelect(LocX);
 DrawLineYSelect(LocX + TotalWidth - 1);
 DrawLineRightSelectHover(PosX + Width - 1);
 break;
-case 19:
+case HOVERITEMBORDERLEFT:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineLeftSelect(PosX);
 DrawLineRightSelect(PosX + Width - 1);
@@ -441,7 +441,7 @@ DrawLineXSelect(LocY + TotalHeight - 1);
 DrawLineYSelect(LocX + TotalWidth - 1);
 DrawLineYSelectHover(LocX);
 break;
-case 20:
+case HOVERITEMBORDERRIGHT:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineLeftSelect(PosX);
 DrawLineRightSelect(PosX + Width - 1);
@@ -450,7 +450,7 @@ DrawLineXSelect(LocY + TotalHeight - 1);
 DrawLineYSelect(LocX);
 DrawLineYSelectHover(LocX + TotalWidth - 1);
 break;
-case 21:
+case HOVERITEMBORDERTOP:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineLeftSelect(PosX);
 DrawLineRightSelect(PosX + Width - 1);
@@ -459,7 +459,7 @@ DrawLineYSelect(LocX);
 DrawLineYSelect(LocX + TotalWidth - 1);
 DrawLineXSelectHover(LocY);
 break;
-case 22:
+case HOVERITEMBORDERBOTTOM:
 DrawRectangleSelect(PosX, PosY, Width, Height);
 DrawLineLeftSelect(PosX);
 DrawLineRightSelect(PosX + Width - 1);
@@ -584,7 +584,7 @@ if (PadLeft + PosX > 0 && !MyReadOnly)
 {
 if (MySelectLine != Item || MySelectItem != null)
 {
-if (MyHoverLine == Item && MyHoverIndex == 1)
+if (MyHoverLine == Item && MyHoverIndex == HOVERLINE)
 {
 //HOVER
 FillRectangle(PosX, PosY, PadLeft, Height, MyHoverColor);
@@ -602,15 +602,15 @@ PosX += PadLeft;
 List<TDHelpPageItem> ItemList = Item.ItemList;
 for (int i = 0; i < ItemList.Count; i++)
 {
-TDHelpPageItem Item2 = ItemList[i];
-int Width2 = (int)(Item2.Width * MyWriteableZoomFactor);
+TDHelpPageItem PageItem = ItemList[i];
+int ItemWidth = (int)(PageItem.Width * MyWriteableZoomFactor);
 // Items wholly left of the view are skipped. The loop stops once the next item would start past
 // the right edge.
-if (PosX + Width2 > 0)
+if (PosX + ItemWidth > 0)
 {
-DrawPageItem(Item2, PosX, PosY, Width2, Height);
+DrawPageItem(PageItem, PosX, PosY, ItemWidth, Height);
 }
-PosX += Width2;
+PosX += ItemWidth;
 if (PosX >= Width)
 {
 break;
@@ -623,7 +623,7 @@ int PadLeft = MyPagePadding.Left;
 int Height = (int)(Item.Height * MyWriteableZoomFactor);
 switch (MyHoverIndex)
 {
-case 1:
+case HOVERLINE:
 if (MyHoverLine == Item)
 {
 //HOVER
@@ -638,12 +638,12 @@ DrawLineXSelect(PosY);
 DrawLineXSelect(PosY + Height - 1);
 }
 break;
-case 6:
+case HOVERLINESIZETOP:
 DrawRectangleSelect(PosX, PosY, PadLeft, Height);
 DrawLineXSelect(PosY + Height - 1);
 DrawLineXSelectHover(PosY);
 break;
-case 7:
+case HOVERLINESIZEBOTTOM:
 DrawRectangleSelect(PosX, PosY, PadLeft, Height);
 DrawLineXSelect(PosY);
 DrawLineXSelectHover(PosY + Height - 1);
@@ -710,33 +710,32 @@ DrawRectangleAlpha(PosX, PosY, MyPagePadding.Left, Item.Height, MyMoveAlphaColor
 /// </summary>
 private void DrawButton(int HoverIndex, int PosX, int PosY, int Symbol)
 {
-int Width = (int)MyButtonSize.Width;
-int Hight = (int)MyButtonSize.Height;
-FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X, PosY + MyButtonShadowLocation.Y, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, 0x20000000);
+int Width = MyButtonSize.Width;
+int Height = MyButtonSize.Height;
+FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X, PosY + MyButtonShadowLocation.Y, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, 0x20000000);
 if (MyHoverIndex == HoverIndex)
 {
 if (MyMouseDown)
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorPress.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorPress.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorPress.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorPress.End);
 }
 else
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorHover.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorHover.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorHover.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorHover.End);
 }
 }
 else
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColor.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Hight, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColor.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColor.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColor.End);
 }
 DrawImageAlpha(PosX + MyButtonSymbolLocation.X, PosY + MyButtonSymbolLocation.Y, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyImageItemSize.Width * Symbol, 0);
 }
 private void DrawMoveDisplay()
 {
-int Width = MyWidth;
-int LocX = (Width - MyMoveDisplayWidth) / 2;
+int LocX = (MyWidth - MyMoveDisplayWidth) / 2;
 int LocY = 5;
 int LocHeight = MySizeLineHeight;
 // The display moves to the bottom when the mouse is near the top. For example, with a height of 20
