@@ -29,7 +29,7 @@ namespace MiveTix
 				int ShowX = PosX + MyLanguageButtonSymbolLocation.X;
 				// With button 3 the symbol follows the name instead of the fixed column, and the
 				// selection mark stays visible in the fixed column.
-				if (MyLanguageSelectButtonIndex == 3)
+				if (MyLanguageSelectButtonIndex == HOVERLANGUAGEITEMDEFAULT)
 				{
 					// Standardansicht
 
@@ -190,8 +190,7 @@ namespace MiveTix
 
 			for (int Loop = PosLoop; Loop < PosMaxLoop; Loop++)
 			{
-				MiveTixLanguageItem Active = MyLanguageList[Loop];
-				DrawLanguageRow(Active, PosX, PosY, WD);
+				DrawLanguageRow(MyLanguageList[Loop], PosX, PosY, WD);
 				PosY += MyLanguageRowHeight;
 			}
 
