@@ -577,27 +577,27 @@ namespace MiveTix
                     TDDrawImage Image = Item.Image;
                     int ItemW = MyPlayerRect.Width;
                     int ItemH = MyPlayerRect.Height;
-                    Size D = GetImageSize(
+                    Size ItemSize = GetImageSize(
                         Image.Width,
                         Image.Height,
                         ItemW,
                         ItemH);
 
-                    if (ItemW > D.Width)
+                    if (ItemW > ItemSize.Width)
                     {
-                        PosX += (ItemW - D.Width) / 2;
-                        ItemW = D.Width;
+                        PosX += (ItemW - ItemSize.Width) / 2;
+                        ItemW = ItemSize.Width;
                     }
 
-                    if (ItemH > D.Height)
+                    if (ItemH > ItemSize.Height)
                     {
-                        PosY += (ItemH - D.Height) / 2;
-                        ItemH = D.Height;
+                        PosY += (ItemH - ItemSize.Height) / 2;
+                        ItemH = ItemSize.Height;
                     }
 
                     // Images already at the fitted size are drawn unscaled. The Fast variants used
                     // otherwise scale to ItemW by ItemH.
-                    if (Image.Size == D)
+                    if (Image.Size == ItemSize)
                     {
                         switch (Item.ImageMode)
                         {
@@ -1558,19 +1558,19 @@ namespace MiveTix
             // The next job is started first. Removed jobs are then dropped.
             MyFieldImageThread.RunNext();
 
-            TDHelpFieldImage P = (TDHelpFieldImage)Object;
+            TDHelpFieldImage FieldImage = (TDHelpFieldImage)Object;
 
-            if (P.Remove)
+            if (FieldImage.Remove)
             {
                 return;
             }
 
             // The result is applied only when the source bytes are the same array it was made
             // from. A result from replaced data is thrown away without a redraw.
-            if (P.Item.ImageMemory.ImageByteArray == P.ByteArray)
+            if (FieldImage.Item.ImageMemory.ImageByteArray == FieldImage.ByteArray)
             {
-                P.Item.ImageMode = P.Mode;
-                P.Item.Image = P.Image;
+                FieldImage.Item.ImageMode = FieldImage.Mode;
+                FieldImage.Item.Image = FieldImage.Image;
                 DrawControl();
             }
         }
@@ -1581,20 +1581,20 @@ namespace MiveTix
         {
             MyPageImageThread.RunNext();
 
-            TDHelpPageImage P = (TDHelpPageImage)Object;
+            TDHelpPageImage PageImage = (TDHelpPageImage)Object;
 
-            if (P.Remove)
+            if (PageImage.Remove)
             {
                 return;
             }
 
             // The same stale check by byte array reference applies here. The width is stored with
             // the image so later drawing can match the result to its layout.
-            if (P.Item.ImageByteArray == P.ByteArray)
+            if (PageImage.Item.ImageByteArray == PageImage.ByteArray)
             {
-                P.Item.DisplayImage = P.Image;
-                P.Item.DisplayImageMode = P.Mode;
-                P.Item.DisplayItemWidth = P.ItemWidth;
+                PageImage.Item.DisplayImage = PageImage.Image;
+                PageImage.Item.DisplayImageMode = PageImage.Mode;
+                PageImage.Item.DisplayItemWidth = PageImage.ItemWidth;
                 DrawControl();
             }
         }
