@@ -569,11 +569,11 @@ DrawLineYAlpha(MyMoveRect.Right, MyMoveRect.Y, MyMoveRect.Height, MyMoveAlphaCol
 break;
 }
 // The move symbol is centered in the left padding column and follows horizontal scroll.
-int TextPosX = (MyPagePadding.Left - MyImageItemSize.Width) / 2 - MyScroll.PosX;
-int TextPosY = MyMoveRect.Y + (MyMoveRect.Height - MyImageItemSize.Height) / 2;
+int SymbolPosX = (MyPagePadding.Left - MyImageItemSize.Width) / 2 - MyScroll.PosX;
+int SymbolPosY = MyMoveRect.Y + (MyMoveRect.Height - MyImageItemSize.Height) / 2;
 DrawLineXAlpha(0, MyMoveRect.Top, 15000, MyMoveAlphaColor);
 DrawLineXAlpha(0, MyMoveRect.Bottom, 15000, MyMoveAlphaColor);
-DrawImageTransparent(TextPosX, TextPosY, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyMoveSymbolIndex * MyImageItemSize.Width, 0);
+DrawImageTransparent(SymbolPosX, SymbolPosY, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyMoveSymbolIndex * MyImageItemSize.Width, 0);
 DrawRectangleAlpha(PosX, PosY, Item.Width, Height, MyMoveAlphaColor);
 }
 private void DrawPageLine(bool UseMove, TDHelpPageLine Item, int PosX, int PosY, int Width, int Height)
@@ -699,9 +699,9 @@ case 5:
 DrawLineXAlpha(0, MyMoveRect.Bottom, 15000, MyMoveAlphaColor);
 break;
 }
-int TextPosX = (MyPagePadding.Left - MyImageItemSize.Width) / 2 - MyScroll.PosX;
-int TextPosY = MyMoveRect.Y + (MyMoveRect.Height - MyImageItemSize.Height) / 2;
-DrawImageTransparent(TextPosX, TextPosY, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyMoveSymbolIndex * MyImageItemSize.Width, 0);
+int SymbolPosX = (MyPagePadding.Left - MyImageItemSize.Width) / 2 - MyScroll.PosX;
+int SymbolPosY = MyMoveRect.Y + (MyMoveRect.Height - MyImageItemSize.Height) / 2;
+DrawImageTransparent(SymbolPosX, SymbolPosY, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyMoveSymbolIndex * MyImageItemSize.Width, 0);
 DrawRectangleAlpha(PosX, PosY, MyPagePadding.Left, Item.Height, MyMoveAlphaColor);
 }
 /// <summary>
