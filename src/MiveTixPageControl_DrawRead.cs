@@ -332,8 +332,8 @@ namespace MiveTix
 			int ItemRight = (int)(Item.ItemRight * MyReadOnlyZoomFactor);
 			int ItemTop = (int)(Item.ItemTop * MyReadOnlyZoomFactor);
 			int ItemBottom = (int)(Item.ItemBottom * MyReadOnlyZoomFactor);
-			int PosXX = PosX + Left;
-			int PosYY = PosY + Top;
+			int PosItemX = PosX + Left;
+			int PosItemY = PosY + Top;
 			// Item sizes are clamped to at least 1 pixel so that small zoom factors do not give
 			// zero or negative sizes.
 			int ItemWidth = (int)(Item.Item.ItemWidth * MyReadOnlyZoomFactor);
@@ -350,19 +350,19 @@ namespace MiveTix
 			switch (Item.AlignmentHorizontal)
 			{
 				case TDHelpPagePosition.Center: // TDDraw.AlignmentHCenter
-					PosXX = PosX + Left + (Width - Left - Right - ItemTotalWidth) / 2;
+					PosItemX = PosX + Left + (Width - Left - Right - ItemTotalWidth) / 2;
 					break;
 				case TDHelpPagePosition.Right: // TDDraw.AlignmentRight
-					PosXX = PosX + Width - Right - ItemTotalWidth;
+					PosItemX = PosX + Width - Right - ItemTotalWidth;
 					break;
 			}
 			switch (Item.AlignmentVertical)
 			{
 				case TDHelpPagePosition.Center: // TDDraw.AlignmentVCenter
-					PosYY = PosY + Top + (Height - Top - Bottom - ItemTotalHeight) / 2;
+					PosItemY = PosY + Top + (Height - Top - Bottom - ItemTotalHeight) / 2;
 					break;
 				case TDHelpPagePosition.Bottom: // TDDraw.AlignmentBottom
-					PosYY = PosY + Height - Bottom - ItemTotalHeight;
+					PosItemY = PosY + Height - Bottom - ItemTotalHeight;
 					break;
 			}
 
@@ -388,8 +388,8 @@ namespace MiveTix
 					ShadowY += PosHoverY * 2;
 					// When hovered, the box is lifted up-left by the hover offset, and the shadow
 					// grows by twice that offset.
-					PosXX -= PosHoverX;
-					PosYY -= PosHoverY;
+					PosItemX -= PosHoverX;
+					PosItemY -= PosHoverY;
 				}
 			}
 
@@ -401,11 +401,11 @@ namespace MiveTix
 				{
 					if (Item.UseRound)
 					{
-						FillRectangleRound(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.ShadowColor);
+						FillRectangleRound(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.ShadowColor);
 					}
 					else
 					{
-						FillRectangle(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, Item.ShadowColor);
+						FillRectangle(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, Item.ShadowColor);
 					}
 				}
 				else if (Item.UseBorder)
@@ -414,22 +414,22 @@ namespace MiveTix
 					{
 						if (MyReadOnlyBorderSize == 1)
 						{
-							DrawRectangleRound(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.ShadowColor);
+							DrawRectangleRound(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.ShadowColor);
 						}
 						else
 						{
-							DrawRectangleRoundSize(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, MyReadOnlyBorderSize, Item.ShadowColor);
+							DrawRectangleRoundSize(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, BX, BY, MyReadOnlyBorderSize, Item.ShadowColor);
 						}
 					}
 					else
 					{
 						if (MyReadOnlyBorderSize == 1)
 						{
-							DrawRectangle(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, Item.ShadowColor);
+							DrawRectangle(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, Item.ShadowColor);
 						}
 						else
 						{
-							DrawBorderLine(PosXX + ShadowX, PosYY + ShadowY, ItemTotalWidth, ItemTotalHeight, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, Item.ShadowColor);
+							DrawBorderLine(PosItemX + ShadowX, PosItemY + ShadowY, ItemTotalWidth, ItemTotalHeight, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, Item.ShadowColor);
 						}
 					}
 				}
@@ -441,17 +441,17 @@ namespace MiveTix
 			{
 				if (Item.UseBackground)
 				{
-					FillRectangleRound(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.BackColor);
+					FillRectangleRound(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.BackColor);
 				}
 				if (Item.UseBorder)
 				{
 					if (MyReadOnlyBorderSize == 1)
 					{
-						DrawRectangleRound(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.BorderColor);
+						DrawRectangleRound(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, BX, BY, Item.BorderColor);
 					}
 					else
 					{
-						DrawRectangleRoundSize(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, BX, BY, MyReadOnlyBorderSize, Item.BorderColor);
+						DrawRectangleRoundSize(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, BX, BY, MyReadOnlyBorderSize, Item.BorderColor);
 					}
 				}
 			}
@@ -459,17 +459,17 @@ namespace MiveTix
 			{
 				if (Item.UseBackground)
 				{
-					FillRectangle(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, Item.BackColor);
+					FillRectangle(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, Item.BackColor);
 				}
 				if (Item.UseBorder)
 				{
 					if (MyReadOnlyBorderSize == 1)
 					{
-						DrawRectangle(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, Item.BorderColor);
+						DrawRectangle(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, Item.BorderColor);
 					}
 					else
 					{
-						DrawBorderLine(PosXX, PosYY, ItemTotalWidth, ItemTotalHeight, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, Item.BorderColor);
+						DrawBorderLine(PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, MyReadOnlyBorderSize, Item.BorderColor);
 					}
 				}
 			}
@@ -478,33 +478,33 @@ namespace MiveTix
 
 			if ((Item.UseImage) && (!Item.UseImageForeground))
 			{
-				DrawPageImageReadOnly(Item, PosXX, PosYY, ItemTotalWidth, ItemTotalHeight);
+				DrawPageImageReadOnly(Item, PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight);
 			}
 
 			// zeichne Item
 
 			switch (Item.Item.Type)
 			{
-				case TDHelpPageType.Image: DrawPageItemImageReadOnly(Item, (TDHelpImage)Item.Item, PosXX + ItemLeft, PosYY + ItemTop, ItemWidth, ItemHeight); break;
-				case TDHelpPageType.Player: DrawPageItemPlayerReadOnly(Item, (TDHelpPlayer)Item.Item, PosXX + ItemLeft, PosYY + ItemTop, ItemWidth, ItemHeight); break;
+				case TDHelpPageType.Image: DrawPageItemImageReadOnly(Item, (TDHelpImage)Item.Item, PosItemX + ItemLeft, PosItemY + ItemTop, ItemWidth, ItemHeight); break;
+				case TDHelpPageType.Player: DrawPageItemPlayerReadOnly(Item, (TDHelpPlayer)Item.Item, PosItemX + ItemLeft, PosItemY + ItemTop, ItemWidth, ItemHeight); break;
 				// Text gets the whole padded box plus its inner offsets, unlike images and
 				// players, which get only the inner rectangle.
-				case TDHelpPageType.Text: DrawPageItemTextReadOnly(Item, ItemLeft, ItemTop, PosXX, PosYY, ItemTotalWidth, ItemTotalHeight); break;
+				case TDHelpPageType.Text: DrawPageItemTextReadOnly(Item, ItemLeft, ItemTop, PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight); break;
 			}
 
 			// zeichne Item Foreground Bild
 
 			if ((Item.UseImage) && (Item.UseImageForeground))
 			{
-				DrawPageImageReadOnly(Item, PosXX, PosYY, ItemTotalWidth, ItemTotalHeight);
+				DrawPageImageReadOnly(Item, PosItemX, PosItemY, ItemTotalWidth, ItemTotalHeight);
 			}
 
 			// zeichne Action Hinweis
 
 			if (Item.UseAction)
 			{
-				int PosActionX = PosXX - MyReadOnlyActionLocation.X;
-				int PosActionY = PosYY - MyReadOnlyActionLocation.Y;
+				int PosActionX = PosItemX - MyReadOnlyActionLocation.X;
+				int PosActionY = PosItemY - MyReadOnlyActionLocation.Y;
 				// The action marker is frame 0 of the symbol strip and sits outside the box's
 				// top-left corner, offset by MyReadOnlyActionLocation.
 				DrawImageAlpha(PosActionX, PosActionY, MyReadOnlyImageItemSize.Width, MyReadOnlyImageItemSize.Height, MyReadOnlyImageItemStrip, 0, 0);
