@@ -421,33 +421,33 @@ namespace MiveTix
                 return;
             }
 
-            TDHelpPageLine l = null;
+            TDHelpPageLine found = null;
             int left = 0;
             int top = 0;
             foreach ( TDHelpPageLine line in MyPage.ItemList ) {
                 left = 0;
                 foreach ( TDHelpPageItem item in line.ItemList ) {
                     if ( item == Item ) {
-                        l = line;
+                        found = line;
                         break;
                     }
                     // left is the item's x offset in its line and top is the line's y offset, both
                     // scaled by the writer zoom.
                     left += (int) ( item.Width * MyWriteableZoomFactor );
                 }
-                if ( l != null ) {
+                if ( found != null ) {
                     break;
                 }
                 top += (int) ( line.Height * MyWriteableZoomFactor );
             }    
-            if ( l == null ) {
+            if ( found == null ) {
                 return;
             }
             left += MyPagePadding.Left;
             top += MyPagePadding.Top;
 
             if ( Select ) {
-                MySelectLine = l;        
+                MySelectLine = found;        
                 MySelectItem = Item;        
                 MySelectPosX = left;        
                 MySelectPosY = top;        
@@ -458,7 +458,7 @@ namespace MiveTix
 
             if ( !MyUseLanguage ) {
                 MyScroll.PosX = left - ( MyWidth - (int) ( Item.Width * MyWriteableZoomFactor ) ) / 2;
-                MyScroll.PosY = top - ( MyHeight - (int) ( l.Height * MyWriteableZoomFactor ) ) / 2;
+                MyScroll.PosY = top - ( MyHeight - (int) ( found.Height * MyWriteableZoomFactor ) ) / 2;
             }
 
             if ( Select ) {
@@ -476,24 +476,24 @@ namespace MiveTix
                 return;
             }
 
-            TDHelpPageLine l = null;
+            TDHelpPageLine found = null;
             int left = 0;
             int top = 0;
             foreach ( TDHelpPageLine line in MyPage.ItemList ) {
                 left = 0;
                 foreach ( TDHelpPageItem item in line.ItemList ) {
                     if ( item == Item ) {
-                        l = line;
+                        found = line;
                         break;
                     }
                     left += (int) ( item.Width * MyReadOnlyZoomFactor );
                 }
-                if ( l != null ) {
+                if ( found != null ) {
                     break;
                 }
                 top += (int) ( line.Height * MyReadOnlyZoomFactor );
             }    
-            if ( l == null ) {
+            if ( found == null ) {
                 return;
             }
             left += MyReadOnlyPagePadding.Left;
@@ -507,7 +507,7 @@ namespace MiveTix
                 left -= ( MyWidth - (int) ( Item.Width * MyReadOnlyZoomFactor ) ) / 2;
             }
             if ( UseVertical ) {
-                top -= ( MyHeight - (int) ( l.Height * MyReadOnlyZoomFactor ) ) / 2;
+                top -= ( MyHeight - (int) ( found.Height * MyReadOnlyZoomFactor ) ) / 2;
             }
             MyScroll.PosX = left;
             MyScroll.PosY = top;
