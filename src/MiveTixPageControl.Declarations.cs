@@ -20,7 +20,7 @@ namespace MiveTix
         private const Int32 HOVERLINEINSERTBOTTOM = 5;
         private const Int32 HOVERLINESIZETOP = 6;
         private const Int32 HOVERLINESIZEBOTTOM = 7;
-        private const Int32 HOVERITEMPAGE = 8;
+        private const Int32 HOVERLINEHEIGHT = 8;
         private const Int32 HOVERITEM = 9;
         private const Int32 HOVERITEMREMOVE = 10;
         private const Int32 HOVERITEMSETTING = 11;

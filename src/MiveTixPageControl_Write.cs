@@ -138,7 +138,7 @@ namespace MiveTix
                 case HOVERLINEINSERTBOTTOM: this.MouseUpLineInsertBottom(); break;
                 case HOVERLINESIZETOP: this.MouseUpLineSizeTop(); break;
                 case HOVERLINESIZEBOTTOM: this.MouseUpLineSizeBottom(); break;
-                case HOVERITEMPAGE: return;
+                case HOVERLINEHEIGHT: return;
                 case HOVERITEM: this.MouseUpItem(); break;
                 case HOVERITEMREMOVE: this.MouseUpItemRemove(); break;
                 case HOVERITEMSETTING: this.MouseUpItemSetting(); break;
