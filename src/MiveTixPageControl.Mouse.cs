@@ -180,12 +180,12 @@ namespace MiveTix {
         private int GetHoverIndex(TDHelpPageLine Line, TDHelpPageItem Item) {
             if(MyFieldArray == null) {
                 if(Line == null)
-                    return 0;
+                    return HOVERNONE;
 
                 if(Item == null)
-                    return 1;
+                    return HOVERLINE;
 
-                return 9;
+                return HOVERITEM;
             }
 
             int VHoverLocationX = MyMouseLocation.X + MyScroll.PosX;
@@ -209,12 +209,12 @@ namespace MiveTix {
             }
 
             if(Line == null)
-                return 0;
+                return HOVERNONE;
 
             if(Item == null)
-                return 1;
+                return HOVERLINE;
 
-            return 9;
+            return HOVERITEM;
         }
 
         /// <summary>
@@ -242,117 +242,117 @@ namespace MiveTix {
             MyHoverIndex = VHoverIndex;
 
             switch(VHoverIndex) {
-                case 0:
+                case HOVERNONE:
                     //* None
                     ShowCursor(Cursors.Default);
                     break;
 
-                case 1:
+                case HOVERLINE:
                     //* New
                     ShowCursor(Cursors.Hand);
                     break;
 
-                case 2:
+                case HOVERLINEREMOVE:
                     //* LineEdit
                     ShowCursorTipField(Cursors.Hand, 4, MyLanguage[5]);
                     break;
 
-                case 3:
+                case HOVERLINEINSERTITEM:
                     //* LineInsert
                     ShowCursorTipField(Cursors.Hand, 3, MyLanguage[6]);
                     break;
 
-                case 4:
+                case HOVERLINEINSERTTOP:
                     //* LineHelp
                     ShowCursorTipField(Cursors.Hand, 1, MyLanguage[7]);
                     break;
 
-                case 5:
+                case HOVERLINEINSERTBOTTOM:
                     //* LineImage
                     ShowCursorTipField(Cursors.Hand, 2, MyLanguage[8]);
                     break;
 
-                case 6:
+                case HOVERLINESIZETOP:
                     //* SizeNorth
                     ShowCursor(Cursors.HSplit);
                     break;
 
-                case 7:
+                case HOVERLINESIZEBOTTOM:
                     //* SizeSouth
                     ShowCursor(Cursors.HSplit);
                     break;
 
-                case 8:
+                case HOVERLINEHEIGHT:
                     //* DisplayValue
                     ShowCursor(Cursors.IBeam);
                     break;
 
-                case 9:
+                case HOVERITEM:
                     //* ItemDefault
                     ShowCursor(Cursors.Hand);
                     break;
 
-                case 10:
+                case HOVERITEMREMOVE:
                     //* ItemEdit
                     ShowCursorTipField(Cursors.Hand, 6, MyLanguage[5]);
                     break;
 
-                case 11:
+                case HOVERITEMSETTING:
                     //* ItemInsert
                     ShowCursorTipField(Cursors.Hand, 3, MyLanguage[9]);
                     break;
 
-                case 12:
+                case HOVERITEMOPEN:
                     //* ItemSetting
                     ShowCursorTipField(Cursors.Hand, 4, MyLanguage[10]);
                     break;
 
-                case 13:
+                case HOVERITEMEXTRA:
                     //* ItemOpen
                     ShowCursorTipField(Cursors.Hand, 5, MyLanguage[Item_Edit]);
                     break;
 
-                case 14:
+                case HOVERITEMEDIT:
                     //* ItemHelp
                     ShowCursorTipField(Cursors.Hand, 2, MyLanguage[11]);
                     break;
 
-                case 15:
+                case HOVERITEMINSERTLEFT:
                     //* ItemRemove
                     ShowCursorTipField(Cursors.Hand, 0, MyLanguage[12]);
                     break;
 
-                case 16:
+                case HOVERITEMINSERTRIGHT:
                     //* ItemReplace
                     ShowCursorTipField(Cursors.Hand, 1, MyLanguage[13]);
                     break;
 
-                case 17:
+                case HOVERITEMSIZELEFT:
                     //* ItemSizeWest
                     ShowCursor(Cursors.VSplit);
                     break;
 
-                case 18:
+                case HOVERITEMSIZERIGHT:
                     //* ItemSizeEast
                     ShowCursor(Cursors.VSplit);
                     break;
 
-                case 19:
+                case HOVERITEMBORDERLEFT:
                     //* ItemBorderWest
                     ShowCursor(Cursors.VSplit);
                     break;
 
-                case 20:
+                case HOVERITEMBORDERRIGHT:
                     //* ItemBorderEast
                     ShowCursor(Cursors.VSplit);
                     break;
 
-                case 21:
+                case HOVERITEMBORDERTOP:
                     //* ItemBorderNorth
                     ShowCursor(Cursors.HSplit);
                     break;
 
-                case 22:
+                case HOVERITEMBORDERBOTTOM:
                     //* ItemBorderSouth
                     ShowCursor(Cursors.HSplit);
                     break;
@@ -366,14 +366,14 @@ namespace MiveTix {
         /// which avoids a needless repaint.
         /// </summary>
         private void MouseLeaveWriteable() {
-            if((MyHoverLine == null) && (MyHoverItem == null) && (MyHoverIndex == 0))
+            if((MyHoverLine == null) && (MyHoverItem == null) && (MyHoverIndex == HOVERNONE))
                 return;
 
             TDTipWindow.HideTip();
 
             MyHoverLine = null;
             MyHoverItem = null;
-            MyHoverIndex = 0;
+            MyHoverIndex = HOVERNONE;
 
             UpdatePaint(true);
         }
@@ -763,52 +763,52 @@ namespace MiveTix {
         /// </summary>
         private void MouseMoveDownWriteable() {
             switch(MyHoverIndex) {
-                case 1:
+                case HOVERLINE:
                     //* New
                     MouseMoveDownLine();
                     break;
 
-                case 6:
+                case HOVERLINESIZETOP:
                     //* SizeNorth
                     MouseMoveDownLineSizeTop();
                     break;
 
-                case 7:
+                case HOVERLINESIZEBOTTOM:
                     //* SizeSouth
                     MouseMoveDownLineSizeBottom();
                     break;
 
-                case 9:
+                case HOVERITEM:
                     //* ItemDefault
                     MouseMoveDownItem();
                     break;
 
-                case 17:
+                case HOVERITEMSIZELEFT:
                     //* ItemSizeWest
                     MouseMoveDownItemSizeLeft();
                     break;
 
-                case 18:
+                case HOVERITEMSIZERIGHT:
                     //* ItemSizeEast
                     MouseMoveDownItemSizeRight();
                     break;
 
-                case 19:
+                case HOVERITEMBORDERLEFT:
                     //* ItemBorderWest
                     MouseMoveDownItemBorderLeft();
                     break;
 
-                case 20:
+                case HOVERITEMBORDERRIGHT:
                     //* ItemBorderEast
                     MouseMoveDownItemBorderRight();
                     break;
 
-                case 21:
+                case HOVERITEMBORDERTOP:
                     //* ItemBorderNorth
                     MouseMoveDownItemBorderTop();
                     break;
 
-                case 22:
+                case HOVERITEMBORDERBOTTOM:
                     //* ItemBorderSouth
                     MouseMoveDownItemBorderBottom();
                     break;
@@ -943,62 +943,62 @@ namespace MiveTix {
             TDTipWindow.HideTip();
 
             switch(MyHoverIndex) {
-                case 0:
+                case HOVERNONE:
                     //* None
                     MouseDownNothing();
                     break;
 
-                case 1:
+                case HOVERLINE:
                     //* New
                     MouseDownLine();
                     break;
 
-                case 6:
+                case HOVERLINESIZETOP:
                     //* SizeNorth
                     MouseDownLineSizeTop();
                     break;
 
-                case 7:
+                case HOVERLINESIZEBOTTOM:
                     //* SizeSouth
                     MouseDownLineSizeBottom();
                     break;
 
-                case 8:
+                case HOVERLINEHEIGHT:
                     //* DisplayValue
                     OpenValueControl();
                     return;
 
-                case 9:
+                case HOVERITEM:
                     //* ItemDefault
                     MouseDownItem();
                     break;
 
-                case 17:
+                case HOVERITEMSIZELEFT:
                     //* ItemSizeWest
                     MouseDownItemSizeLeft();
                     break;
 
-                case 18:
+                case HOVERITEMSIZERIGHT:
                     //* ItemSizeEast
                     MouseDownItemSizeRight();
                     break;
 
-                case 19:
+                case HOVERITEMBORDERLEFT:
                     //* ItemBorderWest
                     MouseDownItemBorderLeft();
                     break;
 
-                case 20:
+                case HOVERITEMBORDERRIGHT:
                     //* ItemBorderEast
                     MouseDownItemBorderRight();
                     break;
 
-                case 21:
+                case HOVERITEMBORDERTOP:
                     //* ItemBorderNorth
                     MouseDownItemBorderTop();
                     break;
 
-                case 22:
+                case HOVERITEMBORDERBOTTOM:
                     //* ItemBorderSouth
                     MouseDownItemBorderBottom();
                     break;
