@@ -259,25 +259,25 @@ namespace MiveTix
             Boolean UseRemoveLine = MyPage.ItemList.Count > 1;
 
             // 새로운 줄(Y) 텍스트입력 필드(▤)
-            MyFieldArray[0] = new TDField(UseAddLine, true, true, 8, MyPagePadding.Left + 6, 6, MySizeLineWidth - 2, MySizeLineHeight - 2, -1);
+            MyFieldArray[0] = new TDField(UseAddLine, true, true, HOVERLINEHEIGHT, MyPagePadding.Left + 6, 6, MySizeLineWidth - 2, MySizeLineHeight - 2, -1);
 
             // 위에 줄(Y)(▤)
-            MyFieldArray[1] = new TDField(UseAddLine, true, false, 4, TotalX, PosY - TotalHeight - MyButtonDistance, TotalWidth, TotalHeight, 3);
+            MyFieldArray[1] = new TDField(UseAddLine, true, false, HOVERLINEINSERTTOP, TotalX, PosY - TotalHeight - MyButtonDistance, TotalWidth, TotalHeight, 3);
 
             // 아래에 줄(Y)(▤)
-            MyFieldArray[2] = new TDField(UseAddLine, true, false, 5, TotalX, PosY + Height + MyButtonDistance, TotalWidth, TotalHeight, 0);
+            MyFieldArray[2] = new TDField(UseAddLine, true, false, HOVERLINEINSERTBOTTOM, TotalX, PosY + Height + MyButtonDistance, TotalWidth, TotalHeight, 0);
 
             // 선택(▤)
-            MyFieldArray[3] = new TDField(UseInsertLine, true, false, 3, PosX + MyPagePadding.Left + MyButtonDistance, TotalTop, TotalWidth, TotalHeight, 2);
+            MyFieldArray[3] = new TDField(UseInsertLine, true, false, HOVERLINEINSERTITEM, PosX + MyPagePadding.Left + MyButtonDistance, TotalTop, TotalWidth, TotalHeight, 2);
 
             // 줄 삭제(▤)
-            MyFieldArray[4] = new TDField(UseRemoveLine, true, false, 2, PosX + MyPagePadding.Left + MyButtonDistance, TotalBottom, TotalWidth, TotalHeight, 4);
+            MyFieldArray[4] = new TDField(UseRemoveLine, true, false, HOVERLINEREMOVE, PosX + MyPagePadding.Left + MyButtonDistance, TotalBottom, TotalWidth, TotalHeight, 4);
 
             // 왼쪽 크기조정(▤)
-            MyFieldArray[5] = new TDField(true, true, false, 6, PosX, PosY - MySelectLinePos, 15000, MySelectLineSize, -1);
+            MyFieldArray[5] = new TDField(true, true, false, HOVERLINESIZETOP, PosX, PosY - MySelectLinePos, 15000, MySelectLineSize, -1);
 
             // 오른쪽 크기조정(▤)
-            MyFieldArray[6] = new TDField(true, true, false, 7, PosX, PosY + Height - MySelectLinePos, 15000, MySelectLineSize, -1);
+            MyFieldArray[6] = new TDField(true, true, false, HOVERLINESIZEBOTTOM, PosX, PosY + Height - MySelectLinePos, 15000, MySelectLineSize, -1);
         }
 
         // 항목필드를 만든다
@@ -383,22 +383,22 @@ namespace MiveTix
                 6);
 
             // 항목 삭제(▤)
-            MyFieldArray[3] = new TDField(true, true, false, 11,
+            MyFieldArray[3] = new TDField(true, true, false, HOVERITEMSETTING,
                 PosX + MyButtonSize.Width + (MyButtonDistance * 2), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 5);
 
             // 이미지(▤)
-            MyFieldArray[4] = new TDField(UseEditItem, true, false, 12,
+            MyFieldArray[4] = new TDField(UseEditItem, true, false, HOVERITEMOPEN,
                 PosX + MyButtonSize.Width * 2 + (MyButtonDistance * 3), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 HyperlinkID);
 
             // 영상문자 (▤)
-            MyFieldArray[5] = new TDField(UseImageLetter, true, false, 13,
+            MyFieldArray[5] = new TDField(UseImageLetter, true, false, HOVERITEMEXTRA,
                 PosX + MyButtonSize.Width * 3 + (MyButtonDistance * 4), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 ImageLetterID);
 
             // 그림 타입
-            MyFieldArray[6] = new TDField(true, true, false, 10,
+            MyFieldArray[6] = new TDField(true, true, false, HOVERITEMREMOVE,
                 ButtonRight, PosY + ItemHeight + MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 4);
 
