@@ -254,22 +254,22 @@ namespace MiveTix {
 
                 case HOVERLINEREMOVE:
                     //* LineEdit
-                    ShowCursorTipField(Cursors.Hand, 4, MyLanguage[5]);
+                    ShowCursorTipField(Cursors.Hand, 4, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipRemove]);
                     break;
 
                 case HOVERLINEINSERTITEM:
                     //* LineInsert
-                    ShowCursorTipField(Cursors.Hand, 3, MyLanguage[6]);
+                    ShowCursorTipField(Cursors.Hand, 3, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertItem]);
                     break;
 
                 case HOVERLINEINSERTTOP:
                     //* LineHelp
-                    ShowCursorTipField(Cursors.Hand, 1, MyLanguage[7]);
+                    ShowCursorTipField(Cursors.Hand, 1, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertTop]);
                     break;
 
                 case HOVERLINEINSERTBOTTOM:
                     //* LineImage
-                    ShowCursorTipField(Cursors.Hand, 2, MyLanguage[8]);
+                    ShowCursorTipField(Cursors.Hand, 2, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertBottom]);
                     break;
 
                 case HOVERLINESIZETOP:
@@ -294,37 +294,37 @@ namespace MiveTix {
 
                 case HOVERITEMREMOVE:
                     //* ItemEdit
-                    ShowCursorTipField(Cursors.Hand, 6, MyLanguage[5]);
+                    ShowCursorTipField(Cursors.Hand, 6, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipRemove]);
                     break;
 
                 case HOVERITEMSETTING:
                     //* ItemInsert
-                    ShowCursorTipField(Cursors.Hand, 3, MyLanguage[9]);
+                    ShowCursorTipField(Cursors.Hand, 3, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipSetting]);
                     break;
 
                 case HOVERITEMOPEN:
                     //* ItemSetting
-                    ShowCursorTipField(Cursors.Hand, 4, MyLanguage[10]);
+                    ShowCursorTipField(Cursors.Hand, 4, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipOpen]);
                     break;
 
                 case HOVERITEMEXTRA:
                     //* ItemOpen
-                    ShowCursorTipField(Cursors.Hand, 5, MyLanguage[Item_Edit]);
+                    ShowCursorTipField(Cursors.Hand, 5, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipTextLine]);
                     break;
 
                 case HOVERITEMEDIT:
                     //* ItemHelp
-                    ShowCursorTipField(Cursors.Hand, 2, MyLanguage[11]);
+                    ShowCursorTipField(Cursors.Hand, 2, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipEdit]);
                     break;
 
                 case HOVERITEMINSERTLEFT:
                     //* ItemRemove
-                    ShowCursorTipField(Cursors.Hand, 0, MyLanguage[12]);
+                    ShowCursorTipField(Cursors.Hand, 0, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertLeft]);
                     break;
 
                 case HOVERITEMINSERTRIGHT:
                     //* ItemReplace
-                    ShowCursorTipField(Cursors.Hand, 1, MyLanguage[13]);
+                    ShowCursorTipField(Cursors.Hand, 1, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertRight]);
                     break;
 
                 case HOVERITEMSIZELEFT:

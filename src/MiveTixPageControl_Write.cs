@@ -271,12 +271,12 @@ namespace MiveTix
                         if (MyHoverVarious.UseTipText) this.ShowTipReadOnly(MyHoverVarious.TipText, 1000);
                     break;
                 case HOVERREADKEEP: this.ShowCursor(Cursors.Default); break;
-                case 5: this.ShowCursorTipPlayerField(Cursors.Hand, 5, MyLanguage[Item_InsertLeft]); break;
-                case 6: this.ShowCursorTipPlayerField(Cursors.Hand, 6, MyLanguage[Item_InsertRight]); break;
-                case 7: this.ShowCursorTipPlayerField(Cursors.Hand, 7, MyLanguage[Item_SizeLeft]); break;
-                case 8: this.ShowCursorTipPlayerField(Cursors.Hand, 8, MyLanguage[Item_SizeRight]); break;
+                case 5: this.ShowCursorTipPlayerField(Cursors.Hand, 5, MyLanguage[MiveTixLanguage.HelpWriterPageControlPlayerButtonTipPlay]); break;
+                case 6: this.ShowCursorTipPlayerField(Cursors.Hand, 6, MyLanguage[MiveTixLanguage.HelpWriterPageControlPlayerButtonTipStop]); break;
+                case 7: this.ShowCursorTipPlayerField(Cursors.Hand, 7, MyLanguage[MiveTixLanguage.HelpWriterPageControlPlayerButtonTipFullscreen]); break;
+                case 8: this.ShowCursorTipPlayerField(Cursors.Hand, 8, MyLanguage[MiveTixLanguage.HelpWriterPageControlPlayerButtonTipSound]); break;
                 case 9: this.ShowCursor(Cursors.VSplit); break;
-                case 10: this.ShowCursorTipPlayerField(Cursors.Hand, 10, MyLanguage[Item_BorderLeft]); break;
+                case 10: this.ShowCursorTipPlayerField(Cursors.Hand, 10, MyLanguage[MiveTixLanguage.HelpWriterPageControlPlayerButtonTipVolume]); break;
             }
 
             this.UpdatePaint();
@@ -337,7 +337,7 @@ namespace MiveTix
                         if (MyOpenPath == null) str = str.Replace("...", Application.StartupPath);
                         else str = str.Replace("...", MyOpenPath);
 
-                        if (TDMessageLineWindow.ShowQuestion(MyLanguage[26] + " " + str, null) != DialogResult.Yes) return;
+                        if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageControlMessageUrlOpen] + " " + str, null) != DialogResult.Yes) return;
                         System.Diagnostics.Process.Start(str);
                     }
                     catch (Exception Error) { TDMessageLineWindow.ShowError(Error.Message); }
@@ -658,15 +658,15 @@ namespace MiveTix
             switch (index)
             {
                 case HOVERNONE: this.ShowCursor(Cursors.Default); break;
-                case 4: this.ShowCursorTipPlayerField(Cursors.Hand, 4, MyLanguage[Item_BorderRight]); break;
+                case 4: this.ShowCursorTipPlayerField(Cursors.Hand, 4, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipClose]); break;
                 case 2: this.ShowCursor(Cursors.Default); break;
                 case 5:
-                    this.ShowCursorTipPlayerField(Cursors.Hand, 5, MyLanguage[Item_BorderTop]); break;
-                case 6: this.ShowCursorTipPlayerField(Cursors.Hand, 6, MyLanguage[Item_BorderBottom]); break;
-                case 7: this.ShowCursorTipPlayerField(Cursors.Hand, 7, MyLanguage[23]); break; 
-                case 8: this.ShowCursorTipPlayerField(Cursors.Hand, 8, MyLanguage[24]); break;
+                    this.ShowCursorTipPlayerField(Cursors.Hand, 5, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipPlay]); break;
+                case 6: this.ShowCursorTipPlayerField(Cursors.Hand, 6, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipStop]); break;
+                case 7: this.ShowCursorTipPlayerField(Cursors.Hand, 7, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipBack]); break; 
+                case 8: this.ShowCursorTipPlayerField(Cursors.Hand, 8, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipSound]); break;
                 case 9: this.ShowCursor(Cursors.VSplit); break;
-                case 10: this.ShowCursorTipPlayerField(Cursors.Hand, 10, MyLanguage[25]); break;
+                case 10: this.ShowCursorTipPlayerField(Cursors.Hand, 10, MyLanguage[MiveTixLanguage.HelpWriterPageControlFullscreenButtonTipVolume]); break;
                 case 3: this.ShowCursor(TDSymbolCursors.Zoom); break;
             }
 
