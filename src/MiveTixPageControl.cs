@@ -125,7 +125,7 @@ namespace MiveTix
         {
             // 타이머
             MyTimer = new Timer();
-            MyTimer.Interval = Item_InsertLeft;
+            MyTimer.Interval = 15;
             MyTimer.Tick += new EventHandler(Timer_Tick);
 
             // 타이머 목록
@@ -182,7 +182,7 @@ namespace MiveTix
             MyPlayerPositionY = TDGlobalSetting.ZoomInt32(DisplayFactor, 30);
 
             // 재생위치 높이
-            MyPlayerPositionHeight = TDGlobalSetting.ZoomInt32(DisplayFactor, Item_BorderRight);
+            MyPlayerPositionHeight = TDGlobalSetting.ZoomInt32(DisplayFactor, 20);
 
             // 재생위치 간격
             MyPlayerPositionDistance = TDGlobalSetting.ZoomInt32(DisplayFactor, 5);
