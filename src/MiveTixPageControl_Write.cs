@@ -31,13 +31,13 @@ namespace MiveTix
                         if (item.Width > 200000) item.Width = 200000;
                         MySelectItem.Width = 0;
 
-                        Boolean inone = true;
+                        Boolean allText = true;
                         foreach (TDHelpPageItem element in MySelectLine.ItemList)
                         {
-                            if (element.Item.Type != TDHelpPageType.Text) { inone = false; break; }
+                            if (element.Item.Type != TDHelpPageType.Text) { allText = false; break; }
                         }
 
-                        if (inone) MySelectLine.Height = 0;
+                        if (allText) MySelectLine.Height = 0;
                     }
                     break;
                 case TDHelpPageType.Image:
@@ -214,7 +214,7 @@ namespace MiveTix
             if (MyPlayerItem != null)
             {
                 Int32 PlayerHover= GetHoverPlayerField();
-                if (PlayerHover != 2) return PlayerHover;
+                if (PlayerHover != HOVERREADKEEP) return PlayerHover;
             }
 
             if (Item == null) return HOVERNONE;
@@ -327,24 +327,24 @@ namespace MiveTix
         {
             if (MyHoverVarious != null)
             {
-                TDHelpPageItem p = MyHoverPageItem;
-                TDHelpPageVarious v = MyHoverVarious;
+                TDHelpPageItem PageItem = MyHoverPageItem;
+                TDHelpPageVarious Various = MyHoverVarious;
                 if (MyHoverVarious.UseLinkPath)
                 {
                     try
                     {
-                        String str = MyHoverVarious.LinkPath;
-                        if (MyOpenPath == null) str = str.Replace("...", Application.StartupPath);
-                        else str = str.Replace("...", MyOpenPath);
+                        String LinkPath = MyHoverVarious.LinkPath;
+                        if (MyOpenPath == null) LinkPath = LinkPath.Replace("...", Application.StartupPath);
+                        else LinkPath = LinkPath.Replace("...", MyOpenPath);
 
-                        if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageControlMessageUrlOpen] + " " + str, null) != DialogResult.Yes) return;
-                        System.Diagnostics.Process.Start(str);
+                        if (TDMessageLineWindow.ShowQuestion(MyLanguage[MiveTixLanguage.HelpWriterPageControlMessageUrlOpen] + " " + LinkPath, null) != DialogResult.Yes) return;
+                        System.Diagnostics.Process.Start(LinkPath);
                     }
                     catch (Exception Error) { TDMessageLineWindow.ShowError(Error.Message); }
                 }
 
-                MyHoverPageItem = p;
-                MyHoverVarious = v;
+                MyHoverPageItem = PageItem;
+                MyHoverVarious = Various;
 
                 if (MyHoverPageItem.Item.Type == TDHelpPageType.Player)
                 {
