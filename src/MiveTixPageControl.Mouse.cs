@@ -1049,15 +1049,11 @@ namespace MiveTix {
                     break;
 
                 case 4:
-                    int LIndex1 = MyPage.ItemList.IndexOf(MyMoveHoverLine);
-
-                    MyPage.ItemList.Insert(LIndex1, MyMoveLine);
+                    MyPage.ItemList.Insert(MyPage.ItemList.IndexOf(MyMoveHoverLine), MyMoveLine);
                     break;
 
                 case 5:
-                    int LIndex2 = MyPage.ItemList.IndexOf(MyMoveHoverLine);
-
-                    MyPage.ItemList.Insert(LIndex2 + 1, MyMoveLine);
+                    MyPage.ItemList.Insert(MyPage.ItemList.IndexOf(MyMoveHoverLine) + 1, MyMoveLine);
                     break;
             }
 
@@ -1206,15 +1202,11 @@ namespace MiveTix {
                     break;
 
                 case 6:
-                    int LIndex1 = MyMoveHoverLine.ItemList.IndexOf(MyMoveHoverItem);
-
-                    MyMoveHoverLine.ItemList.Insert(LIndex1, MyMoveItem);
+                    MyMoveHoverLine.ItemList.Insert(MyMoveHoverLine.ItemList.IndexOf(MyMoveHoverItem), MyMoveItem);
                     break;
 
                 case 7:
-                    int LIndex2 = MyMoveHoverLine.ItemList.IndexOf(MyMoveHoverItem);
-
-                    MyMoveHoverLine.ItemList.Insert(LIndex2 + 1, MyMoveItem);
+                    MyMoveHoverLine.ItemList.Insert(MyMoveHoverLine.ItemList.IndexOf(MyMoveHoverItem) + 1, MyMoveItem);
                     break;
             }
 
