@@ -305,7 +305,7 @@ namespace MiveTix
             Int32 InnerHeight = ItemHeight - ItemPadTop - ItemPadBottom;
 
             // 버튼 위치
-            Int32 ButtonX = PosY + (ItemHeight - MyButtonSize.Height) / 2;
+            Int32 ButtonY = PosY + (ItemHeight - MyButtonSize.Height) / 2;
 
             // 조건을 계산한다
             Boolean UseSelectItem = MySelectLine.ItemList.Count < 1000;
@@ -370,12 +370,12 @@ namespace MiveTix
 
             // 항목 왼쪽 항목 추가(▤)
             MyFieldArray[0] = new TDField(UseSelectItem, true, false, Item_InsertLeft,
-                PosX - MyButtonSize.Width - MyButtonDistance, ButtonX, MyButtonSize.Width, MyButtonSize.Height, 
+                PosX - MyButtonSize.Width - MyButtonDistance, ButtonY, MyButtonSize.Width, MyButtonSize.Height, 
                 1);
 
             // 항목 오른쪽 항목 추가(▤)
             MyFieldArray[1] = new TDField(UseSelectItem, true, false, Item_InsertRight, 
-                ButtonLeft, ButtonX, MyButtonSize.Width, MyButtonSize.Height, 2);
+                ButtonLeft, ButtonY, MyButtonSize.Width, MyButtonSize.Height, 2);
 
             // 항목 편집(▤)
             MyFieldArray[2] = new TDField(true, true, false, Item_Edit,
