@@ -77,7 +77,7 @@ namespace MiveTix
         private TDDrawColor MyButtonDrawColor;
         private TDDrawColor MyButtonDrawColorHover;
         private TDDrawColor MyButtonDrawColorPress;
-        private Point MyButtonRundLocation;
+        private Point MyButtonRoundLocation;
         private Point MyButtonShadowLocation;
         private Size MyButtonSize;
         private Point MyButtonSymbolLocation;
@@ -226,7 +226,7 @@ namespace MiveTix
         private TDDrawColor MyReadOnlyButtonDrawColor;
         private TDDrawColor MyReadOnlyButtonDrawColorHover;
         private TDDrawColor MyReadOnlyButtonDrawColorPress;
-        private Point MyReadOnlyButtonRundLocation;
+        private Point MyReadOnlyButtonRoundLocation;
         private Point MyReadOnlyButtonShadowLocation;
         private Size MyReadOnlyButtonSize;
         private double MyReadOnlyDisplayFactor;

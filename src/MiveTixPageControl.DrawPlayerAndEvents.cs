@@ -145,16 +145,16 @@ namespace MiveTix
                         PosY + ShadowY,
                         PosW,
                         PosH,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         0x20808080);
 
                     FillRectangleRoundXColorArray(
                         PosX,
                         PosY,
                         PosW,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         MyReadOnlyButtonDrawColorPress.ColorArray);
 
                     DrawRectangleRoundSize(
@@ -162,8 +162,8 @@ namespace MiveTix
                         PosY,
                         PosW,
                         PosH,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         MyReadOnlyBorderSize,
                         MyReadOnlyButtonDrawColorPress.End);
                 }
@@ -179,16 +179,16 @@ namespace MiveTix
                         PosY + ShadowY,
                         PosW,
                         PosH,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         0x20808080);
 
                     FillRectangleRoundXColorArray(
                         PosX,
                         PosY,
                         PosW,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         MyReadOnlyButtonDrawColorHover.ColorArray);
 
                     DrawRectangleRoundSize(
@@ -196,8 +196,8 @@ namespace MiveTix
                         PosY,
                         PosW,
                         PosH,
-                        MyReadOnlyButtonRundLocation.X,
-                        MyReadOnlyButtonRundLocation.Y,
+                        MyReadOnlyButtonRoundLocation.X,
+                        MyReadOnlyButtonRoundLocation.Y,
                         MyReadOnlyBorderSize,
                         MyReadOnlyButtonDrawColorHover.End);
                 }
@@ -209,16 +209,16 @@ namespace MiveTix
                     PosY + ShadowY,
                     PosW,
                     PosH,
-                    MyReadOnlyButtonRundLocation.X,
-                    MyReadOnlyButtonRundLocation.Y,
+                    MyReadOnlyButtonRoundLocation.X,
+                    MyReadOnlyButtonRoundLocation.Y,
                     0x20808080);
 
                 FillRectangleRoundXColorArray(
                     PosX,
                     PosY,
                     PosW,
-                    MyReadOnlyButtonRundLocation.X,
-                    MyReadOnlyButtonRundLocation.Y,
+                    MyReadOnlyButtonRoundLocation.X,
+                    MyReadOnlyButtonRoundLocation.Y,
                     MyReadOnlyButtonDrawColor.ColorArray);
 
                 DrawRectangleRoundSize(
@@ -226,8 +226,8 @@ namespace MiveTix
                     PosY,
                     PosW,
                     PosH,
-                    MyReadOnlyButtonRundLocation.X,
-                    MyReadOnlyButtonRundLocation.Y,
+                    MyReadOnlyButtonRoundLocation.X,
+                    MyReadOnlyButtonRoundLocation.Y,
                     MyReadOnlyBorderSize,
                     MyReadOnlyButtonDrawColor.End);
             }

@@ -712,24 +712,24 @@ private void DrawButton(int HoverIndex, int PosX, int PosY, int Symbol)
 {
 int Width = MyButtonSize.Width;
 int Height = MyButtonSize.Height;
-FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X, PosY + MyButtonShadowLocation.Y, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, 0x20000000);
+FillRectangleRoundAlpha(PosX + MyButtonShadowLocation.X, PosY + MyButtonShadowLocation.Y, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, 0x20000000);
 if (MyHoverIndex == HoverIndex)
 {
 if (MyMouseDown)
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorPress.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorPress.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyButtonDrawColorPress.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyBorderSize, MyButtonDrawColorPress.End);
 }
 else
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColorHover.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColorHover.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyButtonDrawColorHover.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyBorderSize, MyButtonDrawColorHover.End);
 }
 }
 else
 {
-FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyButtonDrawColor.ColorArray);
-DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRundLocation.X, MyButtonRundLocation.Y, MyBorderSize, MyButtonDrawColor.End);
+FillRectangleRoundXColorArray(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyButtonDrawColor.ColorArray);
+DrawRectangleRoundSize(PosX, PosY, Width, Height, MyButtonRoundLocation.X, MyButtonRoundLocation.Y, MyBorderSize, MyButtonDrawColor.End);
 }
 DrawImageAlpha(PosX + MyButtonSymbolLocation.X, PosY + MyButtonSymbolLocation.Y, MyImageItemSize.Width, MyImageItemSize.Height, MyImageStrip, MyImageItemSize.Width * Symbol, 0);
 }

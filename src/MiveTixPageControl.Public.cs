@@ -340,7 +340,7 @@ namespace MiveTix
                     MyReadOnlyWaitImageSize = TDGlobalSetting.ZoomSize( MyReadOnlyDisplayFactor, 30, 30 );
                     MyReadOnlyWaitShadowLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 5, 5 );
                     MyReadOnlyButtonSize = TDGlobalSetting.ZoomSize( MyReadOnlyDisplayFactor, 31, 30 );
-                    MyReadOnlyButtonRundLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 5, 6 );
+                    MyReadOnlyButtonRoundLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 5, 6 );
                     MyReadOnlyButtonShadowLocation = TDGlobalSetting.ZoomPoint( MyReadOnlyDisplayFactor, 8, 8 );
                     MyReadOnlyButtonDistance = TDGlobalSetting.ZoomInt32( MyReadOnlyDisplayFactor, 5 );
                     MyReadOnlyButtonDrawColor = new TDDrawColor( TDDrawColorStyle.LeftNormal, MyReadOnlyButtonSize.Height, TDDrawColor.GreenLight );

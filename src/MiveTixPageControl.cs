@@ -71,7 +71,7 @@ namespace MiveTix
             // 버튼
             MyButtonSize = TDGlobalSetting.ZoomSize(24, 24);
             MyButtonDistance = TDGlobalSetting.ZoomInt32(4);
-            MyButtonRundLocation = TDGlobalSetting.ZoomPoint(5, 5);
+            MyButtonRoundLocation = TDGlobalSetting.ZoomPoint(5, 5);
             MyButtonShadowLocation = TDGlobalSetting.ZoomPoint(3, 3);
             MyButtonSymbolLocation = TDGlobalSetting.ZoomPoint(2, 2);
 

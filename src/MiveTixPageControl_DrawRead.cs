@@ -575,9 +575,9 @@ namespace MiveTix
 			int PosY = MyReadOnlyButtonDistance;
 			// The strip is pushed right so it does not overlap the player strip.
 			if (PosX < MyPlayerStripEndX) PosX = MyPlayerStripEndX;
-			FillRectangleRoundAlpha(PosX + MyReadOnlyButtonShadowLocation.X, PosY + MyReadOnlyButtonShadowLocation.Y, WD, HG, MyReadOnlyButtonRundLocation.X, MyReadOnlyButtonRundLocation.Y, 0x20808080);
-			FillRectangleRoundXColorArray(PosX, PosY, WD, HG, MyReadOnlyButtonRundLocation.X, MyReadOnlyButtonRundLocation.Y, MyReadOnlyButtonDrawColor.ColorArray);
-			DrawRectangleRoundSize(PosX, PosY, WD, HG, MyReadOnlyButtonRundLocation.X, MyReadOnlyButtonRundLocation.Y, MyReadOnlyBorderSize, MyReadOnlyButtonDrawColor.End);
+			FillRectangleRoundAlpha(PosX + MyReadOnlyButtonShadowLocation.X, PosY + MyReadOnlyButtonShadowLocation.Y, WD, HG, MyReadOnlyButtonRoundLocation.X, MyReadOnlyButtonRoundLocation.Y, 0x20808080);
+			FillRectangleRoundXColorArray(PosX, PosY, WD, HG, MyReadOnlyButtonRoundLocation.X, MyReadOnlyButtonRoundLocation.Y, MyReadOnlyButtonDrawColor.ColorArray);
+			DrawRectangleRoundSize(PosX, PosY, WD, HG, MyReadOnlyButtonRoundLocation.X, MyReadOnlyButtonRoundLocation.Y, MyReadOnlyBorderSize, MyReadOnlyButtonDrawColor.End);
 			PosX += MyReadOnlyButtonDistance;
 			PosY = PosY + (HG - MyReadOnlyImageItemSize.Height) / 2;
 			// Symbols are drawn in the same order the count was built, so the strip width matches
