@@ -411,8 +411,7 @@ namespace MiveTix
             if (Width < MyLanguageListWidth) Width = MyLanguageListWidth;
             if (MouseX > MyLanguageListPadding.Left + Width) return null;
 
-            int PosY = MyScroll.PosY;
-            int Index = (MouseY - MyLanguageListPadding.Top + PosY) / MyLanguageRowHeight;
+            int Index = (MouseY - MyLanguageListPadding.Top + MyScroll.PosY) / MyLanguageRowHeight;
             if (Index >= MyLanguageList.Count) return null;
 
             return MyLanguageList[Index];
