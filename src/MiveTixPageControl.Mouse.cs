@@ -243,117 +243,94 @@ namespace MiveTix {
 
             switch(VHoverIndex) {
                 case HOVERNONE:
-                    //* None
                     ShowCursor(Cursors.Default);
                     break;
 
                 case HOVERLINE:
-                    //* New
                     ShowCursor(Cursors.Hand);
                     break;
 
                 case HOVERLINEREMOVE:
-                    //* LineEdit
                     ShowCursorTipField(Cursors.Hand, 4, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipRemove]);
                     break;
 
                 case HOVERLINEINSERTITEM:
-                    //* LineInsert
                     ShowCursorTipField(Cursors.Hand, 3, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertItem]);
                     break;
 
                 case HOVERLINEINSERTTOP:
-                    //* LineHelp
                     ShowCursorTipField(Cursors.Hand, 1, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertTop]);
                     break;
 
                 case HOVERLINEINSERTBOTTOM:
-                    //* LineImage
                     ShowCursorTipField(Cursors.Hand, 2, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertBottom]);
                     break;
 
                 case HOVERLINESIZETOP:
-                    //* SizeNorth
                     ShowCursor(Cursors.HSplit);
                     break;
 
                 case HOVERLINESIZEBOTTOM:
-                    //* SizeSouth
                     ShowCursor(Cursors.HSplit);
                     break;
 
                 case HOVERLINEHEIGHT:
-                    //* DisplayValue
                     ShowCursor(Cursors.IBeam);
                     break;
 
                 case HOVERITEM:
-                    //* ItemDefault
                     ShowCursor(Cursors.Hand);
                     break;
 
                 case HOVERITEMREMOVE:
-                    //* ItemEdit
                     ShowCursorTipField(Cursors.Hand, 6, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipRemove]);
                     break;
 
                 case HOVERITEMSETTING:
-                    //* ItemInsert
                     ShowCursorTipField(Cursors.Hand, 3, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipSetting]);
                     break;
 
                 case HOVERITEMOPEN:
-                    //* ItemSetting
                     ShowCursorTipField(Cursors.Hand, 4, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipOpen]);
                     break;
 
                 case HOVERITEMEXTRA:
-                    //* ItemOpen
                     ShowCursorTipField(Cursors.Hand, 5, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipTextLine]);
                     break;
 
                 case HOVERITEMEDIT:
-                    //* ItemHelp
                     ShowCursorTipField(Cursors.Hand, 2, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipEdit]);
                     break;
 
                 case HOVERITEMINSERTLEFT:
-                    //* ItemRemove
                     ShowCursorTipField(Cursors.Hand, 0, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertLeft]);
                     break;
 
                 case HOVERITEMINSERTRIGHT:
-                    //* ItemReplace
                     ShowCursorTipField(Cursors.Hand, 1, MyLanguage[MiveTixLanguage.HelpWriterPageControlButtonTipInsertRight]);
                     break;
 
                 case HOVERITEMSIZELEFT:
-                    //* ItemSizeWest
                     ShowCursor(Cursors.VSplit);
                     break;
 
                 case HOVERITEMSIZERIGHT:
-                    //* ItemSizeEast
                     ShowCursor(Cursors.VSplit);
                     break;
 
                 case HOVERITEMBORDERLEFT:
-                    //* ItemBorderWest
                     ShowCursor(Cursors.VSplit);
                     break;
 
                 case HOVERITEMBORDERRIGHT:
-                    //* ItemBorderEast
                     ShowCursor(Cursors.VSplit);
                     break;
 
                 case HOVERITEMBORDERTOP:
-                    //* ItemBorderNorth
                     ShowCursor(Cursors.HSplit);
                     break;
 
                 case HOVERITEMBORDERBOTTOM:
-                    //* ItemBorderSouth
                     ShowCursor(Cursors.HSplit);
                     break;
             }
@@ -764,52 +741,42 @@ namespace MiveTix {
         private void MouseMoveDownWriteable() {
             switch(MyHoverIndex) {
                 case HOVERLINE:
-                    //* New
                     MouseMoveDownLine();
                     break;
 
                 case HOVERLINESIZETOP:
-                    //* SizeNorth
                     MouseMoveDownLineSizeTop();
                     break;
 
                 case HOVERLINESIZEBOTTOM:
-                    //* SizeSouth
                     MouseMoveDownLineSizeBottom();
                     break;
 
                 case HOVERITEM:
-                    //* ItemDefault
                     MouseMoveDownItem();
                     break;
 
                 case HOVERITEMSIZELEFT:
-                    //* ItemSizeWest
                     MouseMoveDownItemSizeLeft();
                     break;
 
                 case HOVERITEMSIZERIGHT:
-                    //* ItemSizeEast
                     MouseMoveDownItemSizeRight();
                     break;
 
                 case HOVERITEMBORDERLEFT:
-                    //* ItemBorderWest
                     MouseMoveDownItemBorderLeft();
                     break;
 
                 case HOVERITEMBORDERRIGHT:
-                    //* ItemBorderEast
                     MouseMoveDownItemBorderRight();
                     break;
 
                 case HOVERITEMBORDERTOP:
-                    //* ItemBorderNorth
                     MouseMoveDownItemBorderTop();
                     break;
 
                 case HOVERITEMBORDERBOTTOM:
-                    //* ItemBorderSouth
                     MouseMoveDownItemBorderBottom();
                     break;
 
@@ -944,62 +911,50 @@ namespace MiveTix {
 
             switch(MyHoverIndex) {
                 case HOVERNONE:
-                    //* None
                     MouseDownNothing();
                     break;
 
                 case HOVERLINE:
-                    //* New
                     MouseDownLine();
                     break;
 
                 case HOVERLINESIZETOP:
-                    //* SizeNorth
                     MouseDownLineSizeTop();
                     break;
 
                 case HOVERLINESIZEBOTTOM:
-                    //* SizeSouth
                     MouseDownLineSizeBottom();
                     break;
 
                 case HOVERLINEHEIGHT:
-                    //* DisplayValue
                     OpenValueControl();
                     return;
 
                 case HOVERITEM:
-                    //* ItemDefault
                     MouseDownItem();
                     break;
 
                 case HOVERITEMSIZELEFT:
-                    //* ItemSizeWest
                     MouseDownItemSizeLeft();
                     break;
 
                 case HOVERITEMSIZERIGHT:
-                    //* ItemSizeEast
                     MouseDownItemSizeRight();
                     break;
 
                 case HOVERITEMBORDERLEFT:
-                    //* ItemBorderWest
                     MouseDownItemBorderLeft();
                     break;
 
                 case HOVERITEMBORDERRIGHT:
-                    //* ItemBorderEast
                     MouseDownItemBorderRight();
                     break;
 
                 case HOVERITEMBORDERTOP:
-                    //* ItemBorderNorth
                     MouseDownItemBorderTop();
                     break;
 
                 case HOVERITEMBORDERBOTTOM:
-                    //* ItemBorderSouth
                     MouseDownItemBorderBottom();
                     break;
             }
