@@ -656,7 +656,7 @@ namespace MiveTix
             //####################
             MyLineX = MyPadding.Left;
             MyLineY = MyPadding.Top;
-            // The numbers passed as LanguageIndex or TipLanguageIndex index the MyLanguage text
+            // The indices passed as LanguageIndex or TipLanguageIndex index the MyLanguage text
             // table. Changing the table order changes every caption and tip that uses it.
             MyLineY = SetGroupTop(MiveTixLanguage.HelpWriterDirectorySettingWindowGroupText,Group_Text);
             MyLineX += SetButtonImage(Button_TextFont,Image_Font,MiveTixLanguage.HelpWriterDirectorySettingWindowButtonTipTextFont).Width;
