@@ -20,10 +20,10 @@ namespace TDDraw
         private int MyHoverIndex = -1;
         private int MyDownIndex = -1;
 
-        /// <summary>A toolbar P2 pixels high.</summary>
-        public TDToolControl(bool P1, int P2)
+        /// <summary>A toolbar Height pixels high.</summary>
+        public TDToolControl(bool P1, int Height)
         {
-            Height = P2;
+            this.Height = Height;
         }
 
         public event TDToolControl.ItemGroupSelectHandler ItemGroupSelect;
@@ -31,34 +31,34 @@ namespace TDDraw
         public TDDrawImage SymbolImage { get; set; }
         public Size SymbolSize { get; set; }
 
-        public void AddEmptyField(bool P1, int P2)
+        public void AddEmptyField(bool P1, int Width)
         {
-            MyRight += P2;
+            MyRight += Width;
         }
 
-        /// <summary>A symbol field P8 wide after a gap of P7.</summary>
-        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, int P9, string P10, object P11)
+        /// <summary>A symbol field Width wide after a gap of LeftGap.</summary>
+        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction Action, int ImageIndex, sbyte LeftGap, int Width, int P9, string TipText, object Tag)
         {
-            return AddImageField(P1, P2, P3, P4, P5, ImageIndex, P7, P8, P10, P11);
+            return AddImageField(P1, P2, P3, P4, Action, ImageIndex, LeftGap, Width, TipText, Tag);
         }
 
-        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, int ImageIndex, sbyte P7, int P8, string P9, object P10)
+        public TDToolItem AddImageField(bool P1, bool P2, bool P3, bool P4, TDToolAction Action, int ImageIndex, sbyte LeftGap, int Width, string TipText, object Tag)
         {
-            TDToolItem Item = new TDToolItem { Action = P5, ImageIndex = ImageIndex, TipText = P9, Tag = P10, Left = MyRight + P7, Width = P8 };
+            TDToolItem Item = new TDToolItem { Action = Action, ImageIndex = ImageIndex, TipText = TipText, Tag = Tag, Left = MyRight + LeftGap, Width = Width };
             MyRight = Item.Left + Item.Width;
             MyItemList.Add(Item);
             return Item;
         }
 
-        /// <summary>A text field for P6's type and range, after a gap of P7 and before one of P8.</summary>
-        public TDToolItem AddValueTextField(bool P1, bool P2, bool P3, bool P4, TDToolAction P5, TDToolValue P6, sbyte P7, sbyte P8, string P9, object P10)
+        /// <summary>A text field for ToolValue's type and range, after a gap of LeftGap and before one of RightGap.</summary>
+        public TDToolItem AddValueTextField(bool P1, bool P2, bool P3, bool P4, TDToolAction Action, TDToolValue ToolValue, sbyte LeftGap, sbyte RightGap, string TipText, object Tag)
         {
-            TDValueControl Control = new TDValueControl(true, false, false, false, P6.Type, P6.Value, P6.MinValue, P6.MaxValue, null, null);
-            TDToolItem Item = new TDToolItem { Action = P5, TipText = P9, Tag = P10, Left = MyRight + P7, Width = Control.Width, ValueControl = Control };
-            Control.TipText = P9;
+            TDValueControl Control = new TDValueControl(true, false, false, false, ToolValue.Type, ToolValue.Value, ToolValue.MinValue, ToolValue.MaxValue, null, null);
+            TDToolItem Item = new TDToolItem { Action = Action, TipText = TipText, Tag = Tag, Left = MyRight + LeftGap, Width = Control.Width, ValueControl = Control };
+            Control.TipText = TipText;
             Control.ValueEvent += (Sender, Value) => { if (ItemValueChanged != null) ItemValueChanged(Item, Value); };
             Controls.Add(Control);
-            MyRight = Item.Left + Item.Width + P8;
+            MyRight = Item.Left + Item.Width + RightGap;
             MyItemList.Add(Item);
             return Item;
         }
@@ -68,9 +68,9 @@ namespace TDDraw
             if (Item.ValueControl != null) Item.ValueControl.Value = Value;
         }
 
-        public void UpdateValue(TDToolItem P1, int Width)
+        public void UpdateValue(TDToolItem Item, int Width)
         {
-            UpdateValue(P1, (object)Width);
+            UpdateValue(Item, (object)Width);
         }
 
         /// <summary>Places the text fields and widens the toolbar to its fields.</summary>

@@ -6,12 +6,12 @@ namespace TDDraw
     /// <summary>Value of a toolbar text field: its type, a sample value that sizes the field, and the range.</summary>
     public class TDToolValue
     {
-        public TDToolValue(TypeCode P1, int P2, int P3, int P4)
+        public TDToolValue(TypeCode ValueType, int Value, int MinValue, int MaxValue)
         {
-            Type = P1;
-            Value = P2;
-            MinValue = P3;
-            MaxValue = P4;
+            Type = ValueType;
+            this.Value = Value;
+            this.MinValue = MinValue;
+            this.MaxValue = MaxValue;
         }
 
         internal TypeCode Type;
