@@ -34,11 +34,11 @@ namespace TDDraw
             Height = SymbolSize.Height + 8;
         }
 
-        /// <summary>A text button with P3 pixels on each side of the text.</summary>
-        public TDButtonControl(bool P1, string P2, int P3)
+        /// <summary>A text button with TextPadding pixels on each side of the text.</summary>
+        public TDButtonControl(bool P1, string Text, int TextPadding)
         {
-            MyText = P2 ?? "";
-            Width = TextRenderer.MeasureText(MyText, DefaultFont).Width + 2 * P3;
+            MyText = Text ?? "";
+            Width = TextRenderer.MeasureText(MyText, DefaultFont).Width + 2 * TextPadding;
             Height = Math.Max(DefaultFont.Height, 20) + 8;
         }
 

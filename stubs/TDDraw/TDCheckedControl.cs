@@ -13,11 +13,11 @@ namespace TDDraw
         private bool MyHover;
         private bool MyPress;
 
-        public TDCheckedControl(bool P1, bool Checked, TDControlStyle P3, string P4, string P5)
+        public TDCheckedControl(bool P1, bool Checked, TDControlStyle Style, string Text, string TipText)
         {
             this.Checked = Checked;
-            MyText = P4 ?? "";
-            TipText = P5;
+            MyText = Text ?? "";
+            this.TipText = TipText;
             Width = DefaultFont.Height + 12 + TextRenderer.MeasureText(MyText, DefaultFont).Width;
             Height = Math.Max(DefaultFont.Height, 20) + 8;
         }

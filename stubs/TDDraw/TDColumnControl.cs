@@ -46,7 +46,7 @@ namespace TDDraw
         public bool UseNoUnselected { get; set; }
 
         public void AddColumnItem(TDColumnItem ColumnItem) { MyColumnList.Add(ColumnItem); }
-        public void AddRowItem(TDRowItem P1) { MyRowList.Add(P1); }
+        public void AddRowItem(TDRowItem RowItem) { MyRowList.Add(RowItem); }
 
         /// <summary>Removes the columns and the rows.</summary>
         public void ClearList()

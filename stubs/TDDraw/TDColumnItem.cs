@@ -4,21 +4,21 @@ namespace TDDraw
     /// <summary>A column header: style, text, tip and Tag, or a fixed width.</summary>
     public class TDColumnItem
     {
-        public TDColumnItem(TDColumnStyleFlags P1, string P2, object P3) : this(P1, P2, null, P3) { }
+        public TDColumnItem(TDColumnStyleFlags Style, string Text, object Tag) : this(Style, Text, null, Tag) { }
 
-        public TDColumnItem(TDColumnStyleFlags P1, string P2, string P3, object P4)
+        public TDColumnItem(TDColumnStyleFlags Style, string Text, string TipText, object Tag)
         {
-            Style = P1;
-            Text = P2 ?? "";
-            TipText = P3;
-            Tag = P4;
+            this.Style = Style;
+            this.Text = Text ?? "";
+            this.TipText = TipText;
+            this.Tag = Tag;
             FixedWidth = -1;
         }
 
-        /// <summary>A column of fixed width P1 (without the text padding).</summary>
-        public TDColumnItem(int P1, object P2) : this(TDColumnStyleFlags.Fixed, "", null, P2)
+        /// <summary>A column of fixed width FixedWidth (without the text padding).</summary>
+        public TDColumnItem(int FixedWidth, object Tag) : this(TDColumnStyleFlags.Fixed, "", null, Tag)
         {
-            FixedWidth = P1;
+            this.FixedWidth = FixedWidth;
         }
 
         public TDHorizontalAlignment ImageHorizontalAlignment { get; set; }

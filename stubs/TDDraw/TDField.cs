@@ -7,10 +7,10 @@ namespace TDDraw
     public struct TDField
     {
         /// <summary>Visible, (enabled), Select (tested against the control position, not the scrolled page), ID, place and size, symbol.</summary>
-        public TDField(bool UseAddLine, bool P2, bool P3, int Index, int TotalX, int TotalTop, int TotalWidth, int TotalHeight, int HyperlinkID)
+        public TDField(bool UseAddLine, bool P2, bool Select, int Index, int TotalX, int TotalTop, int TotalWidth, int TotalHeight, int HyperlinkID)
         {
             Visible = UseAddLine;
-            Select = P3;
+            this.Select = Select;
             ID = Index;
             PosX = TotalX;
             PosY = TotalTop;

@@ -4,13 +4,13 @@ using System.Windows.Forms;
 
 namespace TDDraw
 {
-    /// <summary>A one-line text, vertically centred, grey while disabled. P4 is its tip.</summary>
+    /// <summary>A one-line text, vertically centred, grey while disabled. TipText is its tip.</summary>
     public class TDLabelControl : TDDrawControl
     {
-        public TDLabelControl(bool P1, TDControlStyle P2, string Text, string P4)
+        public TDLabelControl(bool P1, TDControlStyle Style, string Text, string TipText)
         {
             this.Text = Text ?? "";
-            TipText = P4;
+            this.TipText = TipText;
             Width = TextRenderer.MeasureText(this.Text, DefaultFont).Width + 8;
             Height = Math.Max(DefaultFont.Height, 20) + 8;
         }

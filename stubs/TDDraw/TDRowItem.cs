@@ -18,7 +18,7 @@ namespace TDDraw
         public void AddEmpty() { ItemList.Add(new TDRowSubItem("", -1, false)); }
         public void AddRowSelectableEmpty() { ItemList.Add(new TDRowSubItem("", -1, true)); }
         /// <summary>An image of the column control's ImageStrip, by index (P1 is not used).</summary>
-        public void AddRowSelectableImage(object P1, int P2) { ItemList.Add(new TDRowSubItem("", P2, true)); }
+        public void AddRowSelectableImage(object P1, int ImageIndex) { ItemList.Add(new TDRowSubItem("", ImageIndex, true)); }
         public void AddRowSelectableText(string RowTextImage) { ItemList.Add(new TDRowSubItem(RowTextImage ?? "", -1, true)); }
     }
 }

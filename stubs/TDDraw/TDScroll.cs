@@ -42,12 +42,12 @@ namespace TDDraw
         /// edge of the area (or beyond it), Step pixels per tick and per pixel of depth / 4 (at least Step);
         /// each step calls the control's OnAutoScroll. Called again on every move; AutoStop ends it.
         /// </summary>
-        public void AutoRun(int P1, int P2, int Width, int Height, Point MouseLocation, int P6, int P7)
+        public void AutoRun(int X, int Y, int Width, int Height, Point MouseLocation, int Step, int Border)
         {
-            MyAutoRect = new Rectangle(P1, P2, Width, Height);
+            MyAutoRect = new Rectangle(X, Y, Width, Height);
             MyAutoMouse = MouseLocation;
-            MyAutoStep = P6;
-            MyAutoBorder = P7;
+            MyAutoStep = Step;
+            MyAutoBorder = Border;
             if (MyTimer == null)
             {
                 MyTimer = new Timer { Interval = 40 };

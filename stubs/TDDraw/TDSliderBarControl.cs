@@ -13,12 +13,12 @@ namespace TDDraw
         private int MyMaxValue;
         private bool MyDrag;
 
-        public TDSliderBarControl(bool P1, int Value, int MinValue, int MaxValue, TDControlStyle P5, int Width, string P7)
+        public TDSliderBarControl(bool P1, int Value, int MinValue, int MaxValue, TDControlStyle Style, int Width, string TipText)
         {
             MyMinValue = MinValue;
             MyMaxValue = Math.Max(MinValue, MaxValue);
             this.Value = Value;
-            TipText = P7;
+            this.TipText = TipText;
             this.Width = Width;
             Height = Math.Max(DefaultFont.Height, 20) + 8;
         }

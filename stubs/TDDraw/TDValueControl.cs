@@ -36,8 +36,8 @@ namespace TDDraw
 
         public TDValueControl() : this(true, false, false, false, TypeCode.String, "", null, null, null, null) { }
 
-        /// <summary>Value also sizes the box; for a string MaxValue is the longest length. P10 is the step.</summary>
-        public TDValueControl(bool P1, bool P2, bool P3, bool P4, TypeCode ValueType, object Value, object MinValue, object MaxValue, object P9, object P10)
+        /// <summary>Value also sizes the box; for a string MaxValue is the longest length. Step is the step.</summary>
+        public TDValueControl(bool P1, bool P2, bool P3, bool P4, TypeCode ValueType, object Value, object MinValue, object MaxValue, object P9, object Step)
         {
             MyBox = new ValueBox();
             MyBox.BorderStyle = BorderStyle.None;
@@ -48,7 +48,7 @@ namespace TDDraw
             Controls.Add(MyBox);
             BorderColor = 0xFF808080;
             UseStringEmpty = true;
-            SetValue(P1, P2, P3, ValueType, Value, MinValue, MaxValue, P9, P10);
+            SetValue(P1, P2, P3, ValueType, Value, MinValue, MaxValue, P9, Step);
         }
 
         public event TDValueControl.ChangedHandler ChangedEvent;
@@ -100,11 +100,11 @@ namespace TDDraw
             }
         }
 
-        /// <summary>P1 shows the step buttons.</summary>
-        public void SetButtonVisible(bool P1, bool P2, bool P3, bool P4, bool P5)
+        /// <summary>ButtonVisible shows the step buttons.</summary>
+        public void SetButtonVisible(bool ButtonVisible, bool P2, bool P3, bool P4, bool P5)
         {
-            MyButtonVisible = P1;
-            Width = MyTextWidth + (P1 ? StepWidth : 0);
+            MyButtonVisible = ButtonVisible;
+            Width = MyTextWidth + (ButtonVisible ? StepWidth : 0);
         }
 
         public void SetFocus(MouseEventArgs MouseEventArgs)
