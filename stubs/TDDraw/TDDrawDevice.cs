@@ -70,16 +70,16 @@ namespace TDDraw
         }
         /// <summary>The room the native title bar and border take around the client area.</summary>
         private Size Frame => Form == null ? Size.Empty : Form.Size - Form.ClientSize;
-        /// <summary>Sets the size of the window's client area (which the main control fills), and its place when P1/P2 are not 0.</summary>
-        public void ResizeWindow(int P1, int P2, int Width, int Height)
+        /// <summary>Sets the size of the window's client area (which the main control fills), and its place when X/Y are not 0.</summary>
+        public void ResizeWindow(int X, int Y, int Width, int Height)
         {
             Control Window = Form ?? Control;
             Window.ClientSize = new Size(Width, Height);
-            if (P1 != 0 || P2 != 0) Window.Location = new Point(P1, P2);
+            if (X != 0 || Y != 0) Window.Location = new Point(X, Y);
         }
-        public void SetDialogResult(DialogResult P1)
+        public void SetDialogResult(DialogResult Result)
         {
-            if (Form != null) Form.DialogResult = P1;
+            if (Form != null) Form.DialogResult = Result;
         }
         /// <summary>Sends the control under the mouse a fresh mouse move, so its hover state follows changes, and redraws it.</summary>
         public void UpdateMouseMove()

@@ -47,9 +47,9 @@ namespace TDDraw
             if (ImageByteArray == null) return null;
             return FromStream(new MemoryStream(ImageByteArray, false));
         }
-        public static TDDrawImage FromFile(bool P1, string P2)
+        public static TDDrawImage FromFile(bool P1, string FilePath)
         {
-            try { return FromByteArray(File.ReadAllBytes(P2)); }
+            try { return FromByteArray(File.ReadAllBytes(FilePath)); }
             catch (Exception) { return null; }
         }
         public static TDDrawImage FromFile(string FilePath, ref byte[] Array, ref TDDrawImageFormat Format)
@@ -61,15 +61,15 @@ namespace TDDraw
             if (Image != null) Array = Bytes;
             return Image;
         }
-        public static TDDrawImage FromStream(MemoryStream P1)
+        public static TDDrawImage FromStream(MemoryStream Stream)
         {
             try
             {
-                using (Image Image = Image.FromStream(P1)) return new TDDrawImage(Image);
+                using (Image Image = Image.FromStream(Stream)) return new TDDrawImage(Image);
             }
             catch (Exception) { return null; }
         }
-        public static TDDrawImage FromStream(bool P1, MemoryStream P2) => FromStream(P2);
+        public static TDDrawImage FromStream(bool P1, MemoryStream Stream) => FromStream(Stream);
 
         /// <summary>Copy when every pixel is opaque, Transparent when pixels are only opaque or clear, else Alpha.</summary>
         public TDDrawMode GetDrawMode()
@@ -88,11 +88,11 @@ namespace TDDraw
             }
             return Mode;
         }
-        public byte[] ToArrayImage(ImageFormat P1)
+        public byte[] ToArrayImage(ImageFormat Format)
         {
             using (MemoryStream Stream = new MemoryStream())
             {
-                Bitmap.Save(Stream, P1);
+                Bitmap.Save(Stream, Format);
                 return Stream.ToArray();
             }
         }

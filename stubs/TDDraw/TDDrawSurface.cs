@@ -17,11 +17,11 @@ namespace TDDraw
         }
 
         /// <summary>Draws the image with high-quality scaling: Stretch fills the surface, any other mode keeps the aspect ratio, centred.</summary>
-        public void DrawImageQuality(TDDrawMode P1, TDDrawImage Image)
+        public void DrawImageQuality(TDDrawMode Mode, TDDrawImage Image)
         {
             if (Image == null) return;
             Rectangle Rect = new Rectangle(0, 0, MyImage.Width, MyImage.Height);
-            if (P1 != TDDrawMode.Stretch)
+            if (Mode != TDDrawMode.Stretch)
             {
                 double Factor = Math.Min((double)Rect.Width / Image.Width, (double)Rect.Height / Image.Height);
                 int Width = (int)(Image.Width * Factor), Height = (int)(Image.Height * Factor);
