@@ -15,19 +15,19 @@ namespace TDDrawUser
         public long WaitTime { get; set; }
 
         /// <summary>Queues the image (UseUpdate: also when one of the right size is there already).</summary>
-        public void AddItem(bool UseUpdate, double P2, TDHelpImage ImageItem)
+        public void AddItem(bool UseUpdate, double ZoomFactor, TDHelpImage ImageItem)
         {
             if (ImageItem == null || ImageItem.ImageMemory == null || ImageItem.ImageMemory.ImageByteArray == null) return;
-            ImageItem.MyZoomFactor = P2;
+            ImageItem.MyZoomFactor = ZoomFactor;
             TDDrawImage Image = ImageItem.Image;
-            if (!UseUpdate && Image != null && Image.Width == Pixels(ImageItem.ItemWidth, P2) && Image.Height == Pixels(ImageItem.ItemHeight, P2)) return;
+            if (!UseUpdate && Image != null && Image.Width == Pixels(ImageItem.ItemWidth, ZoomFactor) && Image.Height == Pixels(ImageItem.ItemHeight, ZoomFactor)) return;
             ImageItem.WaitIndex = 0;
-            AddQueue(new TDHelpFieldImage(ImageItem, P2));
+            AddQueue(new TDHelpFieldImage(ImageItem, ZoomFactor));
         }
 
-        public void AddItemList(bool UseUpdate, double P2, List<TDHelpImage> ImageList)
+        public void AddItemList(bool UseUpdate, double ZoomFactor, List<TDHelpImage> ImageList)
         {
-            foreach (TDHelpImage Image in ImageList) AddItem(UseUpdate, P2, Image);
+            foreach (TDHelpImage Image in ImageList) AddItem(UseUpdate, ZoomFactor, Image);
         }
 
         public override void Clear()

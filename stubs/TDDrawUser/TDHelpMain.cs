@@ -125,8 +125,8 @@ namespace TDDrawUser
         /// <summary>Display factor over document factor: document units to pixels.</summary>
         public double ZoomFactor { get; private set; }
 
-        public TDHelpDirectoryItem GetDirectory(ITDHelpPageItem P1) { return GetDirectories().FirstOrDefault(d => d.Page != null && d.Page.GetPageItem(P1) != null); }
-        public TDHelpDirectoryItem GetDirectory(TDHelpPageItem P1) { return GetDirectories().FirstOrDefault(d => d.Page != null && d.Page.GetPageItem(P1) != null); }
+        public TDHelpDirectoryItem GetDirectory(ITDHelpPageItem Content) { return GetDirectories().FirstOrDefault(d => d.Page != null && d.Page.GetPageItem(Content) != null); }
+        public TDHelpDirectoryItem GetDirectory(TDHelpPageItem PageItem) { return GetDirectories().FirstOrDefault(d => d.Page != null && d.Page.GetPageItem(PageItem) != null); }
         public TDHelpDirectoryItem GetDirectory(string ID) { return ID == null ? null : GetDirectories().FirstOrDefault(d => d.Page != null && d.Page.GetPageItem(ID) != null); }
 
         public void Install(double DisplayFactor, double DocumentFactor)
@@ -224,14 +224,14 @@ namespace TDDrawUser
             RemoveMemory();
         }
 
-        public TDHelpPage MakePage(int P1, int P2, int Width, int Height)
+        public TDHelpPage MakePage(int LineCount, int ColumnCount, int Width, int Height)
         {
             TDHelpPage Page = new TDHelpPage();
-            for (int Line = 0; Line < P1; Line++)
+            for (int Line = 0; Line < LineCount; Line++)
             {
                 TDHelpPageLine Item = new TDHelpPageLine();
                 Item.Height = Height;
-                for (int Column = 0; Column < P2; Column++) Item.ItemList.Add(MakePageItem(Width, Height));
+                for (int Column = 0; Column < ColumnCount; Column++) Item.ItemList.Add(MakePageItem(Width, Height));
                 Page.ItemList.Add(Item);
             }
             return Page;
@@ -354,20 +354,20 @@ namespace TDDrawUser
         }
 
         /// <summary>
-        /// Writes the document to SavePath (writer format when Writer_Support, else reader format
+        /// Writes the document to SavePath (writer format when UseWriter, else reader format
         /// without originals and without the bytes of downloaded or streamed media), in parts of
-        /// SplitSize bytes when it is larger. With P2 and no path only FileSize and
+        /// SplitSize bytes when it is larger. With UseFileSize and no path only FileSize and
         /// PreviewFilePosition are worked out. 0 = done, 9 = the file cannot be made, 1 = writing failed.
         /// </summary>
-        public int Save(bool Writer_Support, bool P2, string SavePath, long SplitSize)
+        public int Save(bool UseWriter, bool UseFileSize, string SavePath, long SplitSize)
         {
             if (LanguageDictionary.Count > 0) MakeLanguage(LanguageLetter);
-            byte[] Preview = (Writer_Support ? PreviewLoadByteArray : PreviewByteArray) ?? new byte[0];
+            byte[] Preview = (UseWriter ? PreviewLoadByteArray : PreviewByteArray) ?? new byte[0];
             byte[] Payload;
             List<Action> Restore = new List<Action>();
             try
             {
-                if (!Writer_Support) StripReader(Restore);
+                if (!UseWriter) StripReader(Restore);
                 using (MemoryStream Stream = new MemoryStream())
                 {
                     new BinaryFormatter().Serialize(Stream, this);
@@ -384,7 +384,7 @@ namespace TDDrawUser
             {
                 Writer.Write(FileKey);
                 Writer.Write(FileVersion);
-                Writer.Write(Writer_Support);
+                Writer.Write(UseWriter);
                 Writer.Write(Preview.Length);
                 Writer.Write(Preview);
                 PreviewFilePosition = Stream.Position;
@@ -394,7 +394,7 @@ namespace TDDrawUser
                 Data = Stream.ToArray();
             }
             FileSize = Data.LongLength;
-            if (P2 && SavePath == null) return 0;
+            if (UseFileSize && SavePath == null) return 0;
             long Part = SplitSize > 0 ? SplitSize : Data.LongLength;
             for (int Index = 0; Index * Part < Data.LongLength || Index == 0; Index++)
             {

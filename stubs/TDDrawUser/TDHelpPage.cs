@@ -30,10 +30,10 @@ namespace TDDrawUser
         }
 
         /// <summary>The field showing Content (in any language, or as a player's part).</summary>
-        public TDHelpPageItem GetPageItem(ITDHelpPageItem P1) { return Find(Item => Item.GetContents().Contains(P1)); }
+        public TDHelpPageItem GetPageItem(ITDHelpPageItem Content) { return Find(Item => Item.GetContents().Contains(Content)); }
 
-        /// <summary>The field itself or the field whose language variant P1 is.</summary>
-        public TDHelpPageItem GetPageItem(TDHelpPageItem P1) { return Find(Item => Item == P1 || (Item.ItemDictionary != null && Item.ItemDictionary.ContainsValue(P1))); }
+        /// <summary>The field itself or the field whose language variant PageItem is.</summary>
+        public TDHelpPageItem GetPageItem(TDHelpPageItem PageItem) { return Find(Item => Item == PageItem || (Item.ItemDictionary != null && Item.ItemDictionary.ContainsValue(PageItem))); }
 
         public TDHelpPageItem GetPageItem(string ID) { return ID == null ? null : Find(Item => Item.ID == ID); }
 

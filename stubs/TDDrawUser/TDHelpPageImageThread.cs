@@ -10,17 +10,17 @@ namespace TDDrawUser
     {
         private TDHelpPageImage MyRunning;
 
-        /// <summary>Queues the strip (P1: also when its display image is there already).</summary>
-        public void AddItem(bool P1, double P2, TDHelpImageMemory ImageMemory)
+        /// <summary>Queues the strip (UseUpdate: also when its display image is there already).</summary>
+        public void AddItem(bool UseUpdate, double ZoomFactor, TDHelpImageMemory ImageMemory)
         {
             if (ImageMemory == null || ImageMemory.ImageByteArray == null) return;
-            if (!P1 && ImageMemory.DisplayImage != null) return;
-            AddQueue(new TDHelpPageImage(ImageMemory, P2));
+            if (!UseUpdate && ImageMemory.DisplayImage != null) return;
+            AddQueue(new TDHelpPageImage(ImageMemory, ZoomFactor));
         }
 
-        public void AddItemList(bool UseUpdate, double P2, List<TDHelpPageItem> PageList)
+        public void AddItemList(bool UseUpdate, double ZoomFactor, List<TDHelpPageItem> PageList)
         {
-            foreach (TDHelpPageItem Item in PageList) AddItem(UseUpdate, P2, Item.ImageMemory);
+            foreach (TDHelpPageItem Item in PageList) AddItem(UseUpdate, ZoomFactor, Item.ImageMemory);
         }
 
         public override void Clear()
