@@ -10,11 +10,11 @@ namespace TDDrawUser
     /// <summary>The program's help: shows the help file and topic asked for in a plain modal form.</summary>
     public static class TDHelpReaderWindow
     {
-        /// <summary>P1 is the program, P2 the help file beside it, P3 the topic (null for the start page).</summary>
-        public static void ShowDialog(string P1, string P2, string P3)
+        /// <summary>ProgramName is the program, FileName the help file beside it, Topic the topic (null for the start page).</summary>
+        public static void ShowDialog(string ProgramName, string FileName, string Topic)
         {
-            string FilePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), P2 ?? "");
-            ShowText(P1, FilePath + Environment.NewLine + (P3 ?? "") + (File.Exists(FilePath) ? "" : Environment.NewLine + Environment.NewLine + "(" + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error] + ": " + P2 + ")"));
+            string FilePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), FileName ?? "");
+            ShowText(ProgramName, FilePath + Environment.NewLine + (Topic ?? "") + (File.Exists(FilePath) ? "" : Environment.NewLine + Environment.NewLine + "(" + TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error] + ": " + FileName + ")"));
         }
 
         /// <summary>A modal form with a read-only text and a Close button.</summary>

@@ -30,12 +30,12 @@ namespace TDDrawUser
         private VScrollBar MyScrollBar = new VScrollBar { Visible = false };
         private Panel MyView = new Panel();
 
-        /// <summary>P5 shows the Help and Option fields; the Close field is always there.</summary>
-        public TDMainDialogControl(bool P1, bool P2, bool P3, bool P4, bool P5, bool P6)
+        /// <summary>UseHelpOption shows the Help and Option fields; the Close field is always there.</summary>
+        public TDMainDialogControl(bool P1, bool P2, bool P3, bool P4, bool UseHelpOption, bool P6)
         {
             MyCaptionHeight = Math.Max(DefaultFont.Height, 16) + 10;
             MyFieldWidth = MyCaptionHeight + 4;
-            if (P5)
+            if (UseHelpOption)
             {
                 MyFieldList.Add((int)TDWindowFieldType.Help);
                 MyFieldList.Add((int)TDWindowFieldType.Option);

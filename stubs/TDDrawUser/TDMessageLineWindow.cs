@@ -11,16 +11,16 @@ namespace TDDrawUser
         /// <summary>When set, gets the text and detail instead of a message box and gives the answer.</summary>
         public static Func<string, string, DialogResult> Answer;
 
-        public static void ShowError(string P1)
+        public static void ShowError(string Text)
         {
-            ShowError(P1, null);
+            ShowError(Text, null);
         }
 
         /// <summary>The message with the file or address it is about on a line of its own.</summary>
-        public static void ShowError(string P1, string FilePath)
+        public static void ShowError(string Text, string FilePath)
         {
-            if (Answer != null) Answer(P1, FilePath);
-            else MessageBox.Show(Join(P1, FilePath), TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error], MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (Answer != null) Answer(Text, FilePath);
+            else MessageBox.Show(Join(Text, FilePath), TDDrawControlLanguage.ControlText[TDDrawControlLanguage.Error], MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public static void ShowInformation(string Text)
