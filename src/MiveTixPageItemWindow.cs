@@ -1350,25 +1350,25 @@ namespace MiveTix
 
             MyPadding = TDGlobalSetting.ZoomPadding(10, 5, 10, 5);
             int WidthMargin = TDGlobalSetting.ZoomInt32(10);
-            int HeightMargin = TDGlobalSetting.ZoomInt32(5);
-            int HeightMargin2 = TDGlobalSetting.ZoomInt32(10);
+            int DistanceX = TDGlobalSetting.ZoomInt32(5);
+            int DistanceY = TDGlobalSetting.ZoomInt32(10);
 
             MyLineX = MyPadding.Left;
             MyLineY = MyPadding.Top;
 
             // ToolItem
-            MyLineY = SetTool() + HeightMargin2;
+            MyLineY = SetTool() + DistanceY;
 
             // Image
             MyLineY = SetGroup(Group_Image, MiveTixLanguage.HelpWriterPageItemWindowGroupImage);
 
             // 1
             MyLineX += SetButtonImage(Button_ImageOpen, Image_Open, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageOpen).Width;
-            MyLineX += SetButtonImage(Button_ImageEdit, Image_Setting, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageEdit).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_ImageLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageLanguage).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_ImageRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageRefresh).Width + HeightMargin;
+            MyLineX += SetButtonImage(Button_ImageEdit, Image_Setting, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageEdit).Width + DistanceX;
+            MyLineX += SetButtonImage(Button_ImageLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageLanguage).Width + DistanceX;
+            MyLineX += SetButtonImage(Button_ImageRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipImageRefresh).Width + DistanceX;
             // The sample strings only size the labels. The real text is set later.
-            MyLineY += SetLabelSize(Label_ImageUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageUrl).Height + HeightMargin2;
+            MyLineY += SetLabelSize(Label_ImageUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageUrl).Height + DistanceY;
 
             // 2
             MyLineX = MyPadding.Left;
@@ -1377,7 +1377,7 @@ namespace MiveTix
             MyLineX += SetValueInt32(Value_ImageWidth, 1, 20000).Width;
             MyLineX += SetValueInt32(Value_ImageHeight, 1, 20000).Width + WidthMargin;
             MyLineX += SetLabel(Label_ImageOriginalByteSize, "1234 Bytes", 24).Width + WidthMargin;
-            MyLineY += SetCheckedSize(true, Checked_ImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedImageExpanded).Height + HeightMargin2;
+            MyLineY += SetCheckedSize(true, Checked_ImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedImageExpanded).Height + DistanceY;
 
             // 3
             MyLineX = MyPadding.Left;
@@ -1388,7 +1388,7 @@ namespace MiveTix
             MyLineX += SetImageSlider(60, 20, 100, TDGlobalSetting.ZoomInt32(80), MiveTixLanguage.HelpWriterPageItemWindowSliderTipImageJpeg).Width;
             MyLineX += SetValueInt32(Value_ImageQuality, 20, 100).Width + WidthMargin;
             MyLineX += SetLabel(Label_ImageOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipImageOriginalSize).Width;
-            MyLineY += SetLabelSize(Label_ImageByteSize, "1234 Bytes", 42).Height + HeightMargin2;
+            MyLineY += SetLabelSize(Label_ImageByteSize, "1234 Bytes", 42).Height + DistanceY;
             MyLineY = SetGroupEnd(Group_Image);
 
             // Player
@@ -1398,11 +1398,11 @@ namespace MiveTix
             MyLineX += SetButtonImage(Button_PlayerOpen, Image_Open, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerOpen).Width;
             MyLineX += SetButtonImage(Button_PlayerEdit, Image_Setting, 5).Width;
             MyLineX += SetButtonImage(Button_PlayerRun, Image_Play, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerRun).Width;
-            MyLineX += SetButtonColor(Button_PlayerColor, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerColor).Width + HeightMargin;
+            MyLineX += SetButtonColor(Button_PlayerColor, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerColor).Width + DistanceX;
             MyLineX += SetButtonImage(Button_PlayerLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerLanguage).Width;
-            MyLineX += SetButtonImage(Button_PlayerPreview, Image_Image, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerPreview).Width + HeightMargin;
-            MyLineX += SetButtonImage(Button_PlayerRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerRefresh).Width + HeightMargin;
-            MyLineY += SetLabelSize(Label_PlayerUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerUrl).Height + HeightMargin2;
+            MyLineX += SetButtonImage(Button_PlayerPreview, Image_Image, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerPreview).Width + DistanceX;
+            MyLineX += SetButtonImage(Button_PlayerRefresh, Image_Refresh, MiveTixLanguage.HelpWriterPageItemWindowButtonTipPlayerRefresh).Width + DistanceX;
+            MyLineY += SetLabelSize(Label_PlayerUrl, "12345678901234567890", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerUrl).Height + DistanceY;
 
             // 2
             MyLineX = MyPadding.Left;
@@ -1411,7 +1411,7 @@ namespace MiveTix
             MyLineX += SetValueInt32(Value_PlayerImageWidth, 1, 10000).Width;
             MyLineX += SetValueInt32(Value_PlayerImageHeight, 1, 10000).Width;
             MyLineX += SetLabel(Label_PlayerOriginalSize, "16000 x 16000", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerOriginalSize).Width + WidthMargin;
-            MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageExpanded).Height + HeightMargin2;
+            MyLineY += SetCheckedSize(true, Checked_PlayerImageExpanded, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerImageExpanded).Height + DistanceY;
 
             // 3
             MyLineX = MyPadding.Left;
@@ -1419,7 +1419,7 @@ namespace MiveTix
             MyLineX += SetChecked(true, Checked_PlayerRepeat, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerRepeat).Width;
             MyLineX += SetChecked(true, Checked_PlayerPosition, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerPosition).Width;
             MyLineX += SetChecked(true, Checked_PlayerVolume, MiveTixLanguage.HelpWriterPageItemWindowCheckedPlayerVolume).Width + WidthMargin;
-            MyLineY += SetLabelSize(Label_PlayerInfo, "Picture Animation     00:00:00", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerInfo).Height + HeightMargin2;
+            MyLineY += SetLabelSize(Label_PlayerInfo, "Picture Animation     00:00:00", MiveTixLanguage.HelpWriterPageItemWindowLabelTipPlayerInfo).Height + DistanceY;
             MyLineY = SetGroupEnd(Group_Player);
 
             // Text
@@ -1427,8 +1427,8 @@ namespace MiveTix
 
             // 1
             MyLineX += SetButtonImage(Button_TextEdit, Image_TextFont, MiveTixLanguage.HelpWriterPageItemWindowButtonTipTextEdit).Width;
-            MyLineX += SetButtonImage(Button_TextLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipTextLanguage).Width + HeightMargin;
-            MyLineY += SetChecked(true, Checked_TextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTipTextResize).Height + HeightMargin2;
+            MyLineX += SetButtonImage(Button_TextLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipTextLanguage).Width + DistanceX;
+            MyLineY += SetChecked(true, Checked_TextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTextResize, MiveTixLanguage.HelpWriterPageItemWindowCheckedTipTextResize).Height + DistanceY;
             MyLineY = SetGroupEnd(Group_Text);
 
             // Various
@@ -1440,26 +1440,26 @@ namespace MiveTix
             MyLineX += SetValueInt32(Value_VariousHoverX, 0, 127).Width;
             MyLineX += SetValueInt32(Value_VariousHoverY, 0, 127).Width + WidthMargin;
             MyLineX += SetLabel(Label_VariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousFullscreen).Width;
-            MyLineY += SetCheckedSize(true, Checked_VariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousFullscreen).Height + HeightMargin2;
+            MyLineY += SetCheckedSize(true, Checked_VariousFullscreen, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousFullscreen).Height + DistanceY;
 
             // 2
             MyLineX = MyPadding.Left;
             MyLineX += SetLabel(Label_VariousTipText, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousTip, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousTip).Width;
             MyLineX += SetButtonImage(Button_VariousTipTextLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipVariousTip).Width;
-            MyLineY += SetValueStringSize(true, Value_VariousTipText, 200).Height + HeightMargin2;
+            MyLineY += SetValueStringSize(true, Value_VariousTipText, 200).Height + DistanceY;
 
             // 3
             MyLineX = MyPadding.Left;
             MyLineX += SetLabel(Label_VariousLink, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousLink, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousLink).Width;
             MyLineX += SetButtonImage(Button_VariousLinkPathLanguage, Image_Language, MiveTixLanguage.HelpWriterPageItemWindowButtonTipVariousLink).Width;
-            MyLineY += SetValueStringSize(true, Value_VariousLinkPath, 10000).Height + HeightMargin2;
+            MyLineY += SetValueStringSize(true, Value_VariousLinkPath, 10000).Height + DistanceY;
 
             // 4
             MyLineX = MyPadding.Left;
             MyLineX += SetLabel(Label_VariousFieldID, MiveTixLanguage.HelpWriterPageItemWindowLabelVariousFieldID, MiveTixLanguage.HelpWriterPageItemWindowLabelTipVariousFieldID).Width;
             MyLineX += SetValueString(true, Value_VariousFieldID, "1234567890123456789012345678901234567890", 200).Width;
             MyLineX += SetChecked(true, Checked_VariousShowHorizontal, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousShowHorizontal).Width;
-            MyLineY += SetCheckedSize(true, Checked_VariousShowVertical, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousShowVertical).Height + HeightMargin2;
+            MyLineY += SetCheckedSize(true, Checked_VariousShowVertical, MiveTixLanguage.HelpWriterPageItemWindowCheckedVariousShowVertical).Height + DistanceY;
             MyLineY = SetGroupEnd(Group_Various);
 
             MyLineX = MyPadding.Left;
