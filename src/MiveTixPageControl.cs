@@ -311,8 +311,8 @@ namespace MiveTix
             Boolean UseSelectItem = MySelectLine.ItemList.Count < 1000;
             Boolean UseEditItem = MySelectItem.Item != null && MySelectItem.Item.Type != TDHelpPageType.Empty;
             Boolean UseImageLetter = false;
-            Int32 HyperlinkID = 9;
-            Int32 ImageLetterID = 12;
+            Int32 OpenSymbol = 9;
+            Int32 ImageLetterSymbol = 12;
             Int32 ButtonCount = 2;
             // ButtonCount is the number of buttons in the row above the item: edit and delete,
             // plus image when the item is not empty, plus image-letter for single-line text. It
@@ -324,7 +324,7 @@ namespace MiveTix
                 {
                     case TDHelpPageType.Text:
                         {
-                            HyperlinkID = 9;
+                            OpenSymbol = 9;
                             TDHelpText Item = (TDHelpText)(MySelectItem.Item);
                             // An image letter is offered only for text that is not multi-line.
                             if (Item.DrawImageLetter.HasMultiLine == false)
@@ -335,18 +335,18 @@ namespace MiveTix
                             break;
                         }
                     case TDHelpPageType.Image:
-                        HyperlinkID = 10;
+                        OpenSymbol = 10;
                         break;
                     case TDHelpPageType.Player:
-                        // A player with no still image uses one hyperlink icon id, and a player
-                        // with an image uses the same id as an image item.
+                        // A player with no still image uses one open symbol, and a player
+                        // with an image uses the same symbol as an image item.
                         if (((TDHelpPlayer)(MySelectItem.Item)).Image == null)
                         {
-                            HyperlinkID = 11;
+                            OpenSymbol = 11;
                         }
                         else
                         {
-                            HyperlinkID = 10;
+                            OpenSymbol = 10;
                         }
                         break;
                 }
@@ -390,12 +390,12 @@ namespace MiveTix
             // 이미지(▤)
             MyFieldArray[4] = new TDField(UseEditItem, true, false, HOVERITEMOPEN,
                 PosX + MyButtonSize.Width * 2 + (MyButtonDistance * 3), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
-                HyperlinkID);
+                OpenSymbol);
 
             // 영상문자 (▤)
             MyFieldArray[5] = new TDField(UseImageLetter, true, false, HOVERITEMEXTRA,
                 PosX + MyButtonSize.Width * 3 + (MyButtonDistance * 4), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
-                ImageLetterID);
+                ImageLetterSymbol);
 
             // 그림 타입
             MyFieldArray[6] = new TDField(true, true, false, HOVERITEMREMOVE,
