@@ -6,17 +6,17 @@ namespace TDDraw
     /// <summary>A clickable rectangle of an owner-drawn control (a value type: arrays of fields are filled in place).</summary>
     public struct TDField
     {
-        /// <summary>Visible, (enabled), Select (tested against the control position, not the scrolled page), ID, place and size, symbol.</summary>
-        public TDField(bool UseAddLine, bool P2, bool Select, int Index, int TotalX, int TotalTop, int TotalWidth, int TotalHeight, int HyperlinkID)
+        /// <summary>Visible, Enabled (not used here), Select (tested against the control position, not the scrolled page), ID, place and size, symbol.</summary>
+        public TDField(bool Visible, bool Enabled, bool Select, int ID, int PosX, int PosY, int Width, int Height, int Symbol)
         {
-            Visible = UseAddLine;
+            this.Visible = Visible;
             this.Select = Select;
-            ID = Index;
-            PosX = TotalX;
-            PosY = TotalTop;
-            Width = TotalWidth;
-            Height = TotalHeight;
-            Symbol = HyperlinkID;
+            this.ID = ID;
+            this.PosX = PosX;
+            this.PosY = PosY;
+            this.Width = Width;
+            this.Height = Height;
+            this.Symbol = Symbol;
         }
         public bool Visible { get; set; }
         public bool Select { get; }
