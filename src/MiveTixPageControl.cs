@@ -253,7 +253,7 @@ namespace MiveTix
             }
 
             // 조건을 계산한다
-            Boolean UseInsertLine = MySelectLine.ItemList.Count < 1000;
+            Boolean UseInsertItem = MySelectLine.ItemList.Count < 1000;
             Boolean UseAddLine = MyPage.ItemList.Count < 1000;
             // The last remaining line can never be removed.
             Boolean UseRemoveLine = MyPage.ItemList.Count > 1;
@@ -268,7 +268,7 @@ namespace MiveTix
             MyFieldArray[2] = new TDField(UseAddLine, true, false, HOVERLINEINSERTBOTTOM, TotalX, PosY + Height + MyButtonDistance, TotalWidth, TotalHeight, 0);
 
             // 선택(▤)
-            MyFieldArray[3] = new TDField(UseInsertLine, true, false, HOVERLINEINSERTITEM, PosX + MyPagePadding.Left + MyButtonDistance, TotalTop, TotalWidth, TotalHeight, 2);
+            MyFieldArray[3] = new TDField(UseInsertItem, true, false, HOVERLINEINSERTITEM, PosX + MyPagePadding.Left + MyButtonDistance, TotalTop, TotalWidth, TotalHeight, 2);
 
             // 줄 삭제(▤)
             MyFieldArray[4] = new TDField(UseRemoveLine, true, false, HOVERLINEREMOVE, PosX + MyPagePadding.Left + MyButtonDistance, TotalBottom, TotalWidth, TotalHeight, 4);
@@ -308,7 +308,7 @@ namespace MiveTix
             Int32 ButtonY = PosY + (ItemHeight - MyButtonSize.Height) / 2;
 
             // 조건을 계산한다
-            Boolean UseSelectItem = MySelectLine.ItemList.Count < 1000;
+            Boolean UseInsertItem = MySelectLine.ItemList.Count < 1000;
             Boolean UseEditItem = MySelectItem.Item != null && MySelectItem.Item.Type != TDHelpPageType.Empty;
             Boolean UseImageLetter = false;
             Int32 OpenSymbol = 9;
@@ -369,12 +369,12 @@ namespace MiveTix
             }
 
             // 항목 왼쪽 항목 추가(▤)
-            MyFieldArray[0] = new TDField(UseSelectItem, true, false, Item_InsertLeft,
+            MyFieldArray[0] = new TDField(UseInsertItem, true, false, Item_InsertLeft,
                 PosX - MyButtonSize.Width - MyButtonDistance, ButtonY, MyButtonSize.Width, MyButtonSize.Height, 
                 1);
 
             // 항목 오른쪽 항목 추가(▤)
-            MyFieldArray[1] = new TDField(UseSelectItem, true, false, Item_InsertRight, 
+            MyFieldArray[1] = new TDField(UseInsertItem, true, false, Item_InsertRight, 
                 ButtonLeft, ButtonY, MyButtonSize.Width, MyButtonSize.Height, 2);
 
             // 항목 편집(▤)
