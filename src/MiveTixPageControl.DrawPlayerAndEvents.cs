@@ -577,27 +577,27 @@ namespace MiveTix
                     TDDrawImage Image = Item.Image;
                     int ItemW = MyPlayerRect.Width;
                     int ItemH = MyPlayerRect.Height;
-                    Size ItemSize = GetImageSize(
+                    Size FitSize = GetImageSize(
                         Image.Width,
                         Image.Height,
                         ItemW,
                         ItemH);
 
-                    if (ItemW > ItemSize.Width)
+                    if (ItemW > FitSize.Width)
                     {
-                        PosX += (ItemW - ItemSize.Width) / 2;
-                        ItemW = ItemSize.Width;
+                        PosX += (ItemW - FitSize.Width) / 2;
+                        ItemW = FitSize.Width;
                     }
 
-                    if (ItemH > ItemSize.Height)
+                    if (ItemH > FitSize.Height)
                     {
-                        PosY += (ItemH - ItemSize.Height) / 2;
-                        ItemH = ItemSize.Height;
+                        PosY += (ItemH - FitSize.Height) / 2;
+                        ItemH = FitSize.Height;
                     }
 
                     // Images already at the fitted size are drawn unscaled. The Fast variants used
                     // otherwise scale to ItemW by ItemH.
-                    if (Image.Size == ItemSize)
+                    if (Image.Size == FitSize)
                     {
                         switch (Item.ImageMode)
                         {
