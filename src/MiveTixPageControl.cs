@@ -314,8 +314,8 @@ namespace MiveTix
             Int32 OpenSymbol = 9;
             Int32 ImageLetterSymbol = 12;
             Int32 ButtonCount = 2;
-            // ButtonCount is the number of buttons in the row above the item: edit and delete,
-            // plus image when the item is not empty, plus image-letter for single-line text. It
+            // ButtonCount is the number of buttons in the row above the item: edit and setting,
+            // plus open when the item is not empty, plus image-letter for single-line text. It
             // sets how far the right insert button is pushed out.
             if(UseEditItem)
             {
@@ -361,7 +361,7 @@ namespace MiveTix
             {
                 ButtonLeft = PosX + MyButtonSize.Width * ButtonCount + MyButtonDistance * (ButtonCount + 2);
             }
-            // Keeps the picture-type button inside the item's left edge when the item is narrower
+            // Keeps the remove button inside the item's left edge when the item is narrower
             // than a button.
             if (ButtonRight < PosX + MyButtonDistance)
             {
@@ -382,7 +382,7 @@ namespace MiveTix
                 PosX + MyButtonDistance, PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 6);
 
-            // 항목 삭제(▤)
+            // 항목 설정(▤)
             MyFieldArray[3] = new TDField(true, true, false, HOVERITEMSETTING,
                 PosX + MyButtonSize.Width + (MyButtonDistance * 2), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 5);
@@ -397,7 +397,7 @@ namespace MiveTix
                 PosX + MyButtonSize.Width * 3 + (MyButtonDistance * 4), PosY - MyButtonSize.Height - MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 ImageLetterSymbol);
 
-            // 그림 타입
+            // 항목 삭제(▤)
             MyFieldArray[6] = new TDField(true, true, false, HOVERITEMREMOVE,
                 ButtonRight, PosY + ItemHeight + MyButtonDistance, MyButtonSize.Width, MyButtonSize.Height,
                 4);
