@@ -349,7 +349,7 @@ namespace MiveTix
                     // The third argument is 1 (install list) for an empty language list and 2 otherwise.
                     MyLanguageHoverItem = null;
                     MyLanguageHoverIndex = HOVERLANGUAGENONE;
-                    UpdateLanguageList(true, false, MyLanguageMainList.Count == 0 ? 1 : 2);
+                    UpdateLanguageList(true, false, MyLanguageMainList.Count == 0 ? HOVERLANGUAGEINSTALL : HOVERLANGUAGEITEMCHOOSE);
                 }
                 UpdateList();
             }
