@@ -258,9 +258,9 @@ namespace TDDrawUser
             MyTool.Invalidate();
         }
 
-        public void UpdateToolImageText(TDMainToolItem ToolLanugage, string Text)
+        public void UpdateToolImageText(TDMainToolItem Tool, string Text)
         {
-            ToolLanugage.MyButton.Text = Text;
+            Tool.MyButton.Text = Text;
         }
 
         public void UpdateToolWidth()
